@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using DalvaLio.Models;
+using BelvaVio.Database;
+
+
+namespace DalvaLio.Controllers
+{
+    public class ClientController : Controller
+    {
+        FSDEntities db = new FSDEntities();
+        // GET: Client
+        public ActionResult Index()
+        {
+            var Clientlist = db.Clients.Select(ma => new ClientViewModel
+            {
+                
+                ID = ma.ID,
+                ClientID = ma.ClientID,
+                ClientName = ma.ClientName,
+                PhoneNumber = ma.PhoneNumber,
+                Email = ma.Email,
+                Address = ma.Address,
+                IsActive = (bool)ma.IsActive
+
+            });
+            ViewBag.Clientlist = Clientlist.ToList();
+            return View();
+        }
+
+
+        [HttpGet]
+        public ActionResult Create()
+        {
+            return View();
+        }
+
+
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult Create(ClientViewModel model)
+        {
+            try
+            {
+                if (ModelState.IsValid)
+                {
+                    var Agency = new Client
+                    {
+                        ClientID = model.ClientID,
+                        ClientName = model.ClientName,
+                        PhoneNumber = model.PhoneNumber,
+                        Fax = model.Fax,
+                        Email = model.Email,
+                        Address = model.Address,
+                        IsActive = model.IsActive,
+                        CreatedBy = CommonMethods.CurrentUserID.ToString(),
+                        CreatedDate = DateTime.Now
+
+                    };
+                    db.Clients.Add(Agency);
+                    db.SaveChanges();
+
+                    return RedirectToAction("Index");
+                }
+
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+
+
+
+            return View();
+        }
+
+        // GET: Client/Edit/5
+        public ActionResult Edit(int? ID)
+        {
+            var Agency = db.Clients.Find(ID);
+            var model = new ClientViewModel
+            {
+                ClientID = Agency.ClientID,
+                ClientName = Agency.ClientName,
+                PhoneNumber = Agency.PhoneNumber,
+              
+                Email = Agency.Email,
+                Address = Agency.Address,
+                IsActive = (bool)Agency.IsActive
+            };
+
+            return View(model);
+        }
+
+        // POST: Client/Edit/5
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public ActionResult Edit(ClientViewModel model)
+        {
+            if (ModelState.IsValid)
+            {
+                var mans = db.Clients.Where(x => x.ID == model.ID).FirstOrDefault();
+                if (mans != null)
+                {
+                    mans.ClientID = model.ClientID;
+                    mans.ClientName = model.ClientName;
+                    mans.PhoneNumber = model.PhoneNumber;
+                    mans.Email = model.Email;
+                    mans.Address = model.Address;
+                    mans.IsActive = model.IsActive;
+                    mans.ModifiedBy = "";
+                    mans.ModifiedDate = DateTime.Now;
+
+                    db.SaveChanges();
+
+                    return RedirectToAction("Index");
+                }
+            }
+
+            return View(model);
+        }
+
+    }
+}

@@ -1,0 +1,203 @@
+using DalvaLio.Models;
+using GASDatabase.Database;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace DalvaLio.Controllers
+{
+    public class PreInterviewController : Controller
+    {
+        FSDEntities db = new FSDEntities();
+
+        public ActionResult Index()
+        {
+
+
+            SelectList SchemeList = new SelectList(db.Employees, "EmployeeID", "FullName");
+            List<SelectListItem> InterviewerListItems = SchemeList.ToList();
+            InterviewerListItems.Insert(0, (new SelectListItem { Text = "Select Interviwer", Value = "0", Selected = true }));
+            ViewBag.EmployeeID = InterviewerListItems;
+
+            ViewBag.InterviewType = SystemCodeMethods.InterviewTypeListDDL();
+            ViewBag.ClientID = CommonMethods.GetCustomerListDDL();
+            ViewBag.ProjectMonitorID = CommonMethods.GetProjectMonitorListDDL();
+            ViewBag.EmployeementTypeID = CommonMethods.GetEmployeementTypeAllListDDL();
+            return View();
+        }
+        [HttpPost]
+        public ActionResult Index(List<InterviewPersonVM> model, List<InterviewTakingVM> model2, InterviewPlanVM model3)
+        {
+            try
+            {
+
+                string InterviewTakenBy = "";
+                foreach (var item in model2)
+                {
+                    InterviewTakenBy = InterviewTakenBy + item.InterviewTakenBy + ",";
+                }
+                InterviewTakenBy = InterviewTakenBy.Trim(',');
+                var ds = CommonMethods.ParseDateTime(model3.InterviewDates).ToString();
+                DateTime s = DateTime.Parse(ds);
+                foreach (var item in model)
+                {
+                    PreInterview obj = db.PreInterviews.Where(x => x.ApplicantID == item.ApplicantID).FirstOrDefault();
+                    if (obj == null)
+                    {
+                        PreInterview obj2 = new PreInterview();
+                        obj2.ApplicantID = item.ApplicantID;
+                        obj2.InterviewTakenBy = InterviewTakenBy;
+                        obj2.InterviewType = model3.InterviewType;
+                        obj2.InterviewLocation = model3.InterviewLocation;
+                        obj2.InterviewDate = s;
+                        obj2.Status = model3.Status;
+                        obj2.ClientID = model3.ClientID;
+                        obj2.ProjectMonitorID = model3.ProjectMonitorID;
+                        obj2.CreatedBy = CommonMethods.CurrentUserID.ToString();
+                        obj2.CreatedDate = DateTime.Now;
+                        db.PreInterviews.Add(obj2);
+                        db.SaveChanges();
+                    }
+                    else
+                    {
+                        obj.InterviewTakenBy = InterviewTakenBy;
+                        obj.InterviewDate = s;
+                        obj.ClientID = model3.ClientID;
+                        obj.InterviewType = model3.InterviewType;
+                        obj.InterviewLocation = model3.InterviewLocation;
+                        obj.Status = model3.Status;
+                        obj.ModifiedBy = CommonMethods.CurrentUserID.ToString();
+                        obj.ModifiedDate = DateTime.Now;
+                        db.SaveChanges();
+                    }
+
+                    if (model3.Status == 2)
+                    {
+                        if (model3.EmployeementTypeID == 1)
+                        {
+                            var applData = db.ApplicantCVRegistrations.Where(x => x.ApplicantID == item.ApplicantID).FirstOrDefault();
+                            Employee obj3 = new Employee();
+                            obj3.EmployeeNumber = applData.IqumaID;
+                            obj3.FullName = applData.FullName;
+                            obj3.EmployeementTypeID = applData.EmployeementTypeID;
+                            obj3.AgencyID = applData.SupplierID;
+                            obj3.CategoryID = applData.CategoryID;
+                            obj3.Nationality = applData.Nationality;
+                            obj3.MobileNo = applData.MobileNumber;
+                            obj3.ProjectMonitorID = applData.ProjectMonitorID;
+                            obj3.IsActive = true;
+                            obj3.DirectRecruitment = false;
+                            obj3.CreatedBy = Convert.ToInt32(CommonMethods.CurrentUserID.ToString());
+                            obj3.CreatedDate = DateTime.Now;
+                            db.Employees.Add(obj3);
+                            db.SaveChanges();
+                            var EID = db.Employees.Select(p => p.EmployeeID);
+                            int SqEmpID = EID.Max();
+                            int myVal = Convert.ToInt32(SqEmpID);
+                            EmployeeProjectMonitor obj4 = new EmployeeProjectMonitor();
+                            obj4.EmployeeID = myVal;
+                            obj4.ProjectMonitorID = applData.ProjectMonitorID;
+                            obj4.CreatedBy = CommonMethods.CurrentUserID.ToString();
+                            obj4.CreatedDate = DateTime.Now;
+                            db.EmployeeProjectMonitors.Add(obj4);
+                            db.SaveChanges();
+                            if (applData != null)
+                            {
+                                applData.EmployeeID = myVal;
+                                applData.Status = model3.Status;
+                                db.SaveChanges();
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+
+
+
+            return Json("Insert", JsonRequestBehavior.AllowGet);
+        }
+
+        public ActionResult ViewPreInterview(int ProjectMonitorID, int EmployeementTypeID)
+        {
+            var data = new List<InterviewPlanVM>();
+            if (EmployeementTypeID == 0)
+            {
+                var data1 = db.VW_PreInterView_Details.Where(ap => ap.ProjectMonitorID == ProjectMonitorID).Select(ap => new InterviewPlanVM
+                {
+                    ApplicantID = ap.ApplicantID,
+                    FullName = ap.FullName,
+                    IqumaID = ap.IqumaID,
+                    CategoryName = ap.CategoryName,
+                    SupplierName = ap.AgencyName,
+                    Status = ap.Status,
+                    ID = ap.ID.Value,
+                    ClientName = ap.ClientName,
+                    InterviewTypeName = ap.InterviewTypeName,
+                    InterviewTakenBy = ap.InterviewTakenBy,
+                    InterviewDates = ap.InterviewDates,
+                    ClientID = (int)ap.CustomerID,
+                    EmployeementTypeName = ap.EmployeementTypeName
+
+                }).ToList();
+                data = data1;
+            }
+            else
+            {
+                var data1 = db.VW_PreInterView_Details.Where(ap => ap.ProjectMonitorID == ProjectMonitorID && ap.EmployeementTypeID == EmployeementTypeID).Select(ap => new InterviewPlanVM
+                {
+                    ApplicantID = ap.ApplicantID,
+                    FullName = ap.FullName,
+                    IqumaID = ap.IqumaID,
+                    CategoryName = ap.CategoryName,
+                    SupplierName = ap.AgencyName,
+                    Status = ap.Status,
+                    ID = ap.ID.Value,
+                    ClientName = ap.ClientName,
+                    InterviewTypeName = ap.InterviewTypeName,
+                    InterviewTakenBy = ap.InterviewTakenBy,
+                    InterviewDates = ap.InterviewDates,
+                    ClientID = (int)ap.CustomerID,
+                    EmployeementTypeName = ap.EmployeementTypeName
+
+                }).ToList();
+                data = data1;
+            }
+            foreach (var item in data)
+            {
+                string ar = "";
+
+
+                if (item.InterviewTakenBy == null)
+                {
+                    item.InterviewTaken = ar;
+                }
+                else
+                {
+                    string[] EmppID = item.InterviewTakenBy.Split(',');
+                    foreach (var Emp1 in EmppID)
+                    {
+                        int empid = Convert.ToInt32(Emp1);
+                        var NAME = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
+                        string N = NAME.FullName;
+                        ar = ar + N + ",";
+                    }
+                    ar = ar.Trim(',');
+                    item.InterviewTaken = ar;
+                }
+
+
+            }
+            return PartialView("_ViewPreInterview", data);
+        }
+
+
+
+
+    }
+}
