@@ -87,12 +87,12 @@ namespace DalvaLio.Controllers
 
 
                     }
-                    this.AddNotification("Insert", NotificationType.Success);
+                    this.AddNotification("Insert", NotificationType.SUCCESS);
                     return RedirectToAction("Index");
                 }
                 else
                 {
-                    this.AddNotification("This room is already inserted in system", NotificationType.Error);
+                    this.AddNotification("This room is already inserted in system", NotificationType.ERROR);
                     // A fresh model is built here, so the posted selections are not shown again.
                     return View(Model());
                 }

@@ -1,4 +1,4 @@
-using BelvaVio.Database;
+using GASDatabase.Database;
 using DalvaLio.Models;
 using System;
 using System.Linq;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using DalvaLio.Models;
-using BelvaVio.Database;
+using GASDatabase.Database;
 
 namespace DalvaLio.Controllers
 {

@@ -1,5 +1,5 @@
 using DalvaLio.Models;
-using BelvaVio.Database;
+using GASDatabase.Database;
 using System;
 using System.Linq;
 using System.Web;

@@ -7,7 +7,7 @@ using System.Data.Entity;
 using System.Web.Mvc;
 using DalvaLio.Logging;
 using DalvaLio.Logger.Logging;
-using BelvaVio.Database;
+using GASDatabase.Database;
 
 namespace DalvaLio.Controllers
 {

@@ -1,6 +1,6 @@
 using DalvaLio.Filters;
 using DalvaLio.Models;
-using BelvaVio.Database;
+using GASDatabase.Database;
 using System;
 using System.Linq;
 using System.Web;

@@ -12,7 +12,7 @@ namespace DalvaLio.Controllers
 {
     public class TransportationController : Controller
     {
-        QUATALOREntities db = new QUATALOREntities();
+        FSDEntities db = new FSDEntities();
         // GET: Transportation
         public ActionResult Index()
         {

@@ -10,7 +10,7 @@ namespace DalvaLio.Controllers
     public class UserRoleController : Controller
     {
 
-        QUATALOREntities db = new QUATALOREntities();
+        FSDEntities db = new FSDEntities();
        
 
         public ActionResult Index()

@@ -12,7 +12,7 @@ namespace DalvaLio.Controllers
     {
         //
         // GET: /Vehicle/
-        QUATALOREntities db = new QUATALOREntities();
+        FSDEntities db = new FSDEntities();
 
         public ActionResult Index()
         {

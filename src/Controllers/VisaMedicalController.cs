@@ -12,7 +12,7 @@ namespace DalvaLio.Controllers
     {
         //
         // GET: /VisaMedical/Create
-        QUATALOREntities db = new QUATALOREntities();
+        FSDEntities db = new FSDEntities();
 
         public VisaMedicalVM Model()
         {

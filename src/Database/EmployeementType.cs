@@ -1,0 +1,16 @@
+namespace GASDatabase.Database
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class EmployeementType
+    {
+        public int EmployeementTypeID { get; set; }
+        public string EmployeementTypeName { get; set; }
+        public Nullable<bool> IsActive { get; set; }
+        public string CreatedBy { get; set; }
+        public Nullable<System.DateTime> CreatedDate { get; set; }
+        public string ModifiedBy { get; set; }
+        public Nullable<System.DateTime> ModifiedDate { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace GASDatabase.Database
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class SP_GetEmployeeDetails_Result
+    {
+        public int EmployeeID { get; set; }
+        public string EmployeeNumber { get; set; }
+        public string FullName { get; set; }
+        public string EmployeementTypeName { get; set; }
+        public string CategoryName { get; set; }
+        public string AgencyName { get; set; }
+        public string ClientName { get; set; }
+        public Nullable<bool> IsActive { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace GASDatabase.Database
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class SP_GetEmployeeWorkDetails_Result
+    {
+        public int PME_ID { get; set; }
+        public Nullable<int> EmployeeID { get; set; }
+        public string EmployeeNumber { get; set; }
+        public string FullName { get; set; }
+        public string CategoryName { get; set; }
+        public Nullable<System.DateTime> StartDate { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace GASDatabase.Database
+{
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+
+    public partial class SYSCODESD
+    {
+        [Key, Column(Order = 0), DatabaseGenerated(DatabaseGeneratedOption.None)]
+        public int CODEM_ID { get; set; }
+        [Key, Column(Order = 1), DatabaseGenerated(DatabaseGeneratedOption.None)]
+        public int CODE_REF { get; set; }
+        public string DESCRIPTION { get; set; }
+        public Nullable<bool> EFFECTIVE { get; set; }
+        public Nullable<int> CREATED_BY { get; set; }
+        public Nullable<System.DateTime> CREATION_DATE { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace GASDatabase.Database
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+
+    public partial class VW_VisaMedical_OverseasApplicant
+    {
+        [Key]
+        public int ApplicantID { get; set; }
+        public string FullName { get; set; }
+        public string IqumaID { get; set; }
+        public string CategoryName { get; set; }
+        public string AgencyName { get; set; }
+        public Nullable<int> MedicalStatus { get; set; }
+        public Nullable<bool> MedicalIssued { get; set; }
+        public string ClientName { get; set; }
+        public Nullable<int> ProjectMonitorID { get; set; }
+    }
+}

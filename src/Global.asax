@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="DalvaLio.MvcApplication" Language="C#" %>

@@ -1,0 +1,7 @@
+namespace DalvaLio.Models
+{
+    public enum VisaMedicalStatus
+    {
+        Pending = 1
+    }
+}
