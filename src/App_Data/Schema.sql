@@ -849,4 +849,37 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 
 -- Views: equipment
+CREATE VIEW [VW_EquipmentProcumnetDetaails] AS
+SELECT p.Equipment_ProcurementID, p.EquipmentID, t.EquipmentTypeName, e.EquipmentName, e.Capcity, p.Quantity, p.Reamrks,
+    s.EquipSupplierName, p.IsActive
+FROM Equipment_Procurement p
+LEFT JOIN Equipment e ON e.EquipmentID = p.EquipmentID
+LEFT JOIN EquipmentType t ON t.EquipmentTypeID = e.EquipmentTypeID
+LEFT JOIN Equipment_Supplier s ON s.EquipSupplierID = p.EquipSupplierID;
+
+CREATE VIEW [VW_EqupmentItemsDetails] AS
+SELECT d.Equipment_ItemID, d.Equipment_ProcurementID, d.EquipmentMonitorID, t.EquipmentTypeName, e.EquipmentName, e.Capcity, d.IsActive,
+    CASE WHEN p.EuipmentOwner = 1 THEN 'Zenbrook-Own' ELSE s.EquipSupplierName END AS EquipmentGroup,
+    CASE p.EuipmentOwner WHEN 1 THEN 'Zenbrook-Own' WHEN 2 THEN 'Supplier' END AS EuipmentOwnerType,
+    m.Status, strftime('%m/%d/%Y', m.MobilizationDate) AS MobilizationDate, strftime('%m/%d/%Y', m.DeMobilizationDate) AS DeMobilizationDate
+FROM Equipment_ItemDetail d
+LEFT JOIN EquipmentItemMobalization m ON m.Equipment_ItemID = d.Equipment_ItemID
+LEFT JOIN Equipment e ON e.EquipmentID = d.EquipmentID
+LEFT JOIN EquipmentType t ON t.EquipmentTypeID = e.EquipmentTypeID
+LEFT JOIN Equipment_Procurement p ON p.Equipment_ProcurementID = d.Equipment_ProcurementID
+LEFT JOIN Equipment_Supplier s ON s.EquipSupplierID = p.EquipSupplierID;
+
+CREATE VIEW [VW_EquipmentProjetsData] AS
+SELECT m.EquipmentMonitorID, c.ClientName, m.ProjectName, strftime('%m/%d/%Y', m.Equip_StartDate) AS Equip_StartDate,
+    strftime('%m/%d/%Y', m.Equip_EndDate) AS Equip_EndDate, m.Location, m.Status
+FROM EquipmentMonitorMaster m
+LEFT JOIN Client c ON c.ID = m.ClientID;
+
+CREATE VIEW [VW_EquipmentProejctDetails] AS
+SELECT d.EMD_ID, d.EquipmentMonitorID, d.EuipmentOwner, t.EquipmentTypeName, e.EquipmentName, e.Capcity, e.EquipmentDetail,
+    d.Quantity, p.PayTypeName, d.Rate, d.IsOperator, d.OpeatorRate
+FROM EquipmentMonitorDetail d
+LEFT JOIN Equipment e ON e.EquipmentID = d.EquipmentID
+LEFT JOIN EquipmentType t ON t.EquipmentTypeID = e.EquipmentTypeID
+LEFT JOIN PayType p ON p.PayTypeID = d.PayTypeID;
 

@@ -149,9 +149,8 @@ namespace DalvaLio.Controllers
                     euipmentmonitor.OpeatorRate = model.OpeatorRate;
                 }
 
-                // count is never changed from zero, so every row added after the first also gets
-                // Count 1. The value therefore does not identify a single row for DeleteRow.
-                euipmentmonitor.Count = count + 1;
+                // One more than the highest Count in the list, so each row has its own for DeleteRow.
+                euipmentmonitor.Count = datalist.Select(x => x.Count).DefaultIfEmpty(count).Max() + 1;
                 // The row is appended straight to the list object held in the session, so no write
                 // back to the session is needed.
                 datalist.Add(euipmentmonitor);

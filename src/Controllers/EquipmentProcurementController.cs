@@ -158,8 +158,8 @@ namespace DalvaLio.Controllers
                 // Rethrows so the error reaches the caller instead of the form being shown again.
                 throw e;
             }
-            // Reached only when ModelState is invalid.
-            return View();
+            // Reached only when ModelState is invalid: the GET action shows the form again with its four lists.
+            return Create();
         }
 
         #endregion Method for adding new equipment to the AC system
@@ -209,6 +209,7 @@ namespace DalvaLio.Controllers
             // is selected.
             var VmList = db.Equipments.Where(sm => sm.EquipmentTypeID == EquipmentTypeID).Select(sm => new EquipmentVM()
             {
+                EquipmentID = sm.EquipmentID,
                 EquipmentTypeID = sm.EquipmentTypeID,
                 EquipmentName = sm.EquipmentName
             }).ToList();
