@@ -831,6 +831,11 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 
 -- Views: users, access and home
+CREATE VIEW IF NOT EXISTS [VW_UsersInformation] AS
+SELECT u.UserID, u.EmployeeID, e.EmployeeNumber, e.FullName, r.UserRoleName, u.IsActive
+FROM [User] u
+LEFT JOIN [Employee] e ON e.EmployeeID = u.EmployeeID
+LEFT JOIN [UserRole] r ON r.UserRoleID = u.UserRoleID;
 
 
 -- Views: recruitment, part one

@@ -365,8 +365,7 @@ namespace DalvaLio.Controllers
         public JsonResult EmployeeAccessIsActive(int empid,int Active)
         {
            
-            var check = db.MenuScreenAccesses.Where(x => x.EmployeeID  == empid).FirstOrDefault();
-            if (check != null)
+            foreach (var check in db.MenuScreenAccesses.Where(x => x.EmployeeID  == empid).ToList())
             {
                 if(Active==1)
                 {

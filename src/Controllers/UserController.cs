@@ -17,7 +17,7 @@ namespace DalvaLio.Controllers
         {
             UserViewModel model = new UserViewModel
             {
-                EmployeeListGroupDDL = CommonMethods.GetAllEmployeesListDDL(),
+                EmployeeListGroupDDL = CommonMethods.GetEmployeesListDDL(),
                 EmployeeID = 0,
                 UserroleListGroupDDL = CommonMethods.GetGetUserRolesListDDL(),
                 UserRoleID = 0,
@@ -129,6 +129,29 @@ namespace DalvaLio.Controllers
         public ActionResult Login()
         {
             return View();
+        }
+
+        [HttpPost]
+        [AllowAnonymous]
+        public ActionResult Login(UserViewModel model)
+        {
+            string password = AESCryptography.Encrypt(model.Password);
+            var user = db.Users.Where(u => u.UserName == model.UserName && u.Password == password && u.IsActive).FirstOrDefault();
+            if (user == null)
+            {
+                ViewBag.Error = "Invalid user name or password";
+                return View();
+            }
+            var employee = db.Employees.Find(user.EmployeeID);
+            var role = db.UserRoles.Find(user.UserRoleID);
+            Session["UserID"] = user.UserID;
+            Session["UserRoleID"] = user.UserRoleID;
+            Session["UserRole"] = role == null ? null : role.UserRoleName;
+            Session["EmployeeName"] = employee == null ? user.UserName : employee.FullName;
+            Session["EmployeeID"] = user.EmployeeID;
+            CommonMethods.CurrentUserID = user.UserID;
+            CommonMethods.CurrentEmployeeNumber = employee == null ? null : employee.EmployeeNumber;
+            return RedirectToAction("Index", "Home");
         }
 
         public ActionResult ForgotPassword()
