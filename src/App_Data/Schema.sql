@@ -844,6 +844,32 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 -- Views: projects and mobilisation
 
+-- Employees linked to a project and not de-mobilised from it (Status NULL: linked, 1: mobilised).
+CREATE VIEW IF NOT EXISTS [VW_ProjectEmployeesData] AS
+SELECT e.EmployeeID, epm.ProjectMonitorID, IFNULL(e.CategoryID, 0) AS CategoryID, e.EmployeementTypeID, e.EmployeeNumber,
+    e.FullName, c.CategoryName, t.EmployeementTypeName, pm.ProjectName,
+    CASE e.EmployeementTypeID WHEN 1 THEN (SELECT SupplierName FROM Supplier WHERE SupplierID = e.AgencyID)
+        WHEN 2 THEN (SELECT AgencyName FROM ManpowerAgency WHERE AgencyID = e.AgencyID) END AS AgencyName,
+    strftime('%m/%d/%Y', epm.MobilizationDate) AS MobilizationDates, epm.Status
+FROM EmployeeProjectMonitor epm
+JOIN Employee e ON e.EmployeeID = epm.EmployeeID
+JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = epm.ProjectMonitorID
+LEFT JOIN Category c ON c.CategoryID = e.CategoryID
+LEFT JOIN EmployeementType t ON t.EmployeementTypeID = e.EmployeementTypeID
+WHERE epm.Status IS NULL OR epm.Status = 1;
+
+-- Active employees on no project, with the name of the last project they were on.
+CREATE VIEW IF NOT EXISTS [VW_EmployeeNOTExistProject] AS
+SELECT e.EmployeeID, e.EmployeeNumber, e.FullName, e.CategoryID, c.CategoryName, e.EmployeementTypeID, t.EmployeementTypeName,
+    CASE e.EmployeementTypeID WHEN 1 THEN (SELECT SupplierName FROM Supplier WHERE SupplierID = e.AgencyID)
+        WHEN 2 THEN (SELECT AgencyName FROM ManpowerAgency WHERE AgencyID = e.AgencyID) END AS AgencyName,
+    (SELECT pm.ProjectName FROM EmployeeProjectMonitor x JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = x.ProjectMonitorID
+     WHERE x.EmployeeID = e.EmployeeID ORDER BY x.ID DESC LIMIT 1) AS ProjectMonitor
+FROM Employee e
+LEFT JOIN Category c ON c.CategoryID = e.CategoryID
+LEFT JOIN EmployeementType t ON t.EmployeementTypeID = e.EmployeementTypeID
+WHERE e.ProjectMonitorID IS NULL AND e.IsActive = 1;
+
 
 -- Views: accommodation and transport
 

@@ -206,6 +206,16 @@ namespace DalvaLio.Controllers
             return Json(url, JsonRequestBehavior.AllowGet);
         }
 
+        public ActionResult ViewProjectMonitor(int id)
+        {
+            ViewBag.ProjectMaster = db.SP_View_ProjectMonitorInformation().Where(pm => pm.ProjectMonitorID == id).ToList();
+            ViewBag.ProjectDetails = db.ProjectMonitorDetails.Where(d => d.ProjectMonitorID == id).ToList();
+            ViewBag.Categories = db.Categories.ToList();
+            ViewBag.EmployeementTypes = db.EmployeementTypes.ToList();
+            ViewBag.PayTypes = db.PayTypes.ToList();
+            return View();
+        }
+
         #endregion
 
         #region Project Monitor Employee
