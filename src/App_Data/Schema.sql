@@ -840,6 +840,40 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 
 -- Views: employees
+CREATE VIEW IF NOT EXISTS [VW_EmployeeDocumentData] AS
+SELECT d.ID, d.EmployeeID, e.EmployeeNumber, e.FullName, t.EmployeementTypeName, c.CategoryName,
+    CASE e.EmployeementTypeID WHEN 1 THEN s.SupplierName WHEN 2 THEN a.AgencyName END AS AgencyName,
+    d.DocumentTypeID, dt.DocumentTypeName, d.DocumentPath
+FROM EmployeesDcoument d
+JOIN Employee e ON e.EmployeeID = d.EmployeeID
+LEFT JOIN EmployeementType t ON t.EmployeementTypeID = e.EmployeementTypeID
+LEFT JOIN Category c ON c.CategoryID = e.CategoryID
+LEFT JOIN Supplier s ON s.SupplierID = e.AgencyID
+LEFT JOIN ManpowerAgency a ON a.AgencyID = e.AgencyID
+LEFT JOIN DocumentType dt ON dt.DocumentTypeID = d.DocumentTypeID;
+
+-- Overseas applicants (employment types 2 and 3, as GetApplicantDDL) with their latest offer and on-boarding.
+CREATE VIEW IF NOT EXISTS [VW_EmployeeOnBoarding_Overseas] AS
+SELECT ap.ApplicantID, ap.ProjectMonitorID, ap.FullName, ap.IqumaID, c.CategoryName, a.AgencyName,
+    ap.EmployeeOnBoarding, ap.Status, ob.JoiningDate, ob.ArrivalDate,
+    IFNULL(o.OfferLetterNo, ob.OfferLetterNo) AS OfferLetterNo, e.EmployeeNumber, cl.ClientName
+FROM ApplicantCVRegistration ap
+JOIN ProjectMonitorMaster p ON p.ProjectMonitorID = ap.ProjectMonitorID
+LEFT JOIN Client cl ON cl.ID = p.CustomerID
+LEFT JOIN Category c ON c.CategoryID = ap.CategoryID
+LEFT JOIN ManpowerAgency a ON ap.EmployeementTypeID = 2 AND a.AgencyID = ap.SupplierID
+LEFT JOIN EmployeeOfferDetail o ON o.ID = (SELECT MAX(ID) FROM EmployeeOfferDetail WHERE ApplicantID = ap.ApplicantID)
+LEFT JOIN EmployeeOnBoard ob ON ob.ID = (SELECT MAX(ID) FROM EmployeeOnBoard WHERE ApplicantID = ap.ApplicantID)
+LEFT JOIN Employee e ON e.EmployeeID = ap.EmployeeID
+WHERE ap.EmployeementTypeID IN (2, 3);
+
+CREATE VIEW IF NOT EXISTS [VW_EmployeeEndService] AS
+SELECT es.ID, e.EmployeeNumber, e.FullName, sc.DESCRIPTION AS EndServiceName,
+    strftime('%m/%d/%Y', es.LastDateWork) AS LastDateWorks, strftime('%m/%d/%Y', es.StopSalaryDate) AS StopSalaryDates,
+    es.Reason, es.Status
+FROM Employee_EndService es
+LEFT JOIN Employee e ON e.EmployeeID = es.EmployeeID
+LEFT JOIN SYSCODESD sc ON sc.CODEM_ID = 16 AND sc.CODE_REF = es.EndServiceType;
 
 
 -- Views: projects and mobilisation

@@ -192,7 +192,7 @@ namespace DalvaLio.Controllers
                     throw ex;
             }
 
-            return View();
+            return EmployeeDocument();
         }
 
         public ActionResult EmployeeDocumentDetails(int EmployeeID)

@@ -178,7 +178,7 @@ namespace DalvaLio.Controllers
         List<OfferLetterReportVM> OLR = fsd.SP_LocalOfferLetterReport(ApplicantID).Select(sm => new OfferLetterReportVM()
         {
           OfferLetterNo = sm.OfferLetterNo,
-          JoiningDate = sm.JoiningDate.Value,
+          JoiningDate = sm.JoiningDate.GetValueOrDefault(),
           ApplicantID = sm.ApplicantID,
           Status = sm.Status,
           FullName = sm.FullName,

@@ -62,7 +62,7 @@ namespace DalvaLio.Controllers
                     EmployeeID = model.EmployeeID,
                     FromDate = model.FromDate,
                     ToDate = model.ToDate,
-                    RejoinDate = model.ToDate,
+                    RejoinDate = model.RejoinDate,
                     Reason = model.Reason,
                     Status=1,
                     CreatedBy = CommonMethods.CurrentUserID.ToString(),

@@ -7,6 +7,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Web;
 using System.Web.Mvc;
@@ -70,7 +71,7 @@ namespace DalvaLio.Controllers
                             continue;
                         }
 
-                        var TimeSheetPath= Server.MapPath("~/Upload/TimeSheet") + fname;
+                        var TimeSheetPath= Path.Combine(Directory.CreateDirectory(Server.MapPath("~/Upload/TimeSheet")).FullName, fname);
 
                         file.SaveAs(TimeSheetPath);
 
@@ -154,7 +155,24 @@ namespace DalvaLio.Controllers
             {
                 foreach (EmployeeTimeSheetVM item in model)
                 {
+                    Employee emp = db.Employees.Where(e => e.EmployeeNumber == item.EmployeeNumber).FirstOrDefault();
+                    for (int day = 1; emp != null && item.Hours != null && day <= item.Hours.Count; day++)
+                    {
+                        if (item.Hours[day - 1] == null)
+                            continue;
+                        DateTime date = new DateTime(item.Year, item.Month, day);
+                        EmployeeAttendance att = db.EmployeeAttendances.Where(a => a.EmployeeID == emp.EmployeeID && a.StartDate == date).FirstOrDefault();
+                        if (att == null)
+                        {
+                            att = new EmployeeAttendance { EmployeeID = emp.EmployeeID, StartDate = date, CreatedBy = CommonMethods.CurrentUserID.ToString(), CreatedDate = DateTime.Now };
+                            db.EmployeeAttendances.Add(att);
+                        }
+                        att.ProjectMonitorID = item.ProjectMonitorID;
+                        att.Hours = item.Hours[day - 1];
+                        att.attStatus = item.Hours[day - 1] > 0;
+                    }
                 }
+                db.SaveChanges();
                 return Json("Insert", JsonRequestBehavior.AllowGet);
             }
             catch (Exception ex)
