@@ -834,6 +834,55 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 
 -- Views: recruitment, part one
+CREATE VIEW [VW_ViewManPowerRequest] AS
+SELECT mr.ManpowerRequestID, mr.JobTitle, d.DepartmentName, c.CategoryName AS DesignationName, p.ProjectName,
+    mr.NoofPositions, d.DepartmentName AS RequestDepartmentName, mr.DepartmentApprovalStatus
+FROM ManpowerRequest mr
+LEFT JOIN Department d ON d.DepartmentID = mr.RequestDepartment
+LEFT JOIN Category c ON c.CategoryID = mr.CategoryID
+LEFT JOIN Project p ON p.ProjectID = mr.ProjectID;
+
+CREATE VIEW [VW_View_RFQ_ManpowerRequest] AS
+SELECT r.RFQ_ManpowerRequestID, et.EmployeementTypeName, ag.AgencyName, c.CategoryName, r.NoOfPositions,
+    r.ExpectedDate, r.RFQ_Status, r.ProjectMonitorID, pm.ProjectName
+FROM RFQ_ManpowerRequest r
+LEFT JOIN EmployeementType et ON et.EmployeementTypeID = r.EmployeementTypeID
+LEFT JOIN ManpowerAgency ag ON ag.AgencyID = r.AgencyID
+LEFT JOIN Category c ON c.CategoryID = r.CategoryID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = r.ProjectMonitorID;
+
+-- Local manpower: every applicant not brought in through an overseas agency (type 2); the supplier for type 1.
+CREATE VIEW [VW_LocalManpowerDetails] AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, c.CategoryName, s.SupplierName, n.DESCRIPTION AS NationalityName,
+    r.DESCRIPTION AS ReligionName, a.Status, cl.ClientName, a.EmployeementTypeID, et.EmployeementTypeName, a.ProjectMonitorID
+FROM ApplicantCVRegistration a
+LEFT JOIN Category c ON c.CategoryID = a.CategoryID
+LEFT JOIN Supplier s ON s.SupplierID = a.SupplierID AND a.EmployeementTypeID = 1
+LEFT JOIN SYSCODESD n ON n.CODEM_ID = 2 AND n.CODE_REF = a.Nationality
+LEFT JOIN SYSCODESD r ON r.CODEM_ID = 5 AND r.CODE_REF = a.Religion
+LEFT JOIN EmployeementType et ON et.EmployeementTypeID = a.EmployeementTypeID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = a.ProjectMonitorID
+LEFT JOIN Client cl ON cl.ID = pm.CustomerID
+WHERE IFNULL(a.EmployeementTypeID, 0) <> 2;
+
+-- Overseas (work visit) manpower: types 2 (through an agency, SupplierID holds the AgencyID) and 3 (direct).
+CREATE VIEW [VW_WorkVisitManpowerDetails] AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, ag.AgencyName, c.CategoryName, a.MobileNumber, a.Email, a.Status,
+    cl.ClientName, a.ProjectMonitorID
+FROM ApplicantCVRegistration a
+LEFT JOIN ManpowerAgency ag ON ag.AgencyID = a.SupplierID AND a.EmployeementTypeID = 2
+LEFT JOIN Category c ON c.CategoryID = a.CategoryID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = a.ProjectMonitorID
+LEFT JOIN Client cl ON cl.ID = pm.CustomerID
+WHERE a.EmployeementTypeID IN (2, 3);
+
+CREATE VIEW [VW_View_EmployeeDocumentDetails] AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, a.CategoryName, a.SupplierName, m.ApplicantDocumentID, m.SubmitedDocument,
+    (SELECT group_concat(dt.DocumentTypeName, ', ') FROM ApplicantDocumentDetail dd
+     JOIN DocumentType dt ON dt.DocumentTypeID = dd.DocumentTypeID WHERE dd.ApplicantDocumentID = m.ApplicantDocumentID) AS SubmitedDocs,
+    a.ProjectMonitorID
+FROM VW_LocalManpowerDetails a
+LEFT JOIN ApplicantDocumentMaster m ON m.ApplicantDocumentID = (SELECT MAX(ApplicantDocumentID) FROM ApplicantDocumentMaster WHERE ApplicantID = a.ApplicantID);
 
 
 -- Views: recruitment, part two

@@ -115,6 +115,7 @@ namespace DalvaLio.Controllers
 
                         // Get the complete folder path and store the file inside it.
                         fname = Path.GetFileName(file.FileName);
+                        Directory.CreateDirectory(Server.MapPath("~/Upload/"));
                         string filePath = Path.Combine(Server.MapPath("~/Upload/") + fname);
                         file.SaveAs(filePath);
                         string FileExtension = Path.GetExtension(fname);

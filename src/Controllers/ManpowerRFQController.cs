@@ -112,28 +112,43 @@ namespace DalvaLio.Controllers
                 MinSalary = getrequestDetail.MinSalary,
                 MaxSalary = getrequestDetail.MaxSalary,
                 ProjectMonitorID = getrequestDetail.ProjectMonitorID,
+                RequestedBy = getrequestDetail.RequestedBy,
+                Remarks = getrequestDetail.Remarks,
+                RFQ_Status = getrequestDetail.RFQ_Status,
+                CategoryGroupDDL = CommonMethods.GetCategoryListDDL(),
+                ManpowerAgencyGroupDDL = CommonMethods.GetManpowerAgencyDDL(),
+                EmployeeTypeGroupDDL = CommonMethods.GetEmployeementTypeListDDL()
             };
             return View(model);
         }
 
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public ActionResult Edit(DepartmentVM model)
+        public ActionResult Edit(RFQ_ManpowerRequestVM model)
         {
             if (ModelState.IsValid)
             {
-                var dept = (db.Departments.Where(x => x.DepartmentID == model.DepartmentID)).FirstOrDefault();
-                if (dept != null)
+                var rfq = db.RFQ_ManpowerRequest.Find(model.RFQ_ManpowerRequestID);
+                if (rfq != null)
                 {
-                    dept.DepartmentName = model.DepartmentName;
-                    dept.IsActive = model.IsActive;
-                    dept.ModifiedBy = "";
-                    dept.ModifiedDate = DateTime.Now;
+                    rfq.EmployeementTypeID = model.EmployeementTypeID;
+                    rfq.ProjectMonitorID = model.ProjectMonitorID;
+                    rfq.AgencyID = model.AgencyID;
+                    rfq.CategoryID = model.CategoryID;
+                    rfq.NoOfPositions = model.NoOfPositions;
+                    rfq.RequestedBy = model.RequestedBy;
+                    rfq.RequestDate = model.RequestDate;
+                    rfq.ExpectedDate = model.ExpectedDate;
+                    rfq.RequiredSkills = model.RequiredSkills;
+                    rfq.SalaryPayType = model.SalaryPayType;
+                    rfq.MinSalary = model.MinSalary;
+                    rfq.MaxSalary = model.MaxSalary;
+                    rfq.Remarks = model.Remarks;
                     db.SaveChanges();
                     return RedirectToAction("Index");
                 }
             }
-            return View(model);
+            return Edit(model.RFQ_ManpowerRequestID);
         }
         public ActionResult GetProjectName(int ProjectMonitorID)
         {

@@ -141,6 +141,7 @@ namespace System.Data.OleDb
                         row[column] = value;
                 }
                 dataTable.Rows.Add(row);
+                row.AcceptChanges(); // as Fill's AcceptChangesDuringFill: rows come in Unchanged
             }
             return data.Count;
         }

@@ -9,11 +9,28 @@ static void last_rows_affected(sqlite3_context *ctx, int argc, sqlite3_value **a
     sqlite3_result_int(ctx, sqlite3_changes(sqlite3_context_db_handle(ctx)));
 }
 
+/* CHARINDEX(needle, haystack): what the EF6 provider writes for string.Contains with a value; the 1-based
+   character position of needle in haystack (ASCII case ignored, as SQL Server's default collation), 0 when absent. */
+static void charindex(sqlite3_context *ctx, int argc, sqlite3_value **argv)
+{
+    const char *needle = (const char *)sqlite3_value_text(argv[0]), *hay = (const char *)sqlite3_value_text(argv[1]), *p;
+    int pos = 1, n;
+    if (!needle || !hay) { sqlite3_result_null(ctx); return; }
+    n = (int)strlen(needle);
+    for (p = hay; sqlite3_strnicmp(p, needle, n) != 0; p++) {
+        if (!*p) { sqlite3_result_int(ctx, 0); return; }
+        if ((*p & 0xC0) != 0x80) pos++;
+    }
+    sqlite3_result_int(ctx, pos);
+}
+
 int sqlite3_open_interop(const char *file, const char *vfs, int flags, int extFuncs, sqlite3 **db)
 {
     int rc = sqlite3_open_v2(file, db, flags, (vfs && *vfs) ? vfs : NULL);
     if (rc == SQLITE_OK)
         rc = sqlite3_create_function(*db, "last_rows_affected", 0, SQLITE_UTF8, NULL, last_rows_affected, NULL, NULL);
+    if (rc == SQLITE_OK)
+        rc = sqlite3_create_function(*db, "CHARINDEX", 2, SQLITE_UTF8 | SQLITE_DETERMINISTIC, NULL, charindex, NULL, NULL);
     return rc;
 }
 
