@@ -828,6 +828,20 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
     (8, 'Accommodation Type'), (13, 'Vehicle Type'), (14, 'Transportation Request Type'), (16, 'End of Service Type');
 
 -- Views: masters and administration
+CREATE VIEW IF NOT EXISTS [VW_WarriingLetterData] AS
+SELECT w.[WarringID], w.[WarringCode], c.[WarringCodeType],
+    IFNULL(strftime('%m/%d/%Y', w.[WarringDate]), '') AS [WarringDate],
+    e.[EmployeeNumber], e.[FullName], w.[Reason], w.[Status]
+FROM [WarringLetter] w
+LEFT JOIN [WarringCode] c ON c.[WarringCode] = w.[WarringCode]
+LEFT JOIN [Employee] e ON e.[EmployeeID] = w.[EmployeeID];
+
+CREATE VIEW IF NOT EXISTS [VW_VehicleDetails] AS
+SELECT v.[VehicleID], t.[DESCRIPTION] AS [VehicleTypeName], v.[VehicleNumber], v.[Capacity],
+    v.[IsActive], v.[DriverID], e.[FullName]
+FROM [Vehicle] v
+LEFT JOIN [SYSCODESD] t ON t.[CODEM_ID] = 13 AND t.[CODE_REF] = v.[VehicleType]
+LEFT JOIN [Employee] e ON e.[EmployeeID] = v.[DriverID];
 
 
 -- Views: users, access and home

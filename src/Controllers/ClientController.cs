@@ -82,6 +82,7 @@ namespace DalvaLio.Controllers
             var Agency = db.Clients.Find(ID);
             var model = new ClientViewModel
             {
+                ID = Agency.ID,
                 ClientID = Agency.ClientID,
                 ClientName = Agency.ClientName,
                 PhoneNumber = Agency.PhoneNumber,

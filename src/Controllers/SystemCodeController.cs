@@ -59,7 +59,7 @@ namespace DalvaLio.Controllers
 
             }
 
-            return PartialView();
+            return PartialView("_SystemMCode", model);
         }
 
         [HttpGet]
@@ -107,7 +107,7 @@ namespace DalvaLio.Controllers
               
             }
 
-            return PartialView();
+            return PartialView("_EditSystemMCode", model);
         }
 
 
@@ -166,17 +166,17 @@ namespace DalvaLio.Controllers
 
             }
 
-            return PartialView();
+            return PartialView("_SystemDetailCode", model);
         }
 
         [HttpGet]
        
-        public ActionResult EditDetailCode(int id)
+        public ActionResult EditDetailCode(int id, int codeRef)
         {
 
             try
             {
-                SYSCODESD sysdetaile = dbHRMS.SYSCODESDs.Find(id);
+                SYSCODESD sysdetaile = dbHRMS.SYSCODESDs.FirstOrDefault(x => x.CODEM_ID == id && x.CODE_REF == codeRef);
                 SystemCodeViewModel model = new SystemCodeViewModel
                 {
                     CODEM_ID = sysdetaile.CODEM_ID,
@@ -216,7 +216,7 @@ namespace DalvaLio.Controllers
             {
             }
 
-            return PartialView();
+            return PartialView("_EditSystemDCode", model);
         }
 
     }

@@ -16,7 +16,7 @@ namespace DalvaLio.Controllers
         public ActionResult Index()
         {
             // Get data from database.
-            var Userrolelist = db.UserRoles.Select(u => new UserViewModel() {UserRoleName = u.UserRoleName,IsActive = u.IsActive.Value}).ToList();
+            var Userrolelist = db.UserRoles.Select(u => new UserViewModel() {UserRoleID = u.UserRoleID, UserRoleName = u.UserRoleName,IsActive = u.IsActive.Value}).ToList();
             ViewBag.Userrolelist = Userrolelist;
             return View();
         }
@@ -65,6 +65,7 @@ namespace DalvaLio.Controllers
             var userroleInfo = db.UserRoles.Find(UserRoleID);
             UserViewModel model = new UserViewModel()
             {
+               UserRoleID = userroleInfo.UserRoleID,
                UserRoleName = userroleInfo.UserRoleName,
                IsActive = userroleInfo.IsActive.Value
             };

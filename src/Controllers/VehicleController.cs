@@ -74,7 +74,7 @@ namespace DalvaLio.Controllers
             {
                 throw ex;
             }
-            return View();
+            return Create();
         }
 
         //
@@ -91,6 +91,8 @@ namespace DalvaLio.Controllers
                 IsActive = vehicleInfo.IsActive,
                 EmployeeID = vehicleInfo.DriverID.Value
             };
+            ViewBag.VehicleType = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
+            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
             return View(model);
         }
 

@@ -74,7 +74,7 @@ namespace DalvaLio.Controllers
                 WarringCode code = db.WarringCodes.Where(x => x.WarringCode1 == model.WarringCode).FirstOrDefault();
                 if (code != null)
                 {
-                    code.WarringCode1 = model.WarringCode.Value;
+                    code.WarringCodeType = model.WarringCodeType;
                     code.IsActive = model.IsActive;
                     code.ModifiedBy = CommonMethods.CurrentUserID;
                     code.ModifiedDate = DateTime.Now;
