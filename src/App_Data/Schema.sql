@@ -837,6 +837,96 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 
 -- Views: recruitment, part two
+-- An applicant with the names the recruitment lists show. Overseas applicants (types 2 and 3) come
+-- through a manpower agency (SupplierID holds the AgencyID) and get their project from the agency's
+-- latest RFQ for their category when none is set on them.
+CREATE VIEW VW_R2_Applicant AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, a.EmployeementTypeID, a.Status, c.CategoryName, et.EmployeementTypeName,
+    CASE WHEN a.EmployeementTypeID = 1 THEN s.SupplierName ELSE ag.AgencyName END AS AgencyName,
+    pm.ProjectMonitorID, pm.CustomerID, cl.ClientName
+FROM ApplicantCVRegistration a
+LEFT JOIN Category c ON c.CategoryID = a.CategoryID
+LEFT JOIN EmployeementType et ON et.EmployeementTypeID = a.EmployeementTypeID
+LEFT JOIN Supplier s ON s.SupplierID = a.SupplierID
+LEFT JOIN ManpowerAgency ag ON ag.AgencyID = a.SupplierID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = IFNULL(a.ProjectMonitorID, (SELECT r.ProjectMonitorID FROM RFQ_ManpowerRequest r
+    WHERE r.AgencyID = a.SupplierID AND r.CategoryID = a.CategoryID AND a.EmployeementTypeID IN (2, 3) ORDER BY r.RFQ_ManpowerRequestID DESC LIMIT 1))
+LEFT JOIN Client cl ON cl.ID = pm.CustomerID;
+
+-- An employee with the names the PPE kit, plant ID and safety lists show (AgencyID is the supplier for local employees).
+CREATE VIEW VW_R2_Employee AS
+SELECT e.EmployeeID, e.FullName, e.EmployeeNumber, e.EmployeementTypeID, e.ProjectMonitorID, c.CategoryName, et.EmployeementTypeName,
+    CASE WHEN e.EmployeementTypeID = 1 THEN s.SupplierName ELSE ag.AgencyName END AS AgencyName, cl.ClientName
+FROM Employee e
+LEFT JOIN Category c ON c.CategoryID = e.CategoryID
+LEFT JOIN EmployeementType et ON et.EmployeementTypeID = e.EmployeementTypeID
+LEFT JOIN Supplier s ON s.SupplierID = e.AgencyID
+LEFT JOIN ManpowerAgency ag ON ag.AgencyID = e.AgencyID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = e.ProjectMonitorID
+LEFT JOIN Client cl ON cl.ID = pm.CustomerID;
+
+CREATE VIEW VW_ApplicantPPEKitDetails AS
+SELECT e.*, (SELECT MAX(k.Status) FROM ApplicantPPEKit k WHERE k.ApplicantID = e.EmployeeID) AS Status,
+    (SELECT group_concat(i.ItemName, ', ') FROM ApplicantPPEKit k JOIN ItemMaster i ON i.ItemID = k.PPEKitType WHERE k.ApplicantID = e.EmployeeID) AS SubmitedDocs
+FROM VW_R2_Employee e;
+
+CREATE VIEW VW_PlantIDDetails AS
+SELECT e.*, p.Status FROM VW_R2_Employee e LEFT JOIN ApplicantPlantID p ON p.ApplicantID = e.EmployeeID;
+
+CREATE VIEW VW_SaftyOrientationDetails AS
+SELECT e.*, o.Status, strftime('%m/%d/%Y', o.SafetyOrientationDate) AS SafetyOrientationDates
+FROM VW_R2_Employee e LEFT JOIN ApplicantSafetyOrientation o ON o.ApplicantID = e.EmployeeID;
+
+CREATE VIEW VW_Applicant_IneterviewPlan AS
+SELECT a.ApplicantID, ip.ID, a.FullName, a.IqumaID, a.CategoryName, a.AgencyName, ip.Status, a.ClientName, a.EmployeementTypeID,
+    a.EmployeementTypeName, t.DESCRIPTION AS InterviewTypeName, ip.InterviewTakenBy, strftime('%m/%d/%Y', ip.InterviewDate) AS InterviewDates,
+    ip.InterviewLocation, a.ProjectMonitorID
+FROM VW_R2_Applicant a LEFT JOIN InterviewPlan ip ON ip.ApplicantID = a.ApplicantID
+LEFT JOIN SYSCODESD t ON t.CODEM_ID = 6 AND t.CODE_REF = ip.InterviewType
+WHERE a.EmployeementTypeID IN (2, 3);
+
+CREATE VIEW VW_PreInterView_Details AS
+SELECT a.ApplicantID, pi.ID, a.FullName, a.IqumaID, a.CategoryName, a.AgencyName, pi.Status, a.ClientName, IFNULL(a.CustomerID, 0) AS CustomerID,
+    a.EmployeementTypeID, a.EmployeementTypeName, t.DESCRIPTION AS InterviewTypeName, pi.InterviewTakenBy,
+    strftime('%m/%d/%Y', pi.InterviewDate) AS InterviewDates, a.ProjectMonitorID
+FROM VW_R2_Applicant a LEFT JOIN PreInterview pi ON pi.ApplicantID = a.ApplicantID
+LEFT JOIN SYSCODESD t ON t.CODEM_ID = 6 AND t.CODE_REF = pi.InterviewType
+WHERE a.EmployeementTypeID = 1;
+
+CREATE VIEW VW_EmployeeOfferDetails AS
+SELECT o.ID, o.ApplicantID, a.FullName, a.CategoryName, o.OfferLetterNo, o.OfferExpireDate, o.TotalSalary, o.OfferStatus
+FROM EmployeeOfferDetail o JOIN VW_R2_Applicant a ON a.ApplicantID = o.ApplicantID;
+
+CREATE VIEW VW_JobOffer_OverseasApplicant AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, a.CategoryName, a.AgencyName, o.OfferLetterNo, o.OfferStatus, o.OfferIssued, a.ClientName, a.ProjectMonitorID
+FROM VW_R2_Applicant a LEFT JOIN EmployeeOfferDetail o ON o.ApplicantID = a.ApplicantID
+WHERE a.EmployeementTypeID IN (2, 3);
+
+CREATE VIEW VW_OnBoardChecklist_Overseas AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, a.CategoryName, a.AgencyName, o.OfferLetterNo, k.AccomodationRequired, k.AirportTransportRequired,
+    k.AccomodationType, a.ClientName, a.ProjectMonitorID
+FROM VW_R2_Applicant a JOIN EmployeeOfferDetail o ON o.ApplicantID = a.ApplicantID
+LEFT JOIN Employee_OfferCheckList k ON k.ApplicantID = a.ApplicantID
+WHERE a.EmployeementTypeID IN (2, 3);
+
+CREATE VIEW VW_VisaMedicalTest AS
+SELECT m.ID, m.ApplicantID, a.FullName, m.MedicalCheckupLocation, m.MedicalCheckupDate, m.MedicalStatus, t.DESCRIPTION AS MedicalStatusName, m.Remarks
+FROM VisaMedical m JOIN ApplicantCVRegistration a ON a.ApplicantID = m.ApplicantID
+LEFT JOIN SYSCODESD t ON t.CODEM_ID = 7 AND t.CODE_REF = m.MedicalStatus;
+
+CREATE VIEW VW_VisaMedical_OverseasApplicant AS
+SELECT a.ApplicantID, a.FullName, a.IqumaID, a.CategoryName, a.AgencyName, m.MedicalStatus,
+    CAST(m.ID IS NOT NULL AS bit) AS MedicalIssued, a.ClientName, a.ProjectMonitorID
+FROM VW_R2_Applicant a LEFT JOIN VisaMedical m ON m.ApplicantID = a.ApplicantID
+WHERE a.EmployeementTypeID IN (2, 3);
+
+CREATE VIEW VW_VisaProcessDetails AS
+SELECT v.ID, v.ApplicantID, a.FullName, a.CategoryName, v.PassportNumber, v.VisaNumber, v.VisaExpiredDate, v.Country, a.ProjectMonitorID
+FROM VisaProcess v JOIN VW_R2_Applicant a ON a.ApplicantID = v.ApplicantID;
+
+CREATE VIEW VW_TravelTicketProcess AS
+SELECT t.ID, t.ApplicantID, a.FullName, a.CategoryName, t.TicketNumber, t.FromLocation, t.ToLocation, t.ArrivalDate, t.TravelAgency, a.ProjectMonitorID
+FROM TravelTicketProcess t JOIN VW_R2_Applicant a ON a.ApplicantID = t.ApplicantID;
 
 
 -- Views: employees

@@ -66,6 +66,10 @@ namespace DalvaLio.Controllers
       }
       return RedirectToAction("Index");
     }
+    public ActionResult Index()
+    {
+      return View(db.VW_OnBoardChecklist_Overseas.Where(x => x.AccomodationRequired != null || x.AirportTransportRequired != null || x.AccomodationType != null).ToList());
+    }
     public ActionResult GetApplicantData(int ApplicantID)
     {
       List<EmpOfferCheckListVM> Offer = (from offer in db.EmployeeOfferDetails
@@ -97,8 +101,8 @@ namespace DalvaLio.Controllers
                                              CategoryName = ap.CategoryName,
                                              AgencyName = ap.AgencyName,
                                              OfferLetterNo = ap.OfferLetterNo,
-                                             AccomodationRequired = ap.AccomodationRequired.Value,
-                                             AirportTransportRequired = ap.AirportTransportRequired.Value,
+                                             AccomodationRequired = ap.AccomodationRequired,
+                                             AirportTransportRequired = ap.AirportTransportRequired,
                                              AccomodationType = ap.AccomodationType,
                                              ClientName = ap.ClientName
                                            }).ToList();

@@ -59,7 +59,7 @@ namespace DalvaLio.Controllers
 
                     ClientName = ap.ClientName,
 
-                    ID = ap.ID.Value,
+                    ID = ap.ID,
                     EmployeementTypeID = ap.EmployeementTypeID,
                     InterviewTypeName = ap.InterviewTypeName,
 
@@ -86,7 +86,7 @@ namespace DalvaLio.Controllers
 
                     ClientName = ap.ClientName,
 
-                    ID = ap.ID.Value,
+                    ID = ap.ID,
                     EmployeementTypeID = ap.EmployeementTypeID,
                     InterviewTypeName = ap.InterviewTypeName,
 

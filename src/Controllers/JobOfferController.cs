@@ -81,7 +81,7 @@ namespace DalvaLio.Controllers
                              FullName=emp.FullName,
                              CategoryName=emp.CategoryName,
                              OfferLetterNo=emp.OfferLetterNo,
-                             OfferExpireDate=emp.OfferExpireDate.Value,
+                             OfferExpireDate=emp.OfferExpireDate ?? DateTime.MinValue,
                              TotalSalary=emp.TotalSalary,
                              OfferStatus=emp.OfferStatus
                             }).ToList();

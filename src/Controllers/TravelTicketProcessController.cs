@@ -155,6 +155,7 @@ namespace DalvaLio.Controllers
                         TravelTicketProcess travel = new TravelTicketProcess()
                         {
                             ApplicantID = aplid,
+                            PassportNumber = item.PassportNumber,
                             TicketNumber = item.TicketNumber,
                             FromLocation = item.FromLocation,
                             ToLocation = item.ToLocation,

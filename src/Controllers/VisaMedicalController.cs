@@ -77,7 +77,7 @@ namespace DalvaLio.Controllers
                 ApplicantID = mt.ApplicantID,
                 FullName = mt.FullName,
                 MedicalCheckupLocation = mt.MedicalCheckupLocation,
-                MedicalCheckupDate = mt.MedicalCheckupDate.Value,
+                MedicalCheckupDate = mt.MedicalCheckupDate ?? DateTime.MinValue,
                 MedicalStatusName = mt.MedicalStatusName,
                 MedicalStatus = mt.MedicalStatus,
                 Remarks = mt.Remarks

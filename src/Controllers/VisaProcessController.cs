@@ -251,7 +251,7 @@ namespace DalvaLio.Controllers
 
         public ActionResult GetApplicantData(int ApplicantID)
         {
-            var ed = db.EmployeeOfferDetails.Join(db.VisaMedicals,applicant=>applicant.ApplicantID,medical=>medical.ApplicantID,(applicant,medical)=>new VisaProcessVM {OfferLetterNo=applicant.OfferLetterNo,OfferStatus=applicant.OfferStatus.ToString(),MedicalStatusName=medical.MedicalStatus.ToString()}).ToList();
+            var ed = db.EmployeeOfferDetails.Where(applicant=>applicant.ApplicantID==ApplicantID).Join(db.VW_VisaMedicalTest,applicant=>applicant.ApplicantID,medical=>medical.ApplicantID,(applicant,medical)=>new {applicant,medical}).ToList().Select(x=>new VisaProcessVM {OfferLetterNo=x.applicant.OfferLetterNo,OfferStatus=x.applicant.OfferStatus.ToString(),MedicalStatus=x.medical.MedicalStatus,MedicalStatusName=x.medical.MedicalStatusName}).ToList();
             return Json(ed, JsonRequestBehavior.AllowGet);
         }
 

@@ -142,6 +142,8 @@ namespace System.Data.OleDb
                 }
                 dataTable.Rows.Add(row);
             }
+            // Filled rows are left Unchanged, as the real adapter's AcceptChangesDuringFill does.
+            dataTable.AcceptChanges();
             return data.Count;
         }
 
