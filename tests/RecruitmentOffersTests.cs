@@ -105,8 +105,8 @@ namespace DalvaLio.Tests
             for (int i = 0; i < 2; i++)
                 web.Post("PreInterview/Index", Form(new[] { loc[i] }, "model2[0].InterviewTakenBy", boss, "InterviewType", "901", "ClientID", "0",
                     "ProjectMonitorID", pm, "EmployeementTypeID", "1", "InterviewDates", "01/21/2027", "InterviewLocation", "Site", "Status", i == 0 ? "2" : "1"));
-            Assert.Equal("L1" + u + "|" + pm + "|1", app.Sql("SELECT e.EmployeeNumber, e.ProjectMonitorID, COUNT(p.ID) FROM ApplicantCVRegistration a JOIN Employee e "
-                + "ON e.EmployeeID = a.EmployeeID JOIN EmployeeProjectMonitor p ON p.EmployeeID = e.EmployeeID WHERE a.ApplicantID = ?1", loc[0]));
+            Assert.Equal("L1" + u + "|" + pm + "|1", app.Sql("SELECT e.EmployeeNumber, e.ProjectMonitorID, COUNT(p.ID) FROM ApplicantCVRegistration a "
+                + "JOIN Employee e USING (EmployeeID) JOIN EmployeeProjectMonitor p USING (EmployeeID) WHERE a.ApplicantID = ?1", loc[0]));
             Assert.Equal("", app.Sql("SELECT EmployeeID FROM ApplicantCVRegistration WHERE ApplicantID = ?1", loc[1]));
             Assert.Contains("Boss" + u, List("PreInterview/ViewPreInterview"));
         }
@@ -115,7 +115,7 @@ namespace DalvaLio.Tests
         public void JobOffer_OneAndBulk_AreListedThoughBulkSetsNoExpiry_AndApproved()
         {
             Assert.Contains("O1" + u, web.Get("JobOffer/Create"));
-            Assert.Contains("02/25/2027", web.Post("JobOffer/Create", Form(new string[0], "ApplicantID", ovs[0], "OfferLetterNo", "OL" + u, "WorkLocation", "0",
+            Assert.Contains("02/25/2027", web.Post("JobOffer/Create", Form(null, "ApplicantID", ovs[0], "OfferLetterNo", "OL" + u, "WorkLocation", "0",
                 "LeaveCycle", "0", "OfferDate", "01/25/2027", "OfferExpireDate", "02/25/2027", "TotalSalary", "3500")));
             Assert.Contains("O2" + u, List("JobOffer/ViewApplicantOfferData"));
             Offer(ovs[1]);
@@ -137,7 +137,7 @@ namespace DalvaLio.Tests
             string offer = Offer(ovs);
             Assert.Contains(offer, web.Get("EmpOfferCheckList/GetApplicantData?ApplicantID=" + ovs[0]));
             Assert.Contains("O1" + u, web.Get("EmpOfferCheckList/Create"));
-            string index = web.Post("EmpOfferCheckList/Create", Form(new string[0], "ApplicantID", ovs[0], "OfferLetterNo", offer, "AirportTransportRequired", "true", "AccomodationType", "901"));
+            string index = web.Post("EmpOfferCheckList/Create", Form(null, "ApplicantID", ovs[0], "OfferLetterNo", offer, "AirportTransportRequired", "true", "AccomodationType", "901"));
             Assert.Equal(HttpStatusCode.OK, web.LastResponse.StatusCode);
             Assert.Contains("Camp", index);
             Assert.Contains("O2" + u, List("EmpOfferCheckList/ViewOfferChkList"));
@@ -149,7 +149,7 @@ namespace DalvaLio.Tests
         public void VisaMedical_OneAndBulk_AreListedThoughBulkSetsNoDate()
         {
             Assert.Contains("Unfit", web.Get("VisaMedical/Create"));
-            web.Post("VisaMedical/Create", Form(new string[0], "ApplicantID", ovs[0], "MedicalCheckupLocation", "Clinic", "MedicalCheckupDate", "01/28/2027", "MedicalStatus", "901"));
+            web.Post("VisaMedical/Create", Form(null, "ApplicantID", ovs[0], "MedicalCheckupLocation", "Clinic", "MedicalCheckupDate", "01/28/2027", "MedicalStatus", "901"));
             Assert.Equal("\"Insert\"", web.Post("VisaMedical/OverseasVisaMedical", Form(new[] { ovs[1] }, "Status", "902")));
             Assert.Contains("O2" + u, web.Get("VisaMedical/Index"));
             Assert.Contains("Unfit", List("VisaMedical/ViewVisaMedical"));
@@ -198,15 +198,8 @@ namespace DalvaLio.Tests
         /// <summary>A form: rows i of a bulk list ticked (model.Index, model[i].ApplicantID), then name/value pairs.</summary>
         private static List<KeyValuePair<string, string>> Form(string[] ticked, params string[] pairs)
         {
-            var list = new List<KeyValuePair<string, string>>();
-            for (int i = 0; i < ticked.Length; i++)
-            {
-                list.Add(new KeyValuePair<string, string>("model.Index", i.ToString()));
-                list.Add(new KeyValuePair<string, string>("model[" + i + "].ApplicantID", ticked[i]));
-            }
-            for (int i = 0; i < pairs.Length; i += 2)
-                list.Add(new KeyValuePair<string, string>(pairs[i], pairs[i + 1]));
-            return list;
+            var all = (ticked ?? new string[0]).SelectMany((id, i) => new[] { "model.Index", i.ToString(), "model[" + i + "].ApplicantID", id }).Concat(pairs).ToArray();
+            return Enumerable.Range(0, all.Length / 2).Select(i => new KeyValuePair<string, string>(all[2 * i], all[2 * i + 1])).ToList();
         }
 
         private static List<KeyValuePair<string, string>> Hidden(string page)
