@@ -143,6 +143,8 @@ namespace System.Data.OleDb
                 dataTable.Rows.Add(row);
                 row.AcceptChanges(); // as Fill's AcceptChangesDuringFill: rows come in Unchanged
             }
+            // Filled rows are left Unchanged, as the real adapter's AcceptChangesDuringFill does.
+            dataTable.AcceptChanges();
             return data.Count;
         }
 
