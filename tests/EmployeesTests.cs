@@ -29,7 +29,7 @@ namespace DalvaLio.Tests
         /// <summary>A project of a new client; never id 1, which the project lists offer as "All".</summary>
         private string Project()
         {
-            string id = Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID) VALUES (?1, ?2); SELECT last_insert_rowid()", "Project " + u, Insert("Client", "ClientName", "Client "));
+            string id = Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID) VALUES (?1, ?2); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
             return id == "1" ? Project() : id;
         }
 
@@ -97,7 +97,7 @@ namespace DalvaLio.Tests
         [Fact]
         public void D4_Headcount_CountsTheActiveEmployeesOfEachCategory()
         {
-            string project = Project(), welder = Insert("Category", "CategoryName", "Welder "), fitter = Insert("Category", "CategoryName", "Fitter ");
+            string project = Project(), welder = Sql("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Welder " + u), fitter = Sql("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Fitter " + u);
             Register("W1", category: welder);
             Register("W2", category: welder);
             string w3 = Register("W3", category: welder);

@@ -174,7 +174,7 @@ namespace DalvaLio.Tests
             Assert.Equal(type + " B|0", app.Sql("SELECT WarringCodeType, IsActive FROM WarringCode WHERE WarringCode = ?1", code));
 
             string emp = U("Employee");
-            app.Sql("INSERT INTO Employee (EmployeeNumber, FullName) VALUES ('W-1', ?1)", emp);
+            app.Sql("INSERT INTO Employee (EmployeeNumber, FullName, IsActive) VALUES ('W-1', ?1, 1)", emp);
             string empId = app.Sql("SELECT EmployeeID FROM Employee WHERE FullName = ?1", emp);
             string list = web.Post("WarringLetter/Create", new { EmployeeID = empId, WarringCode = code, WarringDate = "12/01/2026", Reason = "Late twice" });
             Assert.Contains("<td>" + emp + "</td>", list);
@@ -213,7 +213,7 @@ namespace DalvaLio.Tests
             string type = Code().ToString();
             web.Post("SystemCode/Add", new { CODEM_ID = 13, CODE_REF = type, DESCRIPTION = bus, EFFECTIVE = "true" });
             app.Sql("INSERT OR IGNORE INTO Category (CategoryID, CategoryName, IsActive) VALUES (7, 'Driver', 1)");
-            app.Sql("INSERT INTO Employee (EmployeeNumber, FullName, CategoryID) VALUES ('D-1', ?1, 7)", driver);
+            app.Sql("INSERT INTO Employee (EmployeeNumber, FullName, CategoryID, IsActive) VALUES ('D-1', ?1, 7, 1)", driver);
             string emp = app.Sql("SELECT EmployeeID FROM Employee WHERE FullName = ?1", driver);
             string list = Create(web, "Vehicle", new { VehicleType = type, VehicleNumber = number, Capacity = "40", EmployeeID = emp, IsActive = "true" });
             Assert.Contains(bus, list);

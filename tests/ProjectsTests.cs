@@ -191,7 +191,7 @@ namespace DalvaLio.Tests
         [Fact]
         public void E7_Availability_ListsLinkedEmployeesOfTheCategoryNotMobilisedInThePeriod()
         {
-            string other = Insert("INSERT INTO Category (CategoryName) VALUES (?1)", "Other" + tag);
+            string other = Insert("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1)", "Other" + tag);
             string p1 = Project("Busy", "09/01/2030", "09/30/2030"), p2 = Project("Next", "09/01/2030", "09/30/2030");
             string a = Emp("A"), b = Emp("B"), c = Emp("C", "3", other);
             Link(p1, a);

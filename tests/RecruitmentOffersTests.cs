@@ -25,8 +25,8 @@ namespace DalvaLio.Tests
             web = app.NewSession();
             app.Sql("INSERT OR IGNORE INTO EmployeementType (EmployeementTypeID, EmployeementTypeName) VALUES (1, 'Local'), (2, 'Overseas')");
             app.Sql("INSERT OR IGNORE INTO SYSCODESD (CODEM_ID, CODE_REF, DESCRIPTION, EFFECTIVE) VALUES (6, 901, 'Panel', 1), (7, 901, 'Fit', 1), (7, 902, 'Unfit', 1), (8, 901, 'Camp', 1)");
-            string cat = Id("INSERT INTO Category (CategoryName) VALUES (?1)", u), ag = Id("INSERT INTO ManpowerAgency (AgencyName) VALUES (?1)", u);
-            pm = Id("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID) VALUES (?1, ?2)", u, Id("INSERT INTO Client (ClientName) VALUES (?1)", u));
+            string cat = Id("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1)", u), ag = Id("INSERT INTO ManpowerAgency (AgencyName) VALUES (?1)", u);
+            pm = Id("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID) VALUES (?1, ?2)", u, Id("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1)", u));
             Id("INSERT INTO RFQ_ManpowerRequest (ProjectMonitorID, AgencyID, CategoryID) VALUES (?1, ?2, ?3)", pm, ag, cat);
             string add = "INSERT INTO ApplicantCVRegistration (FullName, IqumaID, EmployeementTypeID, CategoryID, SupplierID, ProjectMonitorID) VALUES (?1, ?1, ?2, ?3, NULLIF(?4, ''), NULLIF(?5, ''))";
             ovs = new[] { "O1", "O2" }.Select(n => Id(add, n + u, 2, cat, ag, "")).ToArray();
@@ -40,7 +40,7 @@ namespace DalvaLio.Tests
 
         private string Employee(string name)
         {
-            return Id("INSERT INTO Employee (EmployeeNumber, FullName, EmployeementTypeID, ProjectMonitorID) VALUES (?1, ?1, 1, ?2)", name + u, pm);
+            return Id("INSERT INTO Employee (EmployeeNumber, FullName, EmployeementTypeID, ProjectMonitorID, IsActive) VALUES (?1, ?1, 1, ?2, 1)", name + u, pm);
         }
 
         private string List(string path, string more = "")

@@ -30,7 +30,7 @@ namespace DalvaLio.Tests
 
         private string Project()
         {
-            return Add("ProjectMonitorMaster", "ProjectName, CustomerID", "Project " + u, Add("Client", "ClientName", "Client " + u));
+            return Add("ProjectMonitorMaster", "ProjectName, CustomerID", "Project " + u, Add("Client", "ClientName, IsActive", "Client " + u, 1));
         }
 
         private string Applicant(string columns, string iqama)
@@ -55,7 +55,7 @@ namespace DalvaLio.Tests
             web.Post("Department/Create", new { DepartmentName = "Dept " + u, IsActive = "true" }, web.Get("Department/Create"));
             string dept = app.Sql("SELECT DepartmentID FROM Department WHERE DepartmentName = ?1", "Dept " + u);
             Assert.Contains("Dept " + u, web.Get("ManpowerRequest/Create"));
-            Assert.Contains("Rigger " + u, web.Post("ManpowerRequest/Create", new { JobTitle = u, CategoryID = Add("Category", "CategoryName", "Rigger " + u), RequestDepartment = dept, ExpectedDate = "02/20/2027" }));
+            Assert.Contains("Rigger " + u, web.Post("ManpowerRequest/Create", new { JobTitle = u, CategoryID = Add("Category", "CategoryName, IsActive", "Rigger " + u, 1), RequestDepartment = dept, ExpectedDate = "02/20/2027" }));
             string id = app.Sql("SELECT ManpowerRequestID FROM ManpowerRequest WHERE JobTitle = ?1 AND ExpectedDate = '2027-02-20 00:00:00'", u);
 
             Assert.Contains("value=\"" + id + "\"", web.Get("ManpowerRequest/ManpowerDeptApproval"));
@@ -69,7 +69,7 @@ namespace DalvaLio.Tests
         [Fact]
         public void ManpowerRFQ_IsCreatedListedAndEdited()
         {
-            string project = Project(), agency = Add("ManpowerAgency", "AgencyName", "Agency " + u), category = Add("Category", "CategoryName", "Fitter " + u);
+            string project = Project(), agency = Add("ManpowerAgency", "AgencyName", "Agency " + u), category = Add("Category", "CategoryName, IsActive", "Fitter " + u, 1);
             string list = web.Post("ManpowerRFQ/Create", new { AgencyID = agency, CategoryID = category, RequestedBy = u, ExpectedDate = "03/01/2027", Remarks = "Urgent" }, web.Get("ManpowerRFQ/Create"));
             Assert.Contains("Agency " + u + "</td><td>Fitter " + u + "</td>", list);
             string id = app.Sql("SELECT RFQ_ManpowerRequestID FROM RFQ_ManpowerRequest WHERE RequestedBy = ?1", u);
@@ -142,7 +142,7 @@ namespace DalvaLio.Tests
         [Fact]
         public void LocalManpower_IsUploadedFromExcelPreviewedAndConfirmed()
         {
-            string project = Project(), category = Add("Category", "CategoryName", "Mason " + u);
+            string project = Project(), category = Add("Category", "CategoryName, IsActive", "Mason " + u, 1);
             string supplier = Add("Supplier", "SupplierName", "Supplier " + u), agency = Add("ManpowerAgency", "AgencyName", "Agency " + u);
             int code = new Random().Next(10000, 99999);
             app.Sql("INSERT INTO SYSCODESD (CODEM_ID, CODE_REF, DESCRIPTION) VALUES (2, ?1, ?2), (5, ?1, ?3)", code, "Nation " + u, "Faith " + u);
@@ -171,7 +171,7 @@ namespace DalvaLio.Tests
         public void ApplicantDossiers_LocalAndOverseas_ShowTheLifeCycle()
         {
             string project = Project(), local = Local("Ahmed" + u, project);
-            Add("PreInterview", "ApplicantID, InterviewTakenBy, InterviewDate", local, Add("Employee", "FullName", "Interviewer " + u), "2027-01-20 00:00:00");
+            Add("PreInterview", "ApplicantID, InterviewTakenBy, InterviewDate", local, Add("Employee", "FullName, IsActive", "Interviewer " + u, 1), "2027-01-20 00:00:00");
             string overseas = Add("ApplicantCVRegistration", "FullName, EmployeementTypeID, ProjectMonitorID", "Maria" + u, 2, project);
             Add("EmployeeOfferDetail", "ApplicantID, OfferLetterNo, OfferDate, OfferStatus", overseas, "OF-" + u, "2027-01-07 00:00:00", 2);
             Add("VisaProcess", "ApplicantID, VisaNumber", overseas, "V-" + u);

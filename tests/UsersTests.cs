@@ -63,7 +63,7 @@ namespace DalvaLio.Tests
             WebSession web = app.NewSession();
             string name = Unique("Hana Saleh"), category = Unique("Welders"), user = Unique("hana");
             string emp = NewEmployee(name);
-            app.Sql("UPDATE Employee SET CategoryID = ?1 WHERE EmployeeID = ?2", Insert("INSERT INTO Category (CategoryName) VALUES (?1)", category), emp);
+            app.Sql("UPDATE Employee SET CategoryID = ?1 WHERE EmployeeID = ?2", Insert("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1)", category), emp);
 
             Assert.DoesNotContain(">All<", web.Get("User/Create"));
             CreateUser(web, emp, NewRole(), user, "s3cret");
@@ -196,7 +196,7 @@ namespace DalvaLio.Tests
         public void DailyHeadcount_CountsEachDaysMobilisedEmployees_LocalAndOverseas()
         {
             WebSession web = app.NewSession();
-            string type = "INSERT INTO EmployeementType (EmployeementTypeName) VALUES (?1)";
+            string type = "INSERT INTO EmployeementType (EmployeementTypeName, IsActive) VALUES (?1, 1)";
             string l = NewEmployee("Local One", Insert(type, Unique("Local"))), o = NewEmployee("Overseas One", Insert(type, Unique("Overseas")));
             string mobilised = "INSERT INTO ProjectMonitorEmployee (EmployeeID, StartDate, MobalizationStatus) VALUES (?1, ?2, ?3)";
             app.Sql(mobilised, l, "2031-02-03 00:00:00", "1");
@@ -220,7 +220,7 @@ namespace DalvaLio.Tests
             Func<string, int> count = pattern => int.Parse(Regex.Match(web.Get("Dashboard/LocalDashboard"), pattern).Groups[1].Value);
             string all = "Applicants \\((\\d+) in all\\)", pending = "<td>Interviews</td><td>(\\d+)</td>";
             int total = count(all), interviews = count(pending);
-            string type = "INSERT INTO EmployeementType (EmployeementTypeName) VALUES (?1)";
+            string type = "INSERT INTO EmployeementType (EmployeementTypeName, IsActive) VALUES (?1, 1)";
             string local = Insert(type, Unique("Local hire")), overseas = Insert(type, Unique("Overseas"));
             string applicant = "INSERT INTO ApplicantCVRegistration (FullName, EmployeementTypeID, Status) VALUES ('x', ?1, 1)";
             string a = Insert(applicant, local), b = Insert(applicant, overseas);

@@ -141,7 +141,6 @@ namespace System.Data.OleDb
                         row[column] = value;
                 }
                 dataTable.Rows.Add(row);
-                row.AcceptChanges(); // as Fill's AcceptChangesDuringFill: rows come in Unchanged
             }
             // Filled rows are left Unchanged, as the real adapter's AcceptChangesDuringFill does.
             dataTable.AcceptChanges();
