@@ -29,7 +29,7 @@ namespace DalvaLio.Tests
         /// <summary>A project of a new client; never id 1, which the project lists offer as "All".</summary>
         private string Project()
         {
-            string id = Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID) VALUES (?1, ?2); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
+            string id = Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) VALUES (?1, ?2, '2030-01-01 00:00:00', '2030-12-31 00:00:00'); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
             return id == "1" ? Project() : id;
         }
 

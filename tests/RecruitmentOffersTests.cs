@@ -26,7 +26,7 @@ namespace DalvaLio.Tests
             app.Sql("INSERT OR IGNORE INTO EmployeementType (EmployeementTypeID, EmployeementTypeName) VALUES (1, 'Local'), (2, 'Overseas')");
             app.Sql("INSERT OR IGNORE INTO SYSCODESD (CODEM_ID, CODE_REF, DESCRIPTION, EFFECTIVE) VALUES (6, 901, 'Panel', 1), (7, 901, 'Fit', 1), (7, 902, 'Unfit', 1), (8, 901, 'Camp', 1)");
             string cat = Id("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1)", u), ag = Id("INSERT INTO ManpowerAgency (AgencyName) VALUES (?1)", u);
-            pm = Id("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID) VALUES (?1, ?2)", u, Id("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1)", u));
+            pm = Id("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) VALUES (?1, ?2, '2030-01-01 00:00:00', '2030-12-31 00:00:00')", u, Id("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1)", u));
             Id("INSERT INTO RFQ_ManpowerRequest (ProjectMonitorID, AgencyID, CategoryID) VALUES (?1, ?2, ?3)", pm, ag, cat);
             string add = "INSERT INTO ApplicantCVRegistration (FullName, IqumaID, EmployeementTypeID, CategoryID, SupplierID, ProjectMonitorID) VALUES (?1, ?1, ?2, ?3, NULLIF(?4, ''), NULLIF(?5, ''))";
             ovs = new[] { "O1", "O2" }.Select(n => Id(add, n + u, 2, cat, ag, "")).ToArray();

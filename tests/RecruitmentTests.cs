@@ -30,7 +30,7 @@ namespace DalvaLio.Tests
 
         private string Project()
         {
-            return Add("ProjectMonitorMaster", "ProjectName, CustomerID", "Project " + u, Add("Client", "ClientName, IsActive", "Client " + u, 1));
+            return Add("ProjectMonitorMaster", "ProjectName, CustomerID, Project_StartDate, Project_EndDate", "Project " + u, Add("Client", "ClientName, IsActive", "Client " + u, 1), "2030-01-01 00:00:00", "2030-12-31 00:00:00");
         }
 
         private string Applicant(string columns, string iqama)
