@@ -846,6 +846,48 @@ INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
 
 
 -- Views: accommodation and transport
+CREATE VIEW IF NOT EXISTS [VW_AccommodationDetails] AS
+SELECT a.AccommodationID, b.BuildingnName, r.RoomNumber, rc.RoomCategory, CAST(IFNULL(a.Status, 0) AS bit) AS Status
+FROM Accommodation a LEFT JOIN Building b ON b.BuildingID = a.BuildingID
+LEFT JOIN Room r ON r.RoomID = a.RoomID LEFT JOIN RoomCategory rc ON rc.RoomCategoryID = a.RoomCategory;
+
+CREATE VIEW IF NOT EXISTS [VW_AccommodationVisiterData] AS
+SELECT v.RequestID, b.BuildingnName, v.VisiterEmployeeID, e.EmployeeNumber, e.FullName, c.CategoryName,
+    strftime('%m/%d/%Y', v.VisitDate) AS VisitDate, substr(v.VisitTime, 1, 5) AS VisitTime, v.Reason
+FROM AccommodationVisit v LEFT JOIN Building b ON b.BuildingID = v.BuildingID
+LEFT JOIN Employee e ON e.EmployeeID = v.VisiterEmployeeID LEFT JOIN Category c ON c.CategoryID = e.CategoryID;
+
+CREATE VIEW IF NOT EXISTS [VW_EmployeeAccommodation] AS
+SELECT ea.ID, ea.BuildingID, ea.RoomID, b.BuildingnName, rc.RoomCategory, r.RoomNumber, ea.EmployeeNumber, e.FullName,
+    CAST(IFNULL(ea.Status, 0) AS bit) AS Status, strftime('%m/%d/%Y', ea.CheckINDate) AS CheckINDates,
+    strftime('%m/%d/%Y', ea.CheckOutDate) AS CheckOutDates, ea.Remarks
+FROM EmployeeAcoommdation ea LEFT JOIN Accommodation a ON a.AccommodationID = ea.AccommodationID
+LEFT JOIN Building b ON b.BuildingID = ea.BuildingID LEFT JOIN Room r ON r.RoomID = ea.RoomID
+LEFT JOIN RoomCategory rc ON rc.RoomCategoryID = a.RoomCategory
+LEFT JOIN Employee e ON e.EmployeeID = (SELECT MIN(EmployeeID) FROM Employee WHERE EmployeeNumber = ea.EmployeeNumber);
+
+CREATE VIEW IF NOT EXISTS [VW_GetProjectMonitorData] AS
+SELECT pm.ProjectMonitorID, c.ClientName, pm.Project_StartDate, pm.Project_EndDate, pm.Project_Status, l.LocationName,
+    IFNULL(pm.Latitude, l.Latitude) AS Latitude, IFNULL(pm.Longitude, l.Longitude) AS Longitude, c.ID
+FROM ProjectMonitorMaster pm LEFT JOIN Client c ON c.ID = pm.CustomerID
+LEFT JOIN Location l ON l.LocationID = CAST(pm.Location AS int);
+
+CREATE VIEW IF NOT EXISTS [VW_GetTransportationReqDetails] AS
+SELECT t.TransportRequestID, t.ProjectMonitorID, pm.ProjectName, pm.PurchaseOrderNumber, t.CustomerID, c.ClientName,
+    b.BuildingnName AS FromLocation, l.LocationName AS ToLocation,
+    strftime('%m/%d/%Y', pm.Project_StartDate) AS Project_StartDate, strftime('%m/%d/%Y', pm.Project_EndDate) AS Project_EndDate,
+    b.BuildingLatitude, b.BuildingLongitude, IFNULL(pm.Latitude, l.Latitude) AS Latitude, IFNULL(pm.Longitude, l.Longitude) AS Longitude,
+    t.Status, t.DriverID, d.FullName, v.VehicleNumber
+FROM TransportRequest t LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = t.ProjectMonitorID
+LEFT JOIN Client c ON c.ID = t.CustomerID LEFT JOIN Building b ON b.BuildingID = CAST(t.FromLocation AS int)
+LEFT JOIN Location l ON l.LocationID = CAST(pm.Location AS int)
+LEFT JOIN Employee d ON d.EmployeeID = t.DriverID LEFT JOIN Vehicle v ON v.VehicleID = t.VehicleID;
+
+CREATE VIEW IF NOT EXISTS [VW_GetTransportationRequestMaster] AS
+SELECT m.RequestID, m.TransportationRequestID, strftime('%m/%d/%Y', m.RequestDate) AS RequestDates, m.FromLocation, m.ToLocation,
+    m.Reason, m.Status, CAST(NULL AS int) AS DriverID, s.DESCRIPTION AS TransportReqType, e.FullName AS RequestedBy
+FROM TransportationRequestMaster m LEFT JOIN SYSCODESD s ON s.CODEM_ID = 14 AND s.CODE_REF = m.TransportationRequestID
+LEFT JOIN Employee e ON e.EmployeeID = m.RequestBy;
 
 
 -- Views: equipment

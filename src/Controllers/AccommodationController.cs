@@ -164,8 +164,14 @@ namespace DalvaLio.Controllers
             var str = CommonMethods.ParseDateTime(CheckOutDate).ToString();
             DateTime dtime = DateTime.Parse(str);
             var getAppDetails = db.Accommodations.Where(x => x.AccommodationID == AccommodationID).FirstOrDefault();
-            if (getAppDetails != null)
+            var stay = db.EmployeeAcoommdations.Where(x => x.AccommodationID == AccommodationID && x.Status == true).FirstOrDefault();
+            if (getAppDetails != null && stay != null)
             {
+                stay.CheckOutDate = dtime;
+                stay.Status = false;
+                stay.ModifiedBy = CommonMethods.CurrentUserID;
+                stay.ModifiedDate = DateTime.Now;
+                getAppDetails.Status = true;
                 db.SaveChanges();
             }
 

@@ -22,9 +22,9 @@ namespace DalvaLio.Controllers
         }
         public ActionResult GetProjectMonitor(int ProjectMonitorID)
             {
-                List<ProjectMonitorVM> ProjectMonitorList = db.VW_GetProjectMonitorData.Select(pm => new ProjectMonitorVM
+                List<ProjectMonitorVM> ProjectMonitorList = db.VW_GetProjectMonitorData.Where(pm => pm.ProjectMonitorID == ProjectMonitorID).Select(pm => new ProjectMonitorVM
                 {
-                    ProjectMonitorID = -pm.ProjectMonitorID,
+                    ProjectMonitorID = pm.ProjectMonitorID,
                     ClientName = pm.ClientName,
                     Project_StartDate = pm.Project_StartDate.Value,
                     Project_EndDate = pm.Project_EndDate.Value,

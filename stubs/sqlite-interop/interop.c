@@ -9,11 +9,21 @@ static void last_rows_affected(sqlite3_context *ctx, int argc, sqlite3_value **a
     sqlite3_result_int(ctx, sqlite3_changes(sqlite3_context_db_handle(ctx)));
 }
 
+/* SQL Server's CHARINDEX(needle, haystack), which the EF6 provider emits for string.Contains(variable): 1-based position, 0 if absent. */
+static void charindex(sqlite3_context *ctx, int argc, sqlite3_value **argv)
+{
+    const char *n = (const char *)sqlite3_value_text(argv[0]), *h = (const char *)sqlite3_value_text(argv[1]);
+    const char *p = (n && h) ? strstr(h, n) : NULL;
+    if (!n || !h) sqlite3_result_null(ctx); else sqlite3_result_int(ctx, p ? (int)(p - h) + 1 : 0);
+}
+
 int sqlite3_open_interop(const char *file, const char *vfs, int flags, int extFuncs, sqlite3 **db)
 {
     int rc = sqlite3_open_v2(file, db, flags, (vfs && *vfs) ? vfs : NULL);
     if (rc == SQLITE_OK)
         rc = sqlite3_create_function(*db, "last_rows_affected", 0, SQLITE_UTF8, NULL, last_rows_affected, NULL, NULL);
+    if (rc == SQLITE_OK)
+        rc = sqlite3_create_function(*db, "CHARINDEX", 2, SQLITE_UTF8 | SQLITE_DETERMINISTIC, NULL, charindex, NULL, NULL);
     return rc;
 }
 
