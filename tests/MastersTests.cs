@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DalvaLio.Tests
@@ -235,11 +236,14 @@ namespace DalvaLio.Tests
         public void SampleDocument_IsUploadedListedAndDownloaded()
         {
             WebSession web = app.NewSession();
+            // two uploads through the form as the page renders it: the second lands too, though the folder exists by then
+            string action = Regex.Match(web.Get("SampleDocument/Index"), "<form method=\"post\" action=\"/([^\"]+)\"").Groups[1].Value;
             string name = U("Offer template"), file = Guid.NewGuid().ToString("N") + ".txt";
-            string list = web.PostFiles("SampleDocument/Index", new { DocumentName = name }, Tuple.Create("postedFile", file, Encoding.UTF8.GetBytes("hello sample")));
-            Assert.Contains(name, list);
+            web.PostFiles(action, new { DocumentName = name }, Tuple.Create("postedFile", file, Encoding.UTF8.GetBytes("hello sample")));
+            string list = web.PostFiles(action, new { DocumentName = name + " 2" }, Tuple.Create("postedFile", "2" + file, Encoding.UTF8.GetBytes("second")));
+            Assert.Contains(name + " 2", list);
             Assert.Contains("href=\"/SampleDocument/" + file + "\"", list);
-            Assert.Equal("hello sample", web.Get("SampleDocument/" + file));
+            Assert.Equal("second", web.Get("SampleDocument/2" + file));
             // without a file nothing is saved and the upload form comes back
             string name2 = U("No file");
             Assert.Contains("Upload Sample Document", web.PostFiles("SampleDocument/Index", new { DocumentName = name2 }));

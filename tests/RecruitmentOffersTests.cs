@@ -72,6 +72,17 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
+        public void BulkForm_AsRendered_ActsOnNoRowWhenNothingIsTicked_AndOnlyOnTheTickedOne()
+        {
+            string e1 = Employee("E1"), e2 = Employee("E2"), list = List("ApplicantPlantID/ViewApplPlantData");
+            web.Post("ApplicantPlantID/Index", Hidden(list).Concat(Form(null, "Status", "3")));
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM ApplicantPlantID WHERE ApplicantID IN (?1, ?2)", e1, e2));
+            string box = Regex.Match(list, "type=\"checkbox\" name=\"model.Index\" value=\"(\\d+)\" /><input type=\"hidden\" name=\"model\\[\\d+\\].ApplicantID\" value=\"" + e2 + "\"").Groups[1].Value;
+            web.Post("ApplicantPlantID/Index", Hidden(list).Concat(Form(null, "model.Index", box, "Status", "3")));
+            Assert.Equal(e2 + ":3", app.Sql("SELECT group_concat(ApplicantID || ':' || Status) FROM ApplicantPlantID WHERE ApplicantID IN (?1, ?2)", e1, e2));
+        }
+
+        [Fact]
         public void SafetyOrientation_DateTypedMonthFirst_IsSavedAndListed()
         {
             string e1 = Employee("E1");

@@ -136,7 +136,8 @@ namespace DalvaLio.Controllers
         public ActionResult Login(UserViewModel model)
         {
             string password = AESCryptography.Encrypt(model.Password);
-            var user = db.Users.Where(u => u.UserName == model.UserName && u.Password == password && u.IsActive).FirstOrDefault();
+            // An empty password signs no one in (change and forgot password store an empty one as NULL).
+            var user = string.IsNullOrEmpty(model.Password) ? null : db.Users.Where(u => u.UserName == model.UserName && u.Password == password && u.IsActive).FirstOrDefault();
             if (user == null)
             {
                 ViewBag.Error = "Invalid user name or password";
