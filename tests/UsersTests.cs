@@ -236,5 +236,21 @@ namespace DalvaLio.Tests
                 Assert.Contains("<h2>", web.Get("Dashboard/" + page));
             }
         }
+
+        [Fact]
+        public void LocalDashboard_CountsSafetyOrientations_ByTheHiredApplicantsEmployeeId()
+        {
+            WebSession web = app.NewSession();
+            Func<string> orientation = () => Regex.Match(web.Get("Dashboard/LocalDashboard"), "Safety orientation</td><td>(\\d+)</td><td>(\\d+)").Result("$1|$2");
+            int[] before = orientation().Split('|').Select(int.Parse).ToArray();
+            // a local applicant hired as employee `hired`, and an employee who never applied, with the applicant's id
+            string hired = NewEmployee("Hired"), id = app.Sql("SELECT MAX(IFNULL((SELECT MAX(ApplicantID) FROM ApplicantCVRegistration), 0), (SELECT MAX(EmployeeID) FROM Employee)) + 1");
+            app.Sql("INSERT INTO Employee (EmployeeID, FullName, IsActive) VALUES (?1, 'Never applied', 1)", id);
+            app.Sql("INSERT INTO ApplicantCVRegistration (ApplicantID, FullName, EmployeementTypeID, Status, EmployeeID) VALUES (?1, 'x', ?2, 2, ?3)",
+                id, Insert("INSERT INTO EmployeementType (EmployeementTypeName, IsActive) VALUES (?1, 1)", Unique("Local")), hired);
+            // the orientation screen stores employee ids: pending for the hired applicant, approved for the other employee
+            app.Sql("INSERT INTO ApplicantSafetyOrientation (ApplicantID, Status) VALUES (?1, 1), (?2, 2)", hired, id);
+            Assert.Equal((before[0] + 1) + "|" + before[1], orientation());
+        }
     }
 }
