@@ -142,6 +142,22 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
+        public void D5_CandidateFromTheCvScreen_IsOnBoardedOnItsAgencysRfqProject()
+        {
+            string project = Project(), agency = Insert("ManpowerAgency", "AgencyName", "Agency "), category = Insert("Category", "CategoryName", "Rigger ");
+            Sql("INSERT INTO RFQ_ManpowerRequest (ProjectMonitorID, AgencyID, CategoryID) VALUES (?1, ?2, ?3)", project, agency, category);
+            var fields = new { FullName = "Cand", IqumaID = "CV" + u, EmployeementTypeID = "2", CategoryID = category, SupplierID = agency };
+            string form = web.Get("CandidateCVRegister/Create");
+            foreach (var f in WebSession.Fields(fields))
+                Assert.Contains("name=\"" + f.Key + "\"", form);
+            web.PostFiles("CandidateCVRegister/Create", fields);
+            string id = Sql("SELECT ApplicantID FROM ApplicantCVRegistration WHERE IqumaID = ?1", "CV" + u);
+            Sql("INSERT INTO EmployeeOfferDetail (ApplicantID, OfferLetterNo) VALUES (?1, ?2)", id, "OL-" + u);
+            Assert.Contains("OverseasApplicantData?ApplicantID=" + id, web.Get("ApplicantInformation/GetOverseasApplicantDetails?ProjectMonitorID=" + project));
+            Assert.Contains("OL-" + u, web.Get("EmployeeOnBoard/ViewOverseasOnBoard?ProjectMonitorID=" + project));
+        }
+
+        [Fact]
         public void D6_OfferLetter_IsAPdf_EvenWithoutJoiningDate()
         {
             string project = Project(), raj = Applicant(project, "Raj", 2), jose = Applicant(project, "Jose", 3);

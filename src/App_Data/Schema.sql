@@ -884,14 +884,15 @@ LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = a.ProjectMonitorID
 LEFT JOIN Client cl ON cl.ID = pm.CustomerID
 WHERE IFNULL(a.EmployeementTypeID, 0) <> 2;
 
--- Overseas (work visit) manpower: types 2 (through an agency, SupplierID holds the AgencyID) and 3 (direct).
+-- Overseas (work visit) manpower: types 2 (through an agency, SupplierID holds the AgencyID) and 3 (direct),
+-- on the project VW_R2_Applicant gives them.
 CREATE VIEW [VW_WorkVisitManpowerDetails] AS
 SELECT a.ApplicantID, a.FullName, a.IqumaID, ag.AgencyName, c.CategoryName, a.MobileNumber, a.Email, a.Status,
-    cl.ClientName, a.ProjectMonitorID
+    cl.ClientName, pm.ProjectMonitorID
 FROM ApplicantCVRegistration a
 LEFT JOIN ManpowerAgency ag ON ag.AgencyID = a.SupplierID AND a.EmployeementTypeID = 2
 LEFT JOIN Category c ON c.CategoryID = a.CategoryID
-LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = a.ProjectMonitorID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = (SELECT ProjectMonitorID FROM VW_R2_Applicant WHERE ApplicantID = a.ApplicantID)
 LEFT JOIN Client cl ON cl.ID = pm.CustomerID
 WHERE a.EmployeementTypeID IN (2, 3);
 
@@ -1010,13 +1011,14 @@ LEFT JOIN Supplier s ON s.SupplierID = e.AgencyID
 LEFT JOIN ManpowerAgency a ON a.AgencyID = e.AgencyID
 LEFT JOIN DocumentType dt ON dt.DocumentTypeID = d.DocumentTypeID;
 
--- Overseas applicants (employment types 2 and 3, as GetApplicantDDL) with their latest offer and on-boarding.
+-- Overseas applicants (employment types 2 and 3, as GetApplicantDDL) with their latest offer and on-boarding,
+-- on the project VW_R2_Applicant gives them.
 CREATE VIEW IF NOT EXISTS [VW_EmployeeOnBoarding_Overseas] AS
-SELECT ap.ApplicantID, ap.ProjectMonitorID, ap.FullName, ap.IqumaID, c.CategoryName, a.AgencyName,
+SELECT ap.ApplicantID, p.ProjectMonitorID, ap.FullName, ap.IqumaID, c.CategoryName, a.AgencyName,
     ap.EmployeeOnBoarding, ap.Status, ob.JoiningDate, ob.ArrivalDate,
     IFNULL(o.OfferLetterNo, ob.OfferLetterNo) AS OfferLetterNo, e.EmployeeNumber, cl.ClientName
 FROM ApplicantCVRegistration ap
-JOIN ProjectMonitorMaster p ON p.ProjectMonitorID = ap.ProjectMonitorID
+JOIN ProjectMonitorMaster p ON p.ProjectMonitorID = (SELECT ProjectMonitorID FROM VW_R2_Applicant WHERE ApplicantID = ap.ApplicantID)
 LEFT JOIN Client cl ON cl.ID = p.CustomerID
 LEFT JOIN Category c ON c.CategoryID = ap.CategoryID
 LEFT JOIN ManpowerAgency a ON ap.EmployeementTypeID = 2 AND a.AgencyID = ap.SupplierID

@@ -1,5 +1,5 @@
 -- The overseas life-cycle of one applicant: registration, latest interview plan, offer, visa medical, visa,
--- travel ticket (its travel agency as the airline), offer checklist, joining, employee.
+-- travel ticket (its travel agency as the airline), offer checklist, joining, employee; its project as VW_R2_Applicant.
 SELECT a.ApplicantID, a.FullName, a.IqumaID, ag.AgencyName, c.CategoryName, et.EmployeementTypeName,
     ip.InterviewDate, ip.InterviewTakenBy,
     CASE ip.Status WHEN 1 THEN 'Pending' WHEN 2 THEN 'Selected' WHEN 3 THEN 'Rejected' END AS InterviewStatusName,
@@ -21,6 +21,6 @@ LEFT JOIN Employee_OfferCheckList ck ON ck.ID = (SELECT MAX(ID) FROM Employee_Of
 LEFT JOIN SYSCODESD at ON at.CODEM_ID = 8 AND at.CODE_REF = ck.AccomodationType
 LEFT JOIN EmployeeOnBoard ob ON ob.ID = (SELECT MAX(ID) FROM EmployeeOnBoard WHERE ApplicantID = a.ApplicantID)
 LEFT JOIN Employee e ON e.EmployeeID = a.EmployeeID
-LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = a.ProjectMonitorID
+LEFT JOIN ProjectMonitorMaster pm ON pm.ProjectMonitorID = (SELECT ProjectMonitorID FROM VW_R2_Applicant WHERE ApplicantID = a.ApplicantID)
 LEFT JOIN Client cl ON cl.ID = pm.CustomerID
 WHERE a.ApplicantID = @ApplicantID
