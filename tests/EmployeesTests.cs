@@ -26,11 +26,10 @@ namespace DalvaLio.Tests
             return Sql("INSERT INTO " + table + " (" + column + ") VALUES (?1); SELECT last_insert_rowid()", value + u);
         }
 
-        /// <summary>A project of a new client; never id 1, which the project lists offer as "All".</summary>
+        /// <summary>A project of a new client.</summary>
         private string Project()
         {
-            string id = Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) VALUES (?1, ?2, '2030-01-01 00:00:00', '2030-12-31 00:00:00'); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
-            return id == "1" ? Project() : id;
+            return Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) VALUES (?1, ?2, '2030-01-01 00:00:00', '2030-12-31 00:00:00'); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
         }
 
         /// <summary>Registers an employee on Employee/Create; returns its id.</summary>
@@ -64,9 +63,10 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D2_ProjectEmployees_AreListedDeactivatedAndReactivated()
+        public void D2_FirstProjectsEmployees_AreListedDeactivatedAndReactivated()
         {
-            string project = Project(), a = Register("A"), b = Register("B");
+            Project(); // the first project: its id is not 1, the value of "All"
+            string project = Sql("SELECT MIN(ProjectMonitorID) FROM ProjectMonitorMaster"), a = Register("A"), b = Register("B");
             Register("F");
             Sql("UPDATE Employee SET ProjectMonitorID = ?1 WHERE EmployeeID IN (?2, ?3)", project, a, b);
             string list = web.Post("Employee/EmployeeDetails", new { Search = project });
