@@ -26,11 +26,10 @@ namespace DalvaLio.Tests
             return Sql("INSERT INTO " + table + " (" + column + ") VALUES (?1); SELECT last_insert_rowid()", value + u);
         }
 
-        /// <summary>A project of a new client; never id 1, which the project lists offer as "All".</summary>
+        /// <summary>A project of a new client.</summary>
         private string Project()
         {
-            string id = Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) VALUES (?1, ?2, '2030-01-01 00:00:00', '2030-12-31 00:00:00'); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
-            return id == "1" ? Project() : id;
+            return Sql("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) VALUES (?1, ?2, '2030-01-01 00:00:00', '2030-12-31 00:00:00'); SELECT last_insert_rowid()", "Project " + u, Sql("INSERT INTO Client (ClientName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Client " + u));
         }
 
         /// <summary>Registers an employee on Employee/Create; returns its id.</summary>
@@ -64,9 +63,10 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D2_ProjectEmployees_AreListedDeactivatedAndReactivated()
+        public void D2_FirstProjectsEmployees_AreListedDeactivatedAndReactivated()
         {
-            string project = Project(), a = Register("A"), b = Register("B");
+            Project(); // the first project: its id is not 1, the value of "All"
+            string project = Sql("SELECT MIN(ProjectMonitorID) FROM ProjectMonitorMaster"), a = Register("A"), b = Register("B");
             Register("F");
             Sql("UPDATE Employee SET ProjectMonitorID = ?1 WHERE EmployeeID IN (?2, ?3)", project, a, b);
             string list = web.Post("Employee/EmployeeDetails", new { Search = project });
@@ -139,6 +139,22 @@ namespace DalvaLio.Tests
             web.Post("EmployeeOnBoard/OverseasEmployeeOnBoard", new Dictionary<string, string> { { "model.Index", "0" }, { "model[0].ApplicantID", raj }, { "JoiningDate", "02/01/2027" }, { "ArrivalDate", "01/20/2027" }, { "EmployeeOnBoarding", "false" } });
             Assert.Equal("1|2027-02-01 00:00:00|2027-01-10 00:00:00", Sql("SELECT COUNT(*), JoiningDate, ArrivalDate FROM EmployeeOnBoard WHERE ApplicantID = ?1", raj));
             Assert.Equal("1", Sql("SELECT COUNT(*) FROM Employee WHERE EmployeeNumber = ?1", "Raj" + u));
+        }
+
+        [Fact]
+        public void D5_CandidateFromTheCvScreen_IsOnBoardedOnItsAgencysRfqProject()
+        {
+            string project = Project(), agency = Insert("ManpowerAgency", "AgencyName", "Agency "), category = Insert("Category", "CategoryName", "Rigger ");
+            Sql("INSERT INTO RFQ_ManpowerRequest (ProjectMonitorID, AgencyID, CategoryID) VALUES (?1, ?2, ?3)", project, agency, category);
+            var fields = new { FullName = "Cand", IqumaID = "CV" + u, EmployeementTypeID = "2", CategoryID = category, SupplierID = agency };
+            string form = web.Get("CandidateCVRegister/Create");
+            foreach (var f in WebSession.Fields(fields))
+                Assert.Contains("name=\"" + f.Key + "\"", form);
+            web.PostFiles("CandidateCVRegister/Create", fields);
+            string id = Sql("SELECT ApplicantID FROM ApplicantCVRegistration WHERE IqumaID = ?1", "CV" + u);
+            Sql("INSERT INTO EmployeeOfferDetail (ApplicantID, OfferLetterNo) VALUES (?1, ?2)", id, "OL-" + u);
+            Assert.Contains("OverseasApplicantData?ApplicantID=" + id, web.Get("ApplicantInformation/GetOverseasApplicantDetails?ProjectMonitorID=" + project));
+            Assert.Contains("OL-" + u, web.Get("EmployeeOnBoard/ViewOverseasOnBoard?ProjectMonitorID=" + project));
         }
 
         [Fact]
