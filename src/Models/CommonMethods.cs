@@ -42,6 +42,11 @@ namespace DalvaLio.Models
                 throw ex;
             }
         }
+        /// <summary>True when the file name ends in one of the given extensions (".pdf", ...), in any case.</summary>
+        public static bool IsAllowedFile(string fileName, params string[] extensions)
+        {
+            return extensions.Contains(System.IO.Path.GetExtension(fileName ?? "").ToLowerInvariant());
+        }
         public static List<SelectListItem> GetAllEmployeesListDDL()
         {
             FSDEntities db = new FSDEntities();
