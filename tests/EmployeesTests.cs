@@ -65,14 +65,14 @@ namespace DalvaLio.Tests
         [Fact]
         public void D2_FirstProjectsEmployees_AreListedDeactivatedAndReactivated()
         {
-            Project(); // the first project: its id is not 1, the value of "All"
+            Project(); // the first project: id 1, which "All" must not stand for
             string project = Sql("SELECT MIN(ProjectMonitorID) FROM ProjectMonitorMaster"), a = Register("A"), b = Register("B");
             Register("F");
             Sql("UPDATE Employee SET ProjectMonitorID = ?1 WHERE EmployeeID IN (?2, ?3)", project, a, b);
             string list = web.Post("Employee/EmployeeDetails", new { Search = project });
             Assert.Contains("<td>B" + u + "</td>", list);
             Assert.DoesNotContain("F" + u, list);
-            Assert.Contains("F" + u, web.Post("Employee/EmployeeDetails", new { Search = "1" }));
+            Assert.Contains("F" + u, web.Post("Employee/EmployeeDetails", new { Search = "-1" }));
 
             Assert.Contains("sucess", web.Post("Employee/EmployeeIsActive", new { empid = a, Active = "2" }));
             Assert.Equal("0", Sql("SELECT IsActive FROM Employee WHERE EmployeeID = ?1", a));
@@ -109,7 +109,7 @@ namespace DalvaLio.Tests
             string page = web.Post("Employee/EmployeeCategoryWise", new { ProjectMonitorID = project });
             Assert.Contains("<td>Project " + u + "</td><td>Client " + u + "</td><td>Welder " + u + "</td><td>2</td>", page);
             Assert.Contains("<td>Fitter " + u + "</td><td>1</td>", page);
-            Assert.Contains("<td>Welder " + u + "</td><td>2</td>", web.Post("Employee/EmployeeCategoryWise", new { ProjectMonitorID = "1" }));
+            Assert.Contains("<td>Welder " + u + "</td><td>2</td>", web.Post("Employee/EmployeeCategoryWise", new { ProjectMonitorID = "-1" }));
         }
 
         private string Applicant(string project, string name, int type)

@@ -232,7 +232,8 @@ namespace DalvaLio.Tests
             Assert.Equal(3, history.Split(new[] { "<td>C" + tag + "<" }, StringSplitOptions.None).Length);
             HasNot(history, "A");
             HasNot(web.Get(q + c + "&EmployeementTypeID=3"), "C");
-            Has(web.Get(q + "1&EmployeementTypeID=0"), "A", "C");
+            Has(web.Get(q + "-1&EmployeementTypeID=0"), "A", "C");
+            HasNot(web.Get(q + "1&EmployeementTypeID=0"), "C"); // employee 1 alone, never "All"
         }
     }
 }

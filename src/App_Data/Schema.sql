@@ -826,8 +826,6 @@ CREATE TABLE IF NOT EXISTS [TransportationRequestMaster] (
 INSERT INTO [SYSCODESM] ([CODEM_ID], [DESCRIPTION]) VALUES
     (1, 'Country'), (2, 'Nationality'), (5, 'Religion'), (6, 'Interview Type'), (7, 'Medical Test Status'),
     (8, 'Accommodation Type'), (13, 'Vehicle Type'), (14, 'Transportation Request Type'), (16, 'End of Service Type');
--- Ids from 2: the first commit's drop-downs give 'All' (projects, employees) and 'No Project' (equipment projects) the value 1
-INSERT INTO sqlite_sequence (name, seq) VALUES ('ProjectMonitorMaster', 1), ('Employee', 1), ('EquipmentMonitorMaster', 1);
 
 -- Views: masters and administration
 CREATE VIEW IF NOT EXISTS [VW_WarriingLetterData] AS

@@ -59,7 +59,7 @@ namespace DalvaLio.Models
             SelectList ddlCollection = new SelectList(ddlObj, "EmployeeID", "EmployeeName");
             List<SelectListItem> DDL = ddlCollection.ToList();
             DDL.Insert(0, new SelectListItem { Selected = true, Text = "Select Employee Name", Value = "0" });
-            DDL.Insert(1, new SelectListItem { Text = "All", Value = "1" });
+            DDL.Insert(1, new SelectListItem { Text = "All", Value = "-1" });
             return DDL;
         }
         public static List<SelectListItem> GetEmployeesListDDL()
@@ -419,7 +419,7 @@ namespace DalvaLio.Models
             SelectList ddlCollection = new SelectList(ddlObj, "ProjectMonitorID", "ProjectName");
             List<SelectListItem> DDL = ddlCollection.ToList();
             DDL.Insert(0, new SelectListItem { Selected = true, Text = "Select Project Name", Value = "0" });
-            DDL.Insert(1, new SelectListItem { Text = "All", Value = "1" });
+            DDL.Insert(1, new SelectListItem { Text = "All", Value = "-1" });
             return DDL;
         }
         public static List<SelectListItem> GetProjectMonitorNotAllListDDL()
@@ -624,7 +624,7 @@ namespace DalvaLio.Models
             SelectList ddlCollection = new SelectList(ddlObj, "EquipmentMonitorID", "ProjectName");
             List<SelectListItem> DDL = ddlCollection.ToList();
             DDL.Insert(0, new SelectListItem { Selected = true, Text = "Select Project Name", Value = "0" });
-            DDL.Insert(1, new SelectListItem { Text = "No Project", Value = "1" });
+            DDL.Insert(1, new SelectListItem { Text = "No Project", Value = "-1" });
             
 
             return DDL;
