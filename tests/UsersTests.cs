@@ -47,8 +47,8 @@ namespace DalvaLio.Tests
 
         private void CreateUser(WebSession web, string employeeId, string roleId, string userName, string password, string active = "true")
         {
-            web.Get("User/Create");
-            web.Post("User/Create", Pairs("EmployeeID", employeeId, "UserRoleID", roleId, "UserName", userName, "Password", password, "IsActive", active, "IsActive", "false"));
+            string form = web.Get("User/Create");
+            web.Post("User/Create", Pairs("EmployeeID", employeeId, "UserRoleID", roleId, "UserName", userName, "Password", password, "IsActive", active, "IsActive", "false"), form);
         }
 
         private string Login(WebSession web, string userName, string password)
@@ -143,6 +143,23 @@ namespace DalvaLio.Tests
             Login(web, first, "one-pw");
             Assert.Contains("<p>Not Allowed</p>", web.Post("User/ChangePassword", new { OldPassword = "one-pw", Password = "other" }));
             Assert.Contains("<h2>Home</h2>", Login(web, first, "one-pw"));
+        }
+
+        [Fact]
+        public void ChangePassword_ChangesTheSignedInUsersOwn_WhileAnotherUserSignsIn()
+        {
+            WebSession first = app.NewSession(), second = app.NewSession();
+            string emp = NewEmployee(Unique("Rami Fares")), role = NewRole(), a = Unique("rami"), b = Unique("dana");
+            if (app.Sql("SELECT COUNT(*) FROM [User] WHERE UserID = 1") == "0")
+                CreateUser(first, emp, role, Unique("first"), "x");
+            CreateUser(first, emp, role, a, "pw-a");
+            CreateUser(first, emp, role, b, "pw-b");
+            Login(first, a, "pw-a");
+            Login(second, b, "pw-b");
+
+            Assert.Contains("<p>Password Updated Successfully</p>", first.Post("User/ChangePassword", new { OldPassword = "pw-a", Password = "pw-a2" }));
+            Assert.Contains("<h2>Home</h2>", Login(app.NewSession(), a, "pw-a2"));
+            Assert.Contains("<h2>Home</h2>", Login(app.NewSession(), b, "pw-b"));
         }
 
         [Fact]

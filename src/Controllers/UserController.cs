@@ -56,6 +56,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Create(UserViewModel model)
         {
             try
@@ -298,6 +299,15 @@ namespace DalvaLio.Controllers
                 }
                 return View();
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                db.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
 

@@ -15,8 +15,21 @@ namespace DalvaLio.Models
     public class CommonMethods
     {
         private FSDEntities db = new FSDEntities();
-        public static int CurrentUserID { get; set; }
-        public static string CurrentEmployeeNumber { get; set; }
+        // The signed-in user of the current request, kept in its session (0 / null where there is none).
+        public static int CurrentUserID
+        {
+            get { return Convert.ToInt32(Session == null ? null : Session["UserID"]); }
+            set { Session["UserID"] = value; }
+        }
+        public static string CurrentEmployeeNumber
+        {
+            get { return Session == null ? null : Session["EmployeeNumber"] as string; }
+            set { Session["EmployeeNumber"] = value; }
+        }
+        private static System.Web.SessionState.HttpSessionState Session
+        {
+            get { return HttpContext.Current == null ? null : HttpContext.Current.Session; }
+        }
         public static DateTime TimeZones()
         {
             DateTime utcTime;
@@ -560,7 +573,7 @@ namespace DalvaLio.Models
 
                         }
                         db.SaveChanges();
-                        return 1;
+                        return obj != null ? 1 : 0;
                     }
                 }
                 return 0;

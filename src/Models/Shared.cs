@@ -5,24 +5,21 @@ namespace DalvaLio.Models
 {
     public class Shared
     {
+        // One generator for every call (Random is not thread-safe, hence the lock).
+        private static readonly Random Number = new Random();
         /// <summary>
-        /// Next excludes its upper bound, so results run from 1 to 89,999,999. A new Random is
-        /// created on every call.
+        /// Next excludes its upper bound, so results run from 1 to 89,999,999. All calls share one Random.
         /// </summary>
         public static int RandomNumber()
         {
-            Random Number = default(Random);
-            Number = new Random();
-            return Number.Next(1, 90000000);
+            lock (Number) return Number.Next(1, 90000000);
         }
         /// <summary>
         /// Same as RandomNumber but starts at 1000, giving values from 1000 to 89,999,999.
         /// </summary>
         public static int CustomerReference_Number()
         {
-            Random Number = default(Random);
-            Number = new Random();
-            return Number.Next(1000, 90000000);
+            lock (Number) return Number.Next(1000, 90000000);
         }
         /// <summary>
         /// Reads HttpContext.Current, so it is usable only during a web request. Outside one, the
