@@ -95,6 +95,14 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
+        public void D3_Document_OfAnotherType_IsRefused()
+        {
+            string emp = Register("D3R"), type = Insert("DocumentType", "DocumentTypeName", "Visa ");
+            Assert.Contains("Only PDF, Word and image files", web.PostFiles("Employee/EmployeeDocument", new { EmployeeID = emp, DocumentTypeID = type }, Tuple.Create("postedFile", "notes.txt", new byte[] { 65 })));
+            Assert.Equal("0", Sql("SELECT COUNT(*) FROM EmployeesDcoument WHERE EmployeeID = ?1", emp));
+        }
+
+        [Fact]
         public void D4_Headcount_CountsTheActiveEmployeesOfEachCategory()
         {
             string project = Project(), welder = Sql("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Welder " + u), fitter = Sql("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Fitter " + u);
@@ -170,6 +178,12 @@ namespace DalvaLio.Tests
             pdf = web.Get("EmployeeOnBoard/OfferLetterReport?ApplicantID=" + jose);
             Assert.StartsWith("%PDF", pdf);
             Assert.Contains("(FullName: Jose" + u + ")", pdf);
+        }
+
+        [Fact]
+        public void D6_OfferLetter_EndsWithThePdf()
+        {
+            Assert.EndsWith("%%EOF\n", web.Get("EmployeeOnBoard/OfferLetterReport?ApplicantID=" + Applicant(Project(), "Raj", 2)));
         }
 
         [Fact]

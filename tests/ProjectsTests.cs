@@ -44,9 +44,9 @@ namespace DalvaLio.Tests
             return app.Sql("SELECT ProjectMonitorID FROM ProjectMonitorMaster WHERE ProjectName = ?1", name + tag);
         }
 
-        private void Line(string category, string quantity)
+        private string Line(string category, string quantity)
         {
-            web.Post("ProjectMonitor/AddProjectDetail", F("model[0].Category", category, "model[0].Quantity", quantity,
+            return web.Post("ProjectMonitor/AddProjectDetail", F("model[0].Category", category, "model[0].Quantity", quantity,
                 "model[0].EmployeementTypeID", "3", "model[0].PayTypeID", "1", "model[0].Price", "12.5"));
         }
 
@@ -106,6 +106,13 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
+        public void E1_Line_WithoutAProjectSavedInTheSession_IsRefused()
+        {
+            Assert.Contains("Save the project first", Line(cat, "1"));
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM ProjectMonitorDetail WHERE Category = ?1", cat));
+        }
+
+        [Fact]
         public void E2_Employees_AreAssignedFromTheProjectPage_AndTheirDaysListed()
         {
             string p = Project("Tower", "04/01/2030", "04/10/2030");
@@ -159,6 +166,17 @@ namespace DalvaLio.Tests
             Assert.Equal("0|", app.Sql("SELECT m.Status, e.ProjectMonitorID FROM EmployeeProjectMonitor m JOIN Employee e ON e.EmployeeID = m.EmployeeID WHERE e.EmployeeID = ?1", b));
             HasNot(web.Get(url), "B");
             Has(G("NotAssignedProjectEmployee"), "Paint");
+        }
+
+        [Fact]
+        public void E4_DeMobilisation_PastTheMobilisedDays_EndsTheDaysThereAre()
+        {
+            string p = Project("Dock", "06/01/2030", "06/10/2030"), a = Emp("A");
+            Link(p, a);
+            Mobilise(p, "06/01/2030", "06/08/2030", a);
+            Assert.Contains("Insert", M("EmployeeDeMobalization", F("ProjectMonitorID", p, "model.Index", "0", "model[0].EmployeeID", a,
+                "DeMobalizationDate", "06/05/2030", "Project_EndDate", "06/10/2030", "Remarks", "Done")));
+            Assert.Equal("4|4|", Days(p, a) + "|" + Days(p, a, "0") + "|" + app.Sql("SELECT ProjectMonitorID FROM Employee WHERE EmployeeID = ?1", a));
         }
 
         [Fact]

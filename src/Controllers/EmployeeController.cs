@@ -164,7 +164,8 @@ namespace DalvaLio.Controllers
         {
             try
             {
-                
+                if (postedFile != null && !CommonMethods.IsAllowedFile(postedFile.FileName, ".pdf", ".doc", ".docx", ".jpg", ".jpeg", ".png"))
+                    ModelState.AddModelError("postedFile", "Only PDF, Word and image files can be uploaded.");
                 if (ModelState.IsValid && postedFile !=null)
                 {
                     string filePath = Path.GetFileName(postedFile.FileName);

@@ -258,6 +258,7 @@ namespace DalvaLio.Controllers
                         if (i == 1)
                         {
                             ProjectMonitorEmployee projectMonitor = db.ProjectMonitorEmployees.Where(x => x.ProjectMonitorID == ProjectMonitorID && x.EmployeeID == item.EmployeeID && x.StartDate == StDate && x.MobalizationStatus == true).FirstOrDefault();
+                            if (projectMonitor == null) continue;
                             projectMonitor.MobalizationStatus = false;
                             projectMonitor.ModifiedBy = CommonMethods.CurrentUserID.ToString();
                             projectMonitor.ModifiedDate = DateTime.Now;
@@ -267,6 +268,7 @@ namespace DalvaLio.Controllers
                         {
                             StDate = StDate.AddDays(1);
                             ProjectMonitorEmployee projectMonitor = db.ProjectMonitorEmployees.Where(x => x.ProjectMonitorID == ProjectMonitorID && x.EmployeeID == item.EmployeeID && x.StartDate == StDate && x.MobalizationStatus == true ).FirstOrDefault();
+                            if (projectMonitor == null) continue;
                             projectMonitor.MobalizationStatus = false;
                             projectMonitor.ModifiedBy = CommonMethods.CurrentUserID.ToString();
                             projectMonitor.ModifiedDate = DateTime.Now;
@@ -631,22 +633,28 @@ namespace DalvaLio.Controllers
             con.Open();
             SqlDataReader dr = qur1.ExecuteReader();
             List<EmployeeMobalizationVM> model = new List<EmployeeMobalizationVM>();
-            while (dr.Read())
+            try
             {
-                EmployeeMobalizationVM AW = new EmployeeMobalizationVM()
-                {              
-                    EmployeeID = Convert.ToInt32(dr["EmployeeID"]),
-                    StartDate = dr["StartDate"].ToString(),
-                    EmployeeNumber = dr["EmployeeNumber"].ToString(),
-                    FullName = dr["FullName"].ToString(),
-                    attdStatus = dr["attdStatus"].ToString(),
-                    CategoryName = dr["CategoryName"].ToString(),
-                    EmployeementTypeName = dr["EmployeementTypeName"].ToString(),
-                    EmployeementTypeID = Convert.ToInt32(dr["EmployeementTypeID"])
-                };
-                model.Add(AW);
+                while (dr.Read())
+                {
+                    EmployeeMobalizationVM AW = new EmployeeMobalizationVM()
+                    {              
+                        EmployeeID = Convert.ToInt32(dr["EmployeeID"]),
+                        StartDate = dr["StartDate"].ToString(),
+                        EmployeeNumber = dr["EmployeeNumber"].ToString(),
+                        FullName = dr["FullName"].ToString(),
+                        attdStatus = dr["attdStatus"].ToString(),
+                        CategoryName = dr["CategoryName"].ToString(),
+                        EmployeementTypeName = dr["EmployeementTypeName"].ToString(),
+                        EmployeementTypeID = Convert.ToInt32(dr["EmployeementTypeID"])
+                    };
+                    model.Add(AW);
+                }
             }
-            con.Close();
+            finally
+            {
+                con.Close();
+            }
 
             if (EmployeementTypeID == 0)
             {

@@ -100,8 +100,7 @@ namespace DalvaLio.Controllers
             db.Employees.Add(emp);
             db.SaveChanges();
 
-            string MaxEmpid = db.Employees.Max(p => p.EmployeeID).ToString();
-            int MaxEmployeeID = Convert.ToInt32(MaxEmpid);
+            int MaxEmployeeID = emp.EmployeeID;
 
             EmployeeOnBoard empOnboard = new EmployeeOnBoard
             {
@@ -230,7 +229,7 @@ namespace DalvaLio.Controllers
         Response.AddHeader("content-disposition", "attachment; filename= Offer Leteer - " + ApplicantID + "." + extension); Response.BinaryWrite(bytes);
         Response.Flush();
 
-        return View();
+        return new EmptyResult();
 
       }
       catch (Exception ex)

@@ -111,7 +111,7 @@ namespace DalvaLio.Controllers
                 db.SaveChanges();
 
 
-                int projectmonitorid = db.ProjectMonitorMasters.Select(p => p.ProjectMonitorID).Max();
+                int projectmonitorid = pm.ProjectMonitorID;
                 if (projectmonitorid.ToString() != null)
                 {
                     var u = db.ProjectMonitorMasters.Where(x => x.ProjectMonitorID == projectmonitorid).FirstOrDefault();
@@ -163,6 +163,8 @@ namespace DalvaLio.Controllers
         {
             try
             {
+                if (Session["PROJECTMONITORID"] == null)
+                    return Json("Save the project first", JsonRequestBehavior.AllowGet);
                 foreach (ProjectCategoryVM item in model)
                 {
                     var projectid = Session["PROJECTMONITORID"].ToString();
