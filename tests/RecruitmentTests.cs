@@ -58,12 +58,13 @@ namespace DalvaLio.Tests
             Assert.Contains("Rigger " + u, web.Post("ManpowerRequest/Create", new { JobTitle = u, CategoryID = Add("Category", "CategoryName, IsActive", "Rigger " + u, 1), RequestDepartment = dept, ExpectedDate = "02/20/2027" }));
             string id = app.Sql("SELECT ManpowerRequestID FROM ManpowerRequest WHERE JobTitle = ?1 AND ExpectedDate = '2027-02-20 00:00:00'", u);
 
-            Assert.Contains("value=\"" + id + "\"", web.Get("ManpowerRequest/ManpowerDeptApproval"));
-            Assert.Equal("\"sucess\"", web.Post("ManpowerRequest/ManpowerDeptApproval", new { ManpowerRequestID = id, DepartmentApprovalStatus = 2 }));
+            string approval = web.Get("ManpowerRequest/ManpowerDeptApproval");
+            Assert.Contains("value=\"" + id + "\"", approval);
+            Assert.Equal("\"sucess\"", web.Post("ManpowerRequest/ManpowerDeptApproval", new { ManpowerRequestID = id, DepartmentApprovalStatus = 2 }, approval));
             Assert.Equal("2", app.Sql("SELECT DepartmentApprovalStatus FROM ManpowerRequest WHERE ManpowerRequestID = ?1", id));
             Assert.Contains("Approved", web.Get("ManpowerRequest/Index"));
             // a request that is not there: nothing happens
-            Assert.Equal("\"sucess\"", web.Post("ManpowerRequest/ManpowerDeptApproval", new { ManpowerRequestID = 999999, DepartmentApprovalStatus = 3 }));
+            Assert.Equal("\"sucess\"", web.Post("ManpowerRequest/ManpowerDeptApproval", new { ManpowerRequestID = 999999, DepartmentApprovalStatus = 3 }, approval));
         }
 
         [Fact]
@@ -92,15 +93,25 @@ namespace DalvaLio.Tests
         public void CandidateCV_IsRegisteredWithItsThreeFiles()
         {
             Assert.Contains("name=\"postedFile\"", web.Get("CandidateCVRegister/Create"));
-            Func<string, Tuple<string, string, byte[]>> file = name => Tuple.Create("postedFile", name + u, new byte[] { 65 });
-            Assert.Contains("The candidate is registered", web.PostFiles("CandidateCVRegister/Create", new { FullName = "Jose", IqumaID = "P" + u }, file("cv"), file("photo"), file("passport")));
+            Func<string, Tuple<string, string, byte[]>> file = name => Tuple.Create("postedFile", name.Replace(".", u + "."), new byte[] { 65 });
+            // another candidate registered meanwhile (the trigger stands for it): the files still go to this one (they went to the highest ID)
+            app.Sql("CREATE TRIGGER other" + u + " AFTER INSERT ON ApplicantCVRegistration WHEN NEW.IqumaID = 'P" + u + "' BEGIN INSERT INTO ApplicantCVRegistration (FullName, IqumaID) VALUES ('Other', 'O" + u + "'); END");
+            try
+            {
+                Assert.Contains("The candidate is registered", web.PostFiles("CandidateCVRegister/Create", new { FullName = "Jose", IqumaID = "P" + u }, file("cv.pdf"), file("photo.jpg"), file("passport.pdf")));
+            }
+            finally { app.Sql("DROP TRIGGER other" + u); }
+            Assert.Equal("", Applicant("CV_FilePath", "O" + u));
             string[] row = Applicant("ApplicantID, CV_FilePath, Candi_Photo, Passport_FilePath", "P" + u).Split('|');
-            Assert.EndsWith("/" + row[0] + "/cv" + u, row[1]);
-            Assert.EndsWith("/photo" + u, row[2]);
+            Assert.EndsWith("/" + row[0] + "/cv" + u + ".pdf", row[1]);
+            Assert.EndsWith("/photo" + u + ".jpg", row[2]);
             Assert.True(File.Exists(Path.Combine(app.SiteDir, row[3].TrimStart('~', '/'))));
             // no files chosen: registered without them
             web.PostFiles("CandidateCVRegister/Create", new { FullName = "Nofile", IqumaID = "N" + u });
             Assert.Equal("||", Applicant("CV_FilePath, Candi_Photo, Passport_FilePath", "N" + u));
+            // a file of another type: the form again with the message, nothing registered or stored
+            Assert.Contains("Only .pdf, .doc, .docx, .jpg, .jpeg or .png files", web.PostFiles("CandidateCVRegister/Create", new { FullName = "Wrong", IqumaID = "W" + u }, file("cv.pdf"), file("photo.txt")));
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM ApplicantCVRegistration WHERE IqumaID = ?1", "W" + u));
             Assert.Contains("UploadExcelFile", web.Get("CandidateCVRegister/UploadFile"));
         }
 
@@ -165,6 +176,9 @@ namespace DalvaLio.Tests
             // the same workbook again: nothing new; no file: the code says so
             Assert.Contains("0 new applicant(s)", web.PostFiles("ApplicantCVRegistration/UploadExcelFile", null, Tuple.Create("file", "a.xlsx", book)));
             Assert.Equal("\"No files to upload\"", web.PostFiles("ApplicantCVRegistration/UploadExcelFile", null));
+            // not a workbook: refused and not stored
+            Assert.Equal("\"Only .xls and .xlsx files can be uploaded\"", web.PostFiles("ApplicantCVRegistration/UploadExcelFile", null, Tuple.Create("file", "list" + u + ".csv", book)));
+            Assert.False(File.Exists(Path.Combine(app.SiteDir, "Upload", "list" + u + ".csv")));
         }
 
         [Fact]
@@ -205,6 +219,12 @@ namespace DalvaLio.Tests
             Assert.Equal("\"Insert\"", web.Post("ApplicantDocument/Index", Form("model.Index", "0", "model.Index", "1", "model.Index", "2", "model[0].ApplicantID", a, "model[2].ApplicantID", c,
                 "model2.Index", "0", "model2.Index", "1", "model2[0].DocumentTypeID", passport, "model2[1].DocumentTypeID", medical, "SubmitedDocument", "true", "SubmitedDocument", "false")));
             Assert.Equal("2|0", app.Sql("SELECT COUNT(*), (SELECT COUNT(*) FROM ApplicantDocumentMaster WHERE ApplicantID = ?2) FROM ApplicantDocumentDetail WHERE ApplicantID = ?1", c, b));
+            // another applicant's list saved meanwhile (the trigger stands for it): the details still join this applicant's master (they joined the highest ID)
+            app.Sql("CREATE TRIGGER other" + u + " AFTER INSERT ON ApplicantDocumentMaster WHEN NEW.ApplicantID = " + b + " BEGIN INSERT INTO ApplicantDocumentMaster (ApplicantID) VALUES (" + c + "); END");
+            try { web.Post("ApplicantDocument/Index", Form("model[0].ApplicantID", b, "model2[0].DocumentTypeID", passport, "SubmitedDocument", "false")); }
+            finally { app.Sql("DROP TRIGGER other" + u); }
+            Assert.Equal(b, app.Sql("SELECT m.ApplicantID FROM ApplicantDocumentDetail d JOIN ApplicantDocumentMaster m ON m.ApplicantDocumentID = d.ApplicantDocumentID WHERE d.ApplicantID = ?1", b));
+            app.Sql("DELETE FROM ApplicantDocumentMaster WHERE ApplicantID = ?1 AND ApplicantDocumentID NOT IN (SELECT ApplicantDocumentID FROM ApplicantDocumentDetail)", c);
             // saving again replaces the applicant's documents
             web.Post("ApplicantDocument/Index", Form("model[0].ApplicantID", a, "model2[0].DocumentTypeID", medical, "SubmitedDocument", "false"));
             string page = web.Get("ApplicantDocument/ViewApplicantDocs?ProjectMonitorID=" + project);

@@ -111,6 +111,10 @@ namespace DalvaLio.Controllers
                     HttpPostedFileBase file = Request.Files[filename];
                     if (file != null)
                     {
+                        if (!CommonMethods.IsAllowedFile(file.FileName, ".xls", ".xlsx"))
+                        {
+                            return Json("Only .xls and .xlsx files can be uploaded");
+                        }
                         string fname;
 
                         // Get the complete folder path and store the file inside it.
@@ -118,7 +122,7 @@ namespace DalvaLio.Controllers
                         Directory.CreateDirectory(Server.MapPath("~/Upload/"));
                         string filePath = Path.Combine(Server.MapPath("~/Upload/") + fname);
                         file.SaveAs(filePath);
-                        string FileExtension = Path.GetExtension(fname);
+                        string FileExtension = Path.GetExtension(fname).ToLowerInvariant();
                         string ConnectionString = String.Empty;
                         switch (FileExtension)
                         {

@@ -62,7 +62,7 @@ namespace DalvaLio.Controllers
                         db.ApplicantDocumentMasters.Add(net);
                         db.SaveChanges();
 
-                        var ApplicantDocumentID = db.ApplicantDocumentMasters.Select(p => p.ApplicantDocumentID).Max();
+                        var ApplicantDocumentID = net.ApplicantDocumentID;
                         foreach (var item2 in model2)
                         {
                             ApplicantDocumentDetail net1 = new ApplicantDocumentDetail()

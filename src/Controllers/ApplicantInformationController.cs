@@ -101,8 +101,12 @@ namespace DalvaLio.Controllers
                     string[] Interview = item.InterviewTakenBy.Split(',');
                     foreach (var item1 in Interview)
                     {
-                        int empid = Convert.ToInt32(item1);
+                        int empid;
+                        if (!int.TryParse(item1, out empid))
+                            continue;
                         var employee = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
+                        if (employee == null)
+                            continue;
                         var FulName = employee.FullName;
                         IntBy = IntBy + FulName + ",";
                     }
@@ -162,8 +166,12 @@ namespace DalvaLio.Controllers
                     string[] Interview = item.InterviewTakenBy.Split(',');
                     foreach (var item1 in Interview)
                     {
-                        int empid = Convert.ToInt32(item1);
+                        int empid;
+                        if (!int.TryParse(item1, out empid))
+                            continue;
                         var employee = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
+                        if (employee == null)
+                            continue;
                         var FulName = employee.FullName;
                         IntBy = IntBy + FulName + ",";
                     }

@@ -1,3 +1,4 @@
+using DalvaLio.Extensions;
 using DalvaLio.Models;
 using GASDatabase.Database;
 using System;
@@ -75,7 +76,11 @@ namespace DalvaLio.Controllers
 
             try { 
            
-                
+                if (postedFile != null && postedFile.Any(file => file != null && !CommonMethods.IsAllowedFile(file.FileName, ".pdf", ".doc", ".docx", ".jpg", ".jpeg", ".png")))
+                {
+                    this.AddNotification("Only .pdf, .doc, .docx, .jpg, .jpeg or .png files can be uploaded", "Error");
+                    return View(Model());
+                }
                 var ApplicantCVRegstr = new ApplicantCVRegistration
                 {
                     FullName = model.FullName,
@@ -102,7 +107,7 @@ namespace DalvaLio.Controllers
                 db.ApplicantCVRegistrations.Add(ApplicantCVRegstr);
                 db.SaveChanges();
 
-                int ApplicantID = (from p in db.ApplicantCVRegistrations select p.ApplicantID).Max();
+                int ApplicantID = ApplicantCVRegstr.ApplicantID;
 
                 var CVReg = db.ApplicantCVRegistrations.Where(x => x.ApplicantID == ApplicantID).FirstOrDefault();
 

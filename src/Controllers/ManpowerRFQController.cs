@@ -98,6 +98,10 @@ namespace DalvaLio.Controllers
 
             ViewBag.PONumberList = db.ProjectMonitorMasters.Select(pm => new ProjectMonitorVM { ProjectMonitorID = pm.ProjectMonitorID, ProjectName = pm.ProjectName }).ToList();
             var getrequestDetail = db.RFQ_ManpowerRequest.Find(RFQ_ManpowerRequestID);
+            if (getrequestDetail == null)
+            {
+                return HttpNotFound();
+            }
             RFQ_ManpowerRequestVM model = new RFQ_ManpowerRequestVM
             {
                 RFQ_ManpowerRequestID = getrequestDetail.RFQ_ManpowerRequestID,

@@ -123,6 +123,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public JsonResult ManpowerDeptApproval(int ManpowerRequestID, int DepartmentApprovalStatus)
         {
             ManpowerRequest objModel = db.ManpowerRequests.Where(x => x.ManpowerRequestID == ManpowerRequestID).FirstOrDefault();
