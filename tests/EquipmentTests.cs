@@ -185,7 +185,7 @@ namespace DalvaLio.Tests
             Assert.Equal(items, Items(page));
             var mobilise = new[] { F("EquipmentMonitorID", project), F("MobalizationDate", "03/02/2031"), F("Equip_EndDate", "03/05/2031"),
                 F("model.Index", "0"), F("model.Index", "2"), F("model[0].Equipment_ItemID", items[0]), F("model[1].Equipment_ItemID", items[1]), F("model[2].Equipment_ItemID", items[2]) };
-            Assert.Contains("Insert", web.Post("EquipmentMobilization/InsertEquipmentMobilization", mobilise));
+            Assert.Contains("Insert", web.Post("EquipmentMobilization/InsertEquipmentMobilization", mobilise, page));
             Assert.Equal("4", app.Sql("SELECT COUNT(*) FROM EquipmentMonitorItem WHERE Equipment_ItemID = ?1 AND MobalizationStatus = 1", items[2]));
             Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM EquipmentMonitorItem WHERE Equipment_ItemID = ?1", items[1]));
 
@@ -196,12 +196,85 @@ namespace DalvaLio.Tests
             Assert.Contains("03/02/2031", page);
             var demobilise = new[] { F("EquipmentMonitorID", project), F("DeMobalizationDate", "03/04/2031"), F("Equip_EndDate", "03/05/2031"), F("Remarks", "done"),
                 F("model.Index", "0"), F("model[0].Equipment_ItemID", items[0]) };
-            Assert.Contains("Insert", web.Post("EquipmentMobilization/DeMobalization", demobilise));
+            Assert.Contains("Insert", web.Post("EquipmentMobilization/DeMobalization", demobilise, page));
             Assert.Equal("0|done|03/04/2031", app.Sql("SELECT Status, Remarks, strftime('%m/%d/%Y', DeMobilizationDate) FROM EquipmentItemMobalization WHERE Equipment_ItemID = ?1", items[0]));
             Assert.Equal("1,1,0,0", app.Sql("SELECT group_concat(MobalizationStatus) FROM (SELECT MobalizationStatus FROM EquipmentMonitorItem WHERE Equipment_ItemID = ?1 ORDER BY StartDate)", items[0]));
             Assert.Equal("", app.Sql("SELECT EquipmentMonitorID FROM Equipment_ItemDetail WHERE Equipment_ItemID = ?1", items[0]));
             page = web.Post("EquipmentMobilization/EquipmentDeMobilization", new { EquipmentMonitorID = project, Equip_EndDate = "03/05/2031" });
             Assert.Equal(new[] { items[2] }, Items(page));
+        }
+
+        [Fact]
+        public void Equipment_InvalidFormIsShownAgainWithTheTypesAndTheInput()
+        {
+            WebSession web = app.NewSession();
+            string type = Unique("Hoist");
+            NewType(type);
+            string name = Unique("Chain hoist");
+            string page = web.Post("Equipment/Create", new { EquipmentTypeID = type, EquipmentName = name, Capcity = "1t", IsActive = "true" }, web.Get("Equipment/Create"));
+            Assert.Contains("validation-summary-errors", page);
+            Assert.Contains(">" + type + "</option>", page);
+            Assert.Contains("value=\"" + name + "\"", page);
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM Equipment WHERE EquipmentName = ?1", name));
+        }
+
+        [Fact]
+        public void Procurement_ItemsAndMobilisationsKeepTheirOwnRows_WhenAnotherSaveCommitsBetween()
+        {
+            WebSession web = app.NewSession();
+            string eq = NewEquipment(web, NewType(Unique("Crane")), Unique("Mobile crane"));
+            string project = NewProject(web, Unique("Harbour"), eq);
+            string tag = Unique("bought");
+            // another request's rows, committed right after each row of this save
+            app.Sql("CREATE TRIGGER other_procurement AFTER INSERT ON Equipment_Procurement WHEN NEW.Reamrks = '" + tag + "' BEGIN INSERT INTO Equipment_Procurement (IsActive, CreatedBy) VALUES (1, -22); END;"
+                + "CREATE TRIGGER other_item AFTER INSERT ON Equipment_ItemDetail WHEN NEW.EquipmentID = " + eq + " BEGIN INSERT INTO Equipment_ItemDetail (IsActive, CreatedBy) VALUES (0, -22); END");
+            try { Procure(web, new { EquipmentID = eq, EuipmentOwner = "1", EquipmentMonitorID = project, Quantity = "2", Reamrks = tag, IsActive = "true" }); }
+            finally { app.Sql("DROP TRIGGER other_procurement; DROP TRIGGER other_item; DELETE FROM Equipment_Procurement WHERE CreatedBy = -22; DELETE FROM Equipment_ItemDetail WHERE CreatedBy = -22"); }
+            string proc = app.Sql("SELECT Equipment_ProcurementID FROM Equipment_Procurement WHERE Reamrks = ?1", tag);
+            Assert.Equal("2", app.Sql("SELECT COUNT(*) FROM Equipment_ItemDetail WHERE Equipment_ProcurementID = ?1 AND EquipmentID = ?2", proc, eq));
+            Assert.Equal("2", app.Sql("SELECT COUNT(*) FROM EquipmentItemMobalization m JOIN Equipment_ItemDetail d ON d.Equipment_ItemID = m.Equipment_ItemID WHERE d.EquipmentID = ?1", eq));
+        }
+
+        [Fact]
+        public void Monitor_LinesGoToTheirOwnProject_AndAProjectWithoutLinesIsNotHalfSaved()
+        {
+            WebSession web = app.NewSession();
+            string eq = NewEquipment(web, NewType(Unique("Pump")), Unique("Water pump"));
+            string name = Unique("Dam");
+            app.Sql("CREATE TRIGGER other_project AFTER INSERT ON EquipmentMonitorMaster WHEN NEW.ProjectName = '" + name + "' BEGIN INSERT INTO EquipmentMonitorMaster (CreatedBy) VALUES (-22); END");
+            string id;
+            try { id = NewProject(web, name, eq); }
+            finally { app.Sql("DROP TRIGGER other_project; DELETE FROM EquipmentMonitorMaster WHERE CreatedBy = -22"); }
+            Assert.Equal(eq, app.Sql("SELECT group_concat(EquipmentID) FROM EquipmentMonitorDetail WHERE EquipmentMonitorID = ?1", id));
+
+            string empty = Unique("No lines");
+            web.Get("EquipmentMonitor/Index");
+            web.Post("EquipmentMonitor/SaveEquipment", new[] { F("model2.ProjectName", empty), F("model2.ClientID", "0"), F("model2.Equip_StartDate", "03/01/2031"), F("model2.Equip_EndDate", "03/20/2031"), F("model2.Location", "Jubail") });
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM EquipmentMonitorMaster WHERE ProjectName = ?1", empty));
+        }
+
+        [Fact]
+        public void Mobilisation_DeMobilisingOverUnmobilisedDaysReleasesTheOthers_AndAFailureSavesNothing()
+        {
+            WebSession web = app.NewSession();
+            string eq = NewEquipment(web, NewType(Unique("Mixer")), Unique("Concrete mixer"));
+            string project = NewProject(web, Unique("Tower"), eq);
+            Procure(web, new { EquipmentID = eq, EuipmentOwner = "1", EquipmentMonitorID = project, Quantity = "2", Reamrks = "own", IsActive = "true" });
+            var items = app.Sql("SELECT Equipment_ItemID FROM Equipment_ItemDetail WHERE EquipmentID = ?1 ORDER BY 1", eq).Split('\n');
+            var rows = new[] { F("EquipmentMonitorID", project), F("model.Index", "0"), F("model.Index", "1"), F("model[0].Equipment_ItemID", items[0]), F("model[1].Equipment_ItemID", items[1]) };
+            string page = web.Post("EquipmentMobilization/EquipmentMobilization", new { EquipmentMonitorID = project, Equip_StartDate = "03/01/2031", Equip_EndDate = "03/20/2031" });
+            Assert.Contains("Insert", web.Post("EquipmentMobilization/InsertEquipmentMobilization", rows.Concat(new[] { F("MobalizationDate", "03/02/2031"), F("Equip_EndDate", "03/05/2031") }), page));
+
+            page = web.Post("EquipmentMobilization/EquipmentDeMobilization", new { EquipmentMonitorID = project, Equip_EndDate = "03/08/2031" });
+            var demobilise = rows.Concat(new[] { F("DeMobalizationDate", "03/01/2031"), F("Equip_EndDate", "03/08/2031"), F("Remarks", "early") });
+            string state = "SELECT m.Status || '|' || (SELECT COUNT(*) FROM EquipmentMonitorItem i WHERE i.Equipment_ItemID = m.Equipment_ItemID AND i.MobalizationStatus = 1) FROM EquipmentItemMobalization m WHERE m.Equipment_ItemID IN (?1, ?2) ORDER BY 1";
+            app.Sql("CREATE TRIGGER fail_item BEFORE UPDATE ON Equipment_ItemDetail WHEN OLD.Equipment_ItemID = " + items[1] + " BEGIN SELECT RAISE(ABORT, 'disk full'); END");
+            try { web.Post("EquipmentMobilization/DeMobalization", demobilise, page); }
+            finally { app.Sql("DROP TRIGGER fail_item"); }
+            Assert.Equal("1|4\n1|4", app.Sql(state, items[0], items[1]));
+
+            Assert.Contains("Insert", web.Post("EquipmentMobilization/DeMobalization", demobilise, page));
+            Assert.Equal("0|0\n0|0", app.Sql(state, items[0], items[1]));
         }
     }
 }

@@ -78,7 +78,8 @@ namespace DalvaLio.Controllers
         throw ex;
 
       }
-      return View();
+      ViewBag.EquipmentTypeID = CommonMethods.GetEuipmentTypeListDDL();
+      return View(model);
     }
   }
 }

@@ -71,6 +71,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult InsertEquipmentMobilization(List<EquipmentMobalizationVM> model, string MobalizationDate, string Equip_EndDate, int EquipmentMonitorID)
         {
             try
@@ -170,6 +171,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DeMobalization(List<EquipmentMobalizationVM> model, string DeMobalizationDate, string Equip_EndDate, int EquipmentMonitorID,string Remarks)
         {
             try
@@ -183,39 +185,46 @@ namespace DalvaLio.Controllers
                 int Days = (EndDate.Date - StartDate.Date).Days;
                 int Dayss = Days + 1;
                 DateTime StDate = new DateTime();
-                foreach (var item in model)
+                using (var transaction = db.Database.BeginTransaction())
                 {
-                    StDate = StartDate;
-                    var eqdt = db.EquipmentItemMobalizations.Where(x => x.Equipment_ItemID == item.Equipment_ItemID && x.EquipmentMonitorID == EquipmentMonitorID).FirstOrDefault();
-                    eqdt.DeMobilizationDate = DemobaliDate;
-                    eqdt.Remarks = Remarks;
-                    eqdt.Status = false;
-                    db.SaveChanges();
-                    for (int i = 1; i <= Dayss; i++)
+                    foreach (var item in model)
                     {
-                        if (i == 1)
+                        StDate = StartDate;
+                        var eqdt = db.EquipmentItemMobalizations.Where(x => x.Equipment_ItemID == item.Equipment_ItemID && x.EquipmentMonitorID == EquipmentMonitorID).FirstOrDefault();
+                        eqdt.DeMobilizationDate = DemobaliDate;
+                        eqdt.Remarks = Remarks;
+                        eqdt.Status = false;
+                        db.SaveChanges();
+                        for (int i = 1; i <= Dayss; i++)
                         {
-                            var emi = db.EquipmentMonitorItems.Where(x => x.EquipmentMonitorID == EquipmentMonitorID && x.Equipment_ItemID == item.Equipment_ItemID && x.StartDate == StDate && x.MobalizationStatus == true).FirstOrDefault();
-                            emi.MobalizationStatus = false;
-                            emi.ModifiedBy = CommonMethods.CurrentUserID;
-                            emi.ModifiedDate = DateTime.Now;
-                            db.SaveChanges();
-                        }
-                        else
-                        {
-                            StDate = StDate.AddDays(1);
-                            var emi = db.EquipmentMonitorItems.Where(x => x.EquipmentMonitorID == EquipmentMonitorID && x.Equipment_ItemID == item.Equipment_ItemID && x.StartDate == StDate && x.MobalizationStatus == true).FirstOrDefault();
-                            emi.MobalizationStatus = false;
-                            emi.ModifiedBy = CommonMethods.CurrentUserID;
-                            emi.ModifiedDate = DateTime.Now;
-                            db.SaveChanges();
+                            // A day with no mobilised row (before the mobilisation or after its last day) has nothing to release.
+                            if (i == 1)
+                            {
+                                var emi = db.EquipmentMonitorItems.Where(x => x.EquipmentMonitorID == EquipmentMonitorID && x.Equipment_ItemID == item.Equipment_ItemID && x.StartDate == StDate && x.MobalizationStatus == true).FirstOrDefault();
+                                if (emi == null) continue;
+                                emi.MobalizationStatus = false;
+                                emi.ModifiedBy = CommonMethods.CurrentUserID;
+                                emi.ModifiedDate = DateTime.Now;
+                                db.SaveChanges();
+                            }
+                            else
+                            {
+                                StDate = StDate.AddDays(1);
+                                var emi = db.EquipmentMonitorItems.Where(x => x.EquipmentMonitorID == EquipmentMonitorID && x.Equipment_ItemID == item.Equipment_ItemID && x.StartDate == StDate && x.MobalizationStatus == true).FirstOrDefault();
+                                if (emi == null) continue;
+                                emi.MobalizationStatus = false;
+                                emi.ModifiedBy = CommonMethods.CurrentUserID;
+                                emi.ModifiedDate = DateTime.Now;
+                                db.SaveChanges();
 
+                            }
                         }
+                        var eqdt1 = db.Equipment_ItemDetail.Where(x => x.Equipment_ItemID == item.Equipment_ItemID).FirstOrDefault();
+                        eqdt1.EquipmentMonitorID = null;
+                        db.SaveChanges();
+
                     }
-                    var eqdt1 = db.Equipment_ItemDetail.Where(x => x.Equipment_ItemID == item.Equipment_ItemID).FirstOrDefault();
-                    eqdt1.EquipmentMonitorID = null;
-                    db.SaveChanges();
-
+                    transaction.Commit();
                 }
 
                 return Json("Insert", JsonRequestBehavior.AllowGet);

@@ -177,52 +177,54 @@ namespace DalvaLio.Controllers
         {
             try
             {
-                EquipmentMonitorMaster emm = new EquipmentMonitorMaster
+                using (var transaction = db.Database.BeginTransaction())
                 {
-                    ProjectName = model2.ProjectName,
-                    ClientID = model2.ClientID,
-                    Equip_StartDate = model2.Equip_StartDate,
-                    Equip_EndDate = model2.Equip_EndDate,
-                    Location = model2.Location,
-                    Status = 1,
-                    CreatedBy = CommonMethods.CurrentUserID,
-                    CreatedDate = System.DateTime.Now
-
-                };
-                db.EquipmentMonitorMasters.Add(emm);
-                db.SaveChanges();
-
-                // The new ID is taken as the highest EquipmentMonitorID in the table, not read
-                // back from emm. It points at this master row only while no other save commits in
-                // between.
-                int EUID = (from p in db.EquipmentMonitorMasters select p.EquipmentMonitorID).Max();
-
-                // ToString on an int never returns null, so this branch always runs.
-                if (EUID.ToString() != null)
-                {
-                    // A null detail list from model binding throws here, after the master row has
-                    // already been committed without details.
-                    foreach (var item in model)
+                    EquipmentMonitorMaster emm = new EquipmentMonitorMaster
                     {
-                        EquipmentMonitorDetail emd = new EquipmentMonitorDetail
-                        {
-                            EquipmentMonitorID = EUID,
-                            EuipmentOwner = item.EuipmentOwner,
-                            EquipmentID = item.EquipmentID,
-                            Quantity = item.Quantity,
-                            PayTypeID = item.PayTypeID,
-                            Rate = item.Rate,
-                            IsOperator = item.IsOperator,
-                            OpeatorRate = item.OpeatorRate,
-                            CreatedBy = CommonMethods.CurrentUserID,
-                            CreatedDate = System.DateTime.Now
-                        };
+                        ProjectName = model2.ProjectName,
+                        ClientID = model2.ClientID,
+                        Equip_StartDate = model2.Equip_StartDate,
+                        Equip_EndDate = model2.Equip_EndDate,
+                        Location = model2.Location,
+                        Status = 1,
+                        CreatedBy = CommonMethods.CurrentUserID,
+                        CreatedDate = System.DateTime.Now
 
-                        db.EquipmentMonitorDetails.Add(emd);
-                        // Each detail row is committed on its own. A failure part way leaves the
-                        // master row and the earlier details saved.
-                        db.SaveChanges();
+                    };
+                    db.EquipmentMonitorMasters.Add(emm);
+                    db.SaveChanges();
+
+                    // The new ID is read back from emm, which SaveChanges has given the new row's key.
+                    int EUID = emm.EquipmentMonitorID;
+
+                    // ToString on an int never returns null, so this branch always runs.
+                    if (EUID.ToString() != null)
+                    {
+                        // A null detail list from model binding throws here, and the transaction then
+                        // keeps the master row from being committed without details.
+                        foreach (var item in model)
+                        {
+                            EquipmentMonitorDetail emd = new EquipmentMonitorDetail
+                            {
+                                EquipmentMonitorID = EUID,
+                                EuipmentOwner = item.EuipmentOwner,
+                                EquipmentID = item.EquipmentID,
+                                Quantity = item.Quantity,
+                                PayTypeID = item.PayTypeID,
+                                Rate = item.Rate,
+                                IsOperator = item.IsOperator,
+                                OpeatorRate = item.OpeatorRate,
+                                CreatedBy = CommonMethods.CurrentUserID,
+                                CreatedDate = System.DateTime.Now
+                            };
+
+                            db.EquipmentMonitorDetails.Add(emd);
+                            // Each detail row is saved on its own, but within the transaction: a failure
+                            // part way commits neither the master row nor the earlier details.
+                            db.SaveChanges();
+                        }
                     }
+                    transaction.Commit();
                 }
 
                 return Json("Insert", JsonRequestBehavior.AllowGet);

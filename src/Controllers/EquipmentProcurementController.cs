@@ -100,17 +100,16 @@ namespace DalvaLio.Controllers
                     // Saved first so the procurement row exists before item rows refer to its ID.
                     db.SaveChanges();
 
-                    // After Saving Equipment Procurement, the ID of the added eqipment is extracted using MAx() function
-                    int EqpProcurementID = db.Equipment_Procurement.Select(p => p.Equipment_ProcurementID).Max();
+                    // After Saving Equipment Procurement, the ID of the added eqipment is read back from eq, which SaveChanges has set
+                    int EqpProcurementID = eq.Equipment_ProcurementID;
 
                     //After the successfull storage of the ID in the Procurement table with, the below code stores the Qantity of the Equipment in the 
                     //Eqpment Item table (Which is to specify the availability of the  equipment)
                     if (EqpProcurementID.ToString() != null)
                     {
-                        // The ID used below is the highest procurement ID in the table after the
-                        // save. One item row and one mobilisation row are created per unit, so a
-                        // Quantity of 3 gives three items and three mobilisations. Zero or a
-                        // negative Quantity gives none.
+                        // The ID used below is the new procurement row's own. One item row and one
+                        // mobilisation row are created per unit, so a Quantity of 3 gives three items
+                        // and three mobilisations. Zero or a negative Quantity gives none.
                         for (int i = 0; i < model.Quantity; i++)
                         {
                             Equipment_ItemDetail equipment_Item = new Equipment_ItemDetail()
@@ -123,12 +122,12 @@ namespace DalvaLio.Controllers
                                 CreatedDate = DateTime.Now
                             };
                             db.Equipment_ItemDetail.Add(equipment_Item);
-                            // Each item is saved on its own so that the Max() read below returns
-                            // an ID to attach the mobilisation to.
+                            // Each item is saved on its own so that it has its ID to attach the
+                            // mobilisation to.
                             db.SaveChanges();
 
-                            // After Saving the Equipment into the Database (Right Away) the Equipment Item Id is extracted using the Max function into another table to mobilize the equipment
-                            int EquipmentItemID = db.Equipment_ItemDetail.Select(p => p.Equipment_ItemID).Max();
+                            // After Saving the Equipment into the Database (Right Away) the Equipment Item Id is read back from the saved item into another table to mobilize the equipment
+                            int EquipmentItemID = equipment_Item.Equipment_ItemID;
 
                             if (EquipmentItemID.ToString() != null)
                             {
