@@ -31,7 +31,7 @@ namespace DalvaLio.Tests
             Assert.Contains("Civil and Roads", list);
             Assert.Equal("Civil and Roads|0", app.Sql("SELECT DepartmentName, IsActive FROM Department WHERE DepartmentID = ?1", id));
 
-            web.Get("Department/Delete?DepartmentID=" + id);
+            web.Post("Department/Delete", new { DepartmentID = id }, list);
             Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM Department WHERE DepartmentID = ?1", id));
         }
 
@@ -135,8 +135,8 @@ namespace DalvaLio.Tests
             Edit(web, "Project", "ProjectID=" + p, new { ProjectID = p, ProjectCode = "P1", ProjectName = proj, Location = l2, IsActive = "true" });
             Assert.Equal(l2, app.Sql("SELECT Location FROM Project WHERE ProjectID = ?1", p));
 
-            web.Get("Project/Delete?ProjectID=" + p);
-            web.Get("Location/Delete?LocationID=" + l1);
+            web.Post("Project/Delete", new { ProjectID = p }, web.Get("Project/Index"));
+            web.Post("Location/Delete", new { LocationID = l1 }, web.Get("Location/Index"));
             Assert.Equal("0|0", app.Sql("SELECT (SELECT COUNT(*) FROM Project WHERE ProjectID = ?1), (SELECT COUNT(*) FROM Location WHERE LocationID = ?2)", p, l1));
         }
 
@@ -148,7 +148,7 @@ namespace DalvaLio.Tests
             Assert.Contains(name, Create(web, "ItemMaster", new { ItemName = name }));
             string id = app.Sql("SELECT ItemID FROM ItemMaster WHERE ItemName = ?1", name);
             Assert.Contains(name + " B", Edit(web, "ItemMaster", "ItemID=" + id, new { ItemID = id, ItemName = name + " B" }));
-            web.Get("ItemMaster/Delete?ItemID=" + id);
+            web.Post("ItemMaster/Delete", new { ItemID = id }, web.Get("ItemMaster/Index"));
             Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM ItemMaster WHERE ItemID = ?1", id));
         }
 
@@ -177,7 +177,7 @@ namespace DalvaLio.Tests
             string emp = U("Employee");
             app.Sql("INSERT INTO Employee (EmployeeNumber, FullName, IsActive) VALUES ('W-1', ?1, 1)", emp);
             string empId = app.Sql("SELECT EmployeeID FROM Employee WHERE FullName = ?1", emp);
-            string list = web.Post("WarringLetter/Create", new { EmployeeID = empId, WarringCode = code, WarringDate = "12/01/2026", Reason = "Late twice" });
+            string list = web.Post("WarringLetter/Create", new { EmployeeID = empId, WarringCode = code, WarringDate = "12/01/2026", Reason = "Late twice" }, web.Get("WarringLetter/Create"));
             Assert.Contains("<td>" + emp + "</td>", list);
             Assert.Contains("<td>12/01/2026</td>", list);
             Assert.Contains("<td>Pending</td>", list);
@@ -204,6 +204,62 @@ namespace DalvaLio.Tests
             Assert.Contains("value=\"Senior\"", web.Get(link.Substring(1)));
             web.Post("SystemCode/EditDetailCode", new { CODEM_ID = m2, CODE_REF = 1, DESCRIPTION = "Senior grade", EFFECTIVE = "false" });
             Assert.Equal("Night|1\nSenior grade|0", app.Sql("SELECT DESCRIPTION, EFFECTIVE FROM SYSCODESD WHERE CODEM_ID IN (?1, ?2) ORDER BY CODEM_ID", m1, m2));
+        }
+
+        [Fact]
+        public void SystemCodes_ATakenCodeIsNotSaved_AndTheFormSaysSo()
+        {
+            WebSession web = app.NewSession();
+            int m = Code();
+            web.Post("SystemCode/Create", new { CODEM_ID = m, DESCRIPTION = "Trade" });
+            string page = web.Post("SystemCode/Create", new { CODEM_ID = m, DESCRIPTION = "Trade again" });
+            Assert.Contains("The master code was not saved.", page);
+            Assert.Contains("value=\"Trade again\"", page);
+            web.Post("SystemCode/Add", new { CODEM_ID = m, CODE_REF = 1, DESCRIPTION = "Welder", EFFECTIVE = "true" });
+            page = web.Post("SystemCode/Add", new { CODEM_ID = m, CODE_REF = 1, DESCRIPTION = "Fitter", EFFECTIVE = "true" });
+            Assert.Contains("The detail code was not saved.", page);
+            Assert.Contains("value=\"Fitter\"", page);
+            Assert.Equal("Trade|Welder", app.Sql("SELECT m.DESCRIPTION, d.DESCRIPTION FROM SYSCODESM m JOIN SYSCODESD d ON d.CODEM_ID = m.CODEM_ID WHERE m.CODEM_ID = ?1", m));
+        }
+
+        [Fact]
+        public void WarningLetter_WithADateNotTypedMMddyyyy_IsNotSavedAndTheFormComesBack()
+        {
+            WebSession web = app.NewSession();
+            string reason = U("Absent");
+            string page = web.Post("WarringLetter/Create", new { EmployeeID = "0", WarringCode = "0", WarringDate = "31/12/2026", Reason = reason }, web.Get("WarringLetter/Create"));
+            Assert.Contains("not valid for WarringDate", page);
+            Assert.Contains("Select Employee Name", page);
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM WarringLetter WHERE Reason = ?1", reason));
+        }
+
+        [Fact]
+        public void MasterDeletes_PostFromTheListsForm_AFollowedLinkDeletesNothing()
+        {
+            WebSession web = app.NewSession();
+            string loc = U("Dammam"), proj = U("Plant"), item = U("Gloves"), dep = U("Survey");
+            Create(web, "Location", new { LocationName = loc, IsActive = "true" });
+            string l = app.Sql("SELECT LocationID FROM Location WHERE LocationName = ?1", loc);
+            Create(web, "Project", new { ProjectCode = "P2", ProjectName = proj, Location = l, IsActive = "true" });
+            Create(web, "ItemMaster", new { ItemName = item });
+            Create(web, "Department", new { DepartmentName = dep, IsActive = "true" });
+            string[][] rows = {
+                new[] { "Project", "ProjectID", app.Sql("SELECT ProjectID FROM Project WHERE ProjectName = ?1", proj) },
+                new[] { "Location", "LocationID", l },
+                new[] { "ItemMaster", "ItemID", app.Sql("SELECT ItemID FROM ItemMaster WHERE ItemName = ?1", item) },
+                new[] { "Department", "DepartmentID", app.Sql("SELECT DepartmentID FROM Department WHERE DepartmentName = ?1", dep) },
+            };
+            foreach (string[] r in rows)
+            {
+                string count = "SELECT COUNT(*) FROM " + r[0] + " WHERE " + r[1] + " = ?1";
+                // a link followed (a prefetch, a bookmark) deletes nothing
+                web.Get(r[0] + "/Delete?" + r[1] + "=" + r[2]);
+                Assert.Equal("1", app.Sql(count, r[2]));
+                string list = web.Get(r[0] + "/Index");
+                Assert.Contains("<form action=\"/" + r[0] + "/Delete\" method=\"post\"", list);
+                web.Post(r[0] + "/Delete", new Dictionary<string, string> { { r[1], r[2] } }, list);
+                Assert.Equal("0", app.Sql(count, r[2]));
+            }
         }
 
         [Fact]
@@ -237,17 +293,34 @@ namespace DalvaLio.Tests
         {
             WebSession web = app.NewSession();
             // two uploads through the form as the page renders it: the second lands too, though the folder exists by then
-            string action = Regex.Match(web.Get("SampleDocument/Index"), "<form method=\"post\" action=\"/([^\"]+)\"").Groups[1].Value;
-            string name = U("Offer template"), file = Guid.NewGuid().ToString("N") + ".txt";
-            web.PostFiles(action, new { DocumentName = name }, Tuple.Create("postedFile", file, Encoding.UTF8.GetBytes("hello sample")));
-            string list = web.PostFiles(action, new { DocumentName = name + " 2" }, Tuple.Create("postedFile", "2" + file, Encoding.UTF8.GetBytes("second")));
+            string page = web.Get("SampleDocument/Index"), token = WebSession.Token(page);
+            string action = Regex.Match(page, "<form method=\"post\" action=\"/([^\"]+)\"").Groups[1].Value;
+            string name = U("Offer template"), file = Guid.NewGuid().ToString("N") + ".pdf";
+            web.PostFiles(action, new { DocumentName = name, __RequestVerificationToken = token }, Tuple.Create("postedFile", file, Encoding.UTF8.GetBytes("hello sample")));
+            string list = web.PostFiles(action, new { DocumentName = name + " 2", __RequestVerificationToken = token }, Tuple.Create("postedFile", "2" + file, Encoding.UTF8.GetBytes("second")));
             Assert.Contains(name + " 2", list);
-            Assert.Contains("href=\"/SampleDocument/" + file + "\"", list);
-            Assert.Equal("second", web.Get("SampleDocument/2" + file));
+            Assert.Matches("href=\"/SampleDocument/[^\"/]*_" + file + "\"", list);
+            Assert.Equal("second", web.Get(Regex.Match(list, "href=\"/(SampleDocument/[^\"/]*_2" + file + ")\"").Groups[1].Value));
             // without a file nothing is saved and the upload form comes back
             string name2 = U("No file");
-            Assert.Contains("Upload Sample Document", web.PostFiles("SampleDocument/Index", new { DocumentName = name2 }));
+            Assert.Contains("Upload Sample Document", web.PostFiles("SampleDocument/Index", new { DocumentName = name2, __RequestVerificationToken = token }));
             Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM SampleDocument WHERE DocumentName = ?1", name2));
+        }
+
+        [Fact]
+        public void SampleDocument_SameFileNameKeepsBothFiles_TextFileIsRefused()
+        {
+            WebSession web = app.NewSession();
+            string token = WebSession.Token(web.Get("SampleDocument/Index"));
+            string name = U("Form"), file = Guid.NewGuid().ToString("N") + ".pdf";
+            web.PostFiles("SampleDocument/Index", new { DocumentName = name, __RequestVerificationToken = token }, Tuple.Create("postedFile", file, Encoding.UTF8.GetBytes("first")));
+            web.PostFiles("SampleDocument/Index", new { DocumentName = name, __RequestVerificationToken = token }, Tuple.Create("postedFile", file, Encoding.UTF8.GetBytes("second")));
+            string[] paths = app.Sql("SELECT DocumentPath FROM SampleDocument WHERE DocumentName = ?1 ORDER BY ID", name).Split('\n');
+            Assert.Equal("first|second", web.Get(paths[0].Substring(2)) + "|" + web.Get(paths[1].Substring(2)));
+            // a file of another type is not saved, and the user is told
+            string page = web.PostFiles("SampleDocument/Index", new { DocumentName = name + " txt", __RequestVerificationToken = token }, Tuple.Create("postedFile", "notes.txt", Encoding.UTF8.GetBytes("plain")));
+            Assert.Contains("Only PDF, Word and Excel files", page);
+            Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM SampleDocument WHERE DocumentName = ?1", name + " txt"));
         }
     }
 }

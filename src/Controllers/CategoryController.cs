@@ -73,6 +73,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int?CategoryID)
         {
             var catg = db.Categories.Find(CategoryID);
+            if (catg == null)
+                return HttpNotFound();
             var model = new CategoryViewModel
             {
                 CategoryID = catg.CategoryID,

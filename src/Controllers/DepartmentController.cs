@@ -66,6 +66,8 @@ namespace DalvaLio.Controllers
         {
 
             Department department = db.Departments.Find(DepartmentID);
+            if (department == null)
+                return HttpNotFound();
             DepartmentVM departmentvm = new DepartmentVM()
             {
                 DepartmentID = department.DepartmentID,
@@ -97,6 +99,8 @@ namespace DalvaLio.Controllers
             return View(model);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int DepartmentID)
         {
             Department department = db.Departments.Where(x => x.DepartmentID == DepartmentID).FirstOrDefault();

@@ -63,6 +63,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(Nullable<int> ItemID)
         {
             var dataitemmaster = db.ItemMasters.Find(ItemID);
+            if (dataitemmaster == null)
+                return HttpNotFound();
             var datavm = new ItemMasterVM()
             {
                 ItemName = dataitemmaster.ItemName,
@@ -93,6 +95,8 @@ namespace DalvaLio.Controllers
             return View(model);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int ItemID)
         {
             var delete = db.ItemMasters.Where(x => x.ItemID == ItemID).FirstOrDefault();

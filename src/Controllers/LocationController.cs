@@ -66,6 +66,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int? LocationID)
         {
             Location obj = db.Locations.Find(LocationID);
+            if (obj == null)
+                return HttpNotFound();
             LocationVM model = new LocationVM
             {
                 LocationID = obj.LocationID,
@@ -100,6 +102,8 @@ namespace DalvaLio.Controllers
         }
 
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int LocationID)
         {
             var obj = db.Locations.Where(x => x.LocationID == LocationID).FirstOrDefault();

@@ -67,6 +67,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int? ProjectID)
         {
             GASDatabase.Database.Project _Project = db.Projects.Find(ProjectID);
+            if (_Project == null)
+                return HttpNotFound();
             ProjectVM model = new ProjectVM();
             model.ProjectID = _Project.ProjectID;
             model.ProjectCode = _Project.ProjectCode;
@@ -99,6 +101,8 @@ namespace DalvaLio.Controllers
             return View(model);
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int ProjectID)
         {
             GASDatabase.Database.Project project = db.Projects.Where(x => x.ProjectID == ProjectID).FirstOrDefault();

@@ -1,3 +1,4 @@
+using DalvaLio.Extensions;
 using DalvaLio.Models;
 using GASDatabase.Database;
 using System;
@@ -27,6 +28,7 @@ namespace DalvaLio.Controllers
             return View();
         }
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Index(SampleDocumentVM model, HttpPostedFileBase postedFile)
         {
             try
@@ -35,7 +37,12 @@ namespace DalvaLio.Controllers
                 {
                     if (postedFile != null)
                     {
-                        string fileName = Path.GetFileName(postedFile.FileName);
+                        if (!CommonMethods.IsAllowedFile(postedFile.FileName, ".pdf", ".doc", ".docx", ".xls", ".xlsx"))
+                        {
+                            this.AddNotification("Only PDF, Word and Excel files can be uploaded.", "Error");
+                            return View(model);
+                        }
+                        string fileName = Guid.NewGuid().ToString("N") + "_" + Path.GetFileName(postedFile.FileName);
                         string path = Path.Combine(CreateFilePath(), fileName);
 
                         SampleDocument doc = new SampleDocument

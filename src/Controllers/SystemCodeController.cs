@@ -56,7 +56,7 @@ namespace DalvaLio.Controllers
             }
             catch (Exception)
             {
-
+                ModelState.AddModelError("", "The master code was not saved.");
             }
 
             return PartialView("_SystemMCode", model);
@@ -69,6 +69,8 @@ namespace DalvaLio.Controllers
             try
             {
                 SYSCODESM sysmaster = dbHRMS.SYSCODESMs.Find(id);
+                if (sysmaster == null)
+                    return HttpNotFound();
                 SystemCodeViewModel model = new SystemCodeViewModel
                 {
                     CODEM_ID = sysmaster.CODEM_ID,
@@ -103,8 +105,7 @@ namespace DalvaLio.Controllers
             }
             catch (Exception)
             {
-
-              
+                ModelState.AddModelError("", "The master code was not saved.");
             }
 
             return PartialView("_EditSystemMCode", model);
@@ -163,7 +164,7 @@ namespace DalvaLio.Controllers
             }
             catch (Exception)
             {
-
+                ModelState.AddModelError("", "The detail code was not saved.");
             }
 
             return PartialView("_SystemDetailCode", model);
@@ -177,6 +178,8 @@ namespace DalvaLio.Controllers
             try
             {
                 SYSCODESD sysdetaile = dbHRMS.SYSCODESDs.FirstOrDefault(x => x.CODEM_ID == id && x.CODE_REF == codeRef);
+                if (sysdetaile == null)
+                    return HttpNotFound();
                 SystemCodeViewModel model = new SystemCodeViewModel
                 {
                     CODEM_ID = sysdetaile.CODEM_ID,
@@ -214,6 +217,7 @@ namespace DalvaLio.Controllers
             }
             catch (Exception)
             {
+                ModelState.AddModelError("", "The detail code was not saved.");
             }
 
             return PartialView("_EditSystemDCode", model);

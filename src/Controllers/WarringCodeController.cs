@@ -56,6 +56,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int? WarringCode)
         {
             var code = db.WarringCodes.Find(WarringCode);
+            if (code == null)
+                return HttpNotFound();
             var model = new WarringLetterVM
             {
                 WarringCode = code.WarringCode1,

@@ -41,12 +41,14 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Create(WarringLetterVM model)
         {
 
             try
             {
-                
+                if (ModelState.IsValid)
+                {
                     WarringLetter warring = new WarringLetter
                     {
 
@@ -63,13 +65,16 @@ namespace DalvaLio.Controllers
                     db.SaveChanges();
 
                     return RedirectToAction("Index");
-                
+                }
 
             }
             catch (Exception)
             {
                 throw;
             }
+            ViewBag.EmployeeID = CommonMethods.GetEmployeesListDDL();
+            ViewBag.WarringCode = CommonMethods.GetWarringCodeListDDL();
+            return View(model);
         }
     }
 }
