@@ -141,6 +141,54 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
+        public void EmployeeAccommodation_RowsTakeTheirOwnBuildingsRoom_ARowAgainForAStayChangesNothing_AFullRoomSavesNoRow()
+        {
+            WebSession web = app.NewSession();
+            string cat = Insert("INSERT INTO RoomCategory (RoomCategory, RoomCapacity) VALUES (?1, 1)", "One " + u);
+            // a building whose name holds the other's, and each with its own room row of the same number
+            string west = Insert("INSERT INTO Building (BuildingnName, IsActive) VALUES (?1, 1)", "Camp " + u + " West");
+            string camp = Insert("INSERT INTO Building (BuildingnName, IsActive) VALUES (?1, 1)", "Camp " + u);
+            string westRoom = Insert("INSERT INTO Room (RoomNumber, IsActive) VALUES (?1, 1)", "S" + u);
+            string room = Insert("INSERT INTO Room (RoomNumber, IsActive) VALUES (?1, 1)", "S" + u);
+            AddBeds(web, new[] { west, westRoom, cat });
+            AddBeds(web, new[] { camp, room, cat });
+            string c = "Camp " + u + "|S" + u + "|", w = "Camp " + u + " West|S" + u + "|";
+            Func<string[], string> save = rows => web.Post("EmployeeAccommdation/Create", Inputs(web.PostFiles("EmployeeAccommdation/UploadExcelFile", null, Tuple.Create("file", "stays.xlsx", Workbook(rows)))));
+            Func<string, string> stay = emp => app.Sql("SELECT BuildingID, RoomID, Status FROM EmployeeAcoommdation WHERE EmployeeNumber = ?1", emp + u);
+
+            Assert.Contains("Insert", save(new[] { c + "K" + u + "|01/05/2026|" }));
+            Assert.Equal(camp + "|" + room + "|1", stay("K"));
+            // the roster again with K still staying, and L into the West room
+            Assert.Contains("Insert", save(new[] { c + "K" + u + "|01/05/2026|", w + "L" + u + "|01/06/2026|" }));
+            Assert.Equal(camp + "|" + room + "|1", stay("K"));
+            Assert.Equal(west + "|" + westRoom + "|1", stay("L"));
+            // the West room's one bed is taken: M's row is refused and K's check-out before it is not kept either
+            Assert.Contains("No free bed", save(new[] { c + "K" + u + "|01/05/2026|01/20/2026", w + "M" + u + "|01/07/2026|" }));
+            Assert.Equal(camp + "|" + room + "|1", stay("K"));
+            Assert.Equal("", stay("M"));
+        }
+
+        [Fact]
+        public void RoomAndVehicle_EditOfAMissingOneIsNotFound_VehicleEditWithBadCapacityComesBackWithItsChoices()
+        {
+            WebSession web = app.NewSession();
+            web.Get("Room/Edit?RoomID=987654");
+            Assert.Equal(HttpStatusCode.NotFound, web.LastResponse.StatusCode);
+            web.Get("Vehicle/Edit?VehicleID=987654");
+            Assert.Equal(HttpStatusCode.NotFound, web.LastResponse.StatusCode);
+
+            app.Sql("INSERT OR IGNORE INTO Category (CategoryID, CategoryName, IsActive) VALUES (7, 'Driver', 1)");
+            app.Sql("INSERT OR IGNORE INTO SYSCODESD (CODEM_ID, CODE_REF, DESCRIPTION, EFFECTIVE) VALUES (13, 903, 'Van', 1)");
+            string driver = Insert("INSERT INTO Employee (EmployeeNumber, FullName, CategoryID, IsActive) VALUES (?1, 'Driver', 7, 1)", "G" + u);
+            string vehicle = Insert("INSERT INTO Vehicle (VehicleType, VehicleNumber, Capacity, DriverID, IsActive) VALUES (903, ?1, 9, ?2, 1)", "VAN-" + u, driver);
+            string page = web.Post("Vehicle/Edit", new { VehicleID = vehicle, VehicleType = 903, VehicleNumber = "VAN-" + u, Capacity = "nine", EmployeeID = driver, IsActive = "true" }, web.Get("Vehicle/Edit?VehicleID=" + vehicle));
+            Assert.Contains("not valid for Capacity", page);
+            Assert.Contains("<option value=\"903\" selected=\"selected\">", page);
+            Assert.Contains("<option value=\"" + driver + "\" selected=\"selected\">", page);
+            Assert.Equal("9", app.Sql("SELECT Capacity FROM Vehicle WHERE VehicleID = ?1", vehicle));
+        }
+
+        [Fact]
         public void ProjectTransport_IsLookedUpRequestedDispatched_AndShowsTheProjectsEmployees()
         {
             WebSession web = app.NewSession();

@@ -77,9 +77,9 @@ namespace DalvaLio.Controllers
             {
                 throw ex;
             }
-            // This is reached only when model state is invalid. The view gets no model, and the
-            // drop-downs are not refilled.
-            return View();
+            ViewBag.BuildingID = CommonMethods.GetBuildingListDDL();
+            ViewBag.VisiterEmployeeID = CommonMethods.GetEmployeesListDDL();
+            return View(model);
         }
     }
 }

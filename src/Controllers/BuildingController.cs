@@ -75,6 +75,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int? BuildingID) {
 
             var Building = db.Buildings.Find(BuildingID);
+            if (Building == null)
+                return HttpNotFound();
             var model = new BuildingVM
             {
                 BuildingID = Building.BuildingID,

@@ -45,7 +45,7 @@ namespace DalvaLio.Controllers
                             return Json("Unsupported file type");
                         }
 
-                        string FilePath = System.IO.Path.Combine(Server.MapPath("~/Upload/VisaDetails") + FileName);
+                        string FilePath = System.IO.Path.Combine(Directory.CreateDirectory(Server.MapPath("~/Upload/VisaDetails")).FullName, FileName);
                         postedFile.SaveAs(FilePath);
 
                         string ConnectionString = string.Empty;
@@ -116,87 +116,93 @@ namespace DalvaLio.Controllers
         {
             try
             {
-                foreach (var item in model)
+                using (var transaction = db.Database.BeginTransaction())
                 {
+                    foreach (var item in model)
                     {
-                        int BuildingID = db.Buildings.Where(b => b.BuildingnName.Contains(item.BuildingnName)).Select(b => b.BuildingID).FirstOrDefault();
-
-                        int RoomID = db.Rooms.Where(r => r.RoomNumber.Contains(item.RoomNumber)).Select(r => r.RoomID).FirstOrDefault();
-
-                        var checkempaccom = db.EmployeeAcoommdations.Where(x => x.BuildingID == BuildingID && x.RoomID == RoomID && x.EmployeeNumber == item.EmployeeNumber && x.Status == true).FirstOrDefault();
-                        if (checkempaccom != null)
                         {
-                            var ToDateFormatRight = ParseDateTime(item.CheckOutDates).ToString("MM/dd/yyyy");
-                            var Chkout = DateTime.Parse(ToDateFormatRight);
-                            checkempaccom.CheckOutDate = Chkout;
+                            int BuildingID = db.Buildings.Where(b => b.BuildingnName == item.BuildingnName).Select(b => b.BuildingID).FirstOrDefault();
 
-                            checkempaccom.Status = false;
-                            checkempaccom.Remarks = item.Remarks;
-                            checkempaccom.ModifiedBy = CommonMethods.CurrentUserID;
-                            checkempaccom.ModifiedDate = DateTime.Now;
-                            db.SaveChanges();
-                            var getaccomidfromchk = db.Accommodations.Where(x => x.AccommodationID == checkempaccom.AccommodationID).FirstOrDefault();
-                            getaccomidfromchk.Status = true;
-                            db.SaveChanges();
+                            int RoomID = db.Rooms.Where(r => r.RoomNumber == item.RoomNumber && db.Accommodations.Any(a => a.BuildingID == BuildingID && a.RoomID == r.RoomID)).Select(r => r.RoomID).FirstOrDefault();
 
-                        }
-                        else if (checkempaccom == null)
-                        {
-
-                            int accomdaid = db.Accommodations.Where(x => x.BuildingID == BuildingID && x.RoomID == RoomID && x.Status == true).Select(x => x.AccommodationID).Distinct().FirstOrDefault();
-                            var ToDateFormatRight = ParseDateTime(item.CheckINDates).ToString("MM/dd/yyyy");
-                            var Chkin = DateTime.Parse(ToDateFormatRight);
-                            if (item.CheckOutDates != null)
+                            var checkempaccom = db.EmployeeAcoommdations.Where(x => x.BuildingID == BuildingID && x.RoomID == RoomID && x.EmployeeNumber == item.EmployeeNumber && x.Status == true).FirstOrDefault();
+                            if (checkempaccom != null && item.CheckOutDates != null)
                             {
-                                var chheck = ParseDateTime(item.CheckOutDates).ToString("MM/dd/yyyy");
-                                var check = DateTime.Parse(chheck);
-                                EmployeeAcoommdation empaccom = new EmployeeAcoommdation
-                                {
-                                    AccommodationID = accomdaid,
-                                    BuildingID = BuildingID,
-                                    RoomID = RoomID,
-                                    EmployeeNumber = item.EmployeeNumber,
-                                    CheckINDate = Chkin,
-                                    CheckOutDate = check,
-                                    Status = false,
-                                    Remarks = item.Remarks,
-                                    CreatedBy = CommonMethods.CurrentUserID,
-                                    CreatedDate = DateTime.Now
+                                var ToDateFormatRight = ParseDateTime(item.CheckOutDates).ToString("MM/dd/yyyy");
+                                var Chkout = DateTime.Parse(ToDateFormatRight);
+                                checkempaccom.CheckOutDate = Chkout;
 
-                                };
-                                db.EmployeeAcoommdations.Add(empaccom);
+                                checkempaccom.Status = false;
+                                checkempaccom.Remarks = item.Remarks;
+                                checkempaccom.ModifiedBy = CommonMethods.CurrentUserID;
+                                checkempaccom.ModifiedDate = DateTime.Now;
                                 db.SaveChanges();
-                                var getaccomid = db.Accommodations.Where(x => x.AccommodationID == accomdaid).FirstOrDefault();
-                                getaccomid.Status = true;
+                                var getaccomidfromchk = db.Accommodations.Where(x => x.AccommodationID == checkempaccom.AccommodationID).FirstOrDefault();
+                                getaccomidfromchk.Status = true;
                                 db.SaveChanges();
 
                             }
-                            else
+                            else if (checkempaccom == null)
                             {
-                                EmployeeAcoommdation empaccom = new EmployeeAcoommdation
-                                {
-                                    AccommodationID = accomdaid,
-                                    BuildingID = BuildingID,
-                                    RoomID = RoomID,
-                                    EmployeeNumber = item.EmployeeNumber,
-                                    CheckINDate = Chkin,
-                                    Remarks = item.Remarks,
-                                    Status = true,
-                                    CreatedBy = CommonMethods.CurrentUserID,
-                                    CreatedDate = DateTime.Now
 
-                                };
-                                db.EmployeeAcoommdations.Add(empaccom);
-                                db.SaveChanges();
-                                var getaccomid = db.Accommodations.Where(x => x.AccommodationID == accomdaid).FirstOrDefault();
-                                getaccomid.Status = false;
-                                db.SaveChanges();
+                                int accomdaid = db.Accommodations.Where(x => x.BuildingID == BuildingID && x.RoomID == RoomID && x.Status == true).Select(x => x.AccommodationID).Distinct().FirstOrDefault();
+                                if (accomdaid == 0)
+                                    return Json("No free bed in room " + item.RoomNumber + " of " + item.BuildingnName);
+                                var ToDateFormatRight = ParseDateTime(item.CheckINDates).ToString("MM/dd/yyyy");
+                                var Chkin = DateTime.Parse(ToDateFormatRight);
+                                if (item.CheckOutDates != null)
+                                {
+                                    var chheck = ParseDateTime(item.CheckOutDates).ToString("MM/dd/yyyy");
+                                    var check = DateTime.Parse(chheck);
+                                    EmployeeAcoommdation empaccom = new EmployeeAcoommdation
+                                    {
+                                        AccommodationID = accomdaid,
+                                        BuildingID = BuildingID,
+                                        RoomID = RoomID,
+                                        EmployeeNumber = item.EmployeeNumber,
+                                        CheckINDate = Chkin,
+                                        CheckOutDate = check,
+                                        Status = false,
+                                        Remarks = item.Remarks,
+                                        CreatedBy = CommonMethods.CurrentUserID,
+                                        CreatedDate = DateTime.Now
+
+                                    };
+                                    db.EmployeeAcoommdations.Add(empaccom);
+                                    db.SaveChanges();
+                                    var getaccomid = db.Accommodations.Where(x => x.AccommodationID == accomdaid).FirstOrDefault();
+                                    getaccomid.Status = true;
+                                    db.SaveChanges();
+
+                                }
+                                else
+                                {
+                                    EmployeeAcoommdation empaccom = new EmployeeAcoommdation
+                                    {
+                                        AccommodationID = accomdaid,
+                                        BuildingID = BuildingID,
+                                        RoomID = RoomID,
+                                        EmployeeNumber = item.EmployeeNumber,
+                                        CheckINDate = Chkin,
+                                        Remarks = item.Remarks,
+                                        Status = true,
+                                        CreatedBy = CommonMethods.CurrentUserID,
+                                        CreatedDate = DateTime.Now
+
+                                    };
+                                    db.EmployeeAcoommdations.Add(empaccom);
+                                    db.SaveChanges();
+                                    var getaccomid = db.Accommodations.Where(x => x.AccommodationID == accomdaid).FirstOrDefault();
+                                    getaccomid.Status = false;
+                                    db.SaveChanges();
+                                }
+
                             }
 
+
                         }
-
-
                     }
+                    transaction.Commit();
                 }
 
 

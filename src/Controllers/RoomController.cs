@@ -65,6 +65,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int? RoomID)
         {
             Room room = db.Rooms.Find(RoomID);
+            if (room == null)
+                return HttpNotFound();
             RoomVM model = new RoomVM
             {
                 RoomID = room.RoomID,

@@ -67,17 +67,11 @@ namespace DalvaLio.Controllers
             db.TransportationRequestMasters.Add(master);
             db.SaveChanges();
 
-            // The new master's key is read back as the largest RequestID in the table rather than
-            // from the saved entity, so a request saved concurrently by another user can make the
-            // details attach to the wrong master.
-            int Id = db.TransportationRequestMasters.Select(p => p.RequestID).Max();
-            // An int's string form is never null, so this check always passes and the detail loop
-            // always runs.
-            if (Id.ToString() != null)
+            int Id = master.RequestID;
+            // With no employee rows posted the list is null, and the request is kept without employees.
+            if (model != null)
             {
 
-                // A null model list throws here after the master is already saved, leaving a
-                // request with no employees.
                 foreach (var jArray in model)
                 {
                     var childItem = new TransportationRequestDetail

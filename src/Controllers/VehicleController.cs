@@ -82,6 +82,8 @@ namespace DalvaLio.Controllers
         public ActionResult Edit(int? VehicleID)
         {
             var vehicleInfo = db.Vehicles.Find(VehicleID);
+            if (vehicleInfo == null)
+                return HttpNotFound();
             VehicleVM model = new VehicleVM()
             {
                 VehicleID = vehicleInfo.VehicleID,
@@ -122,6 +124,8 @@ namespace DalvaLio.Controllers
                     return RedirectToAction("Index");
                 }
             }
+            ViewBag.VehicleType = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
+            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
             return View(model);
         }
     }
