@@ -90,6 +90,7 @@ namespace DalvaLio.Tests
             string list = AddBeds(web, room);
             Assert.Equal(2, Regex.Matches(list, "<td>Camp " + u + "</td>").Count);
             Assert.Contains("This room is already inserted in system", AddBeds(web, room));
+            Assert.Contains("Choose a room category that has beds", AddBeds(web, new[] { room[0], Insert("INSERT INTO Room (RoomNumber, IsActive) VALUES (?1, 1)", "N" + u), "0" }));
             Assert.Equal("2", app.Sql("SELECT COUNT(*) FROM Accommodation WHERE BuildingID = ?1", room[0]));
             Assert.Contains("\"RoomNumber\":\"R" + u + "\"", web.Get("Accommodation/GeRooms?BuildingID=" + room[0]));
             string emp = Employee("A" + u);
@@ -211,6 +212,17 @@ namespace DalvaLio.Tests
             web.Post("Transportation/TransportRequestApproval", new { TransportRequestID = id, EmployeeID = driver, VehicleID = vehicle, Status = 2 });
             Assert.Matches("<td>Approved</td>\\s*<td>Name D" + u + "</td>\\s*<td>KSA-" + u + "</td>", web.Get("Transportation/TransportRequestData"));
             Assert.Contains("<td>P" + u + "</td><td>Name P" + u + "</td>", web.Get("Transportation/ViewTransportEmployeeData?ProjectMonitorID=" + project));
+        }
+
+        [Fact]
+        public void TransportationRequests_SavedAtTheSameTime_EachKeepItsOwnEmployee()
+        {
+            Func<string, string, KeyValuePair<string, string>> f = (k, v) => new KeyValuePair<string, string>(k, v);
+            var threads = Enumerable.Range(0, 16).Select(i => Employee("Q" + i + u)).Select(e => new System.Threading.Thread(() => app.NewSession().Post("TransportationRequest/Index", new[] {
+                f("TransportationRequestID", "902"), f("RequestDate", "04/10/2026"), f("FromLocation", "Camp"), f("ToLocation", "Rush " + u + e), f("RequestBy", e), f("Reason", "x"), f("model.Index", "0"), f("model[0].DriverID", e) }))).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.Equal("16|16", app.Sql("SELECT COUNT(*), SUM(m.ToLocation = 'Rush ' || ?1 || d.EmployeeID) FROM TransportationRequestDetail d JOIN TransportationRequestMaster m ON m.RequestID = d.RequestID WHERE m.ToLocation LIKE 'Rush ' || ?1 || '%'", u));
         }
 
         [Fact]

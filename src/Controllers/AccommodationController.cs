@@ -64,8 +64,13 @@ namespace DalvaLio.Controllers
                 {
                     // The room category's capacity sets the bed count: capacity 4 writes four rows
                     // with the same building and room. With no matching category or a zero
-                    // capacity, no rows are written, yet success is still reported.
+                    // capacity, no rows are written and an error is shown.
                     var RoomCapacity = db.RoomCategories.Where(x => x.RoomCategoryID == model.RoomCategoryID).Select(x => x.RoomCapacity).FirstOrDefault();
+                    if (!(RoomCapacity > 0))
+                    {
+                        this.AddNotification("Choose a room category that has beds", NotificationType.ERROR);
+                        return View(Model());
+                    }
 
                     for (int i = 0; i < RoomCapacity; i++)
                     {
