@@ -97,13 +97,14 @@ namespace DalvaLio.Tests
         {
             string boss = Employee("Boss");
             Assert.Contains("Overseas interview plan", web.Get("InterviewPlan/OverseasInterviewPlan"));
-            Assert.Contains("O2" + u, web.Get("InterviewPlan/ViewInterviewPlan?EmployeementTypeID=0&ProjectMonitorID=" + pm));
+            string page = web.Get("InterviewPlan/ViewInterviewPlan?EmployeementTypeID=0&ProjectMonitorID=" + pm);
+            Assert.Contains("O2" + u, page);
             foreach (string place in new[] { "Manila", "Cebu" })
                 Assert.Equal("\"Insert\"", web.Post("InterviewPlan/OverseasInterviewPlan", Form(ovs, "model2[0].InterviewTakenBy", boss,
-                    "InterviewType", "901", "InterviewDate", "01/20/2027", "InterviewLocation", place, "Status", "1")));
+                    "InterviewType", "901", "InterviewDate", "01/20/2027", "InterviewLocation", place, "Status", "1"), page));
             Assert.Equal("1|Cebu|2027-01-20", app.Sql("SELECT COUNT(*), max(InterviewLocation), max(date(InterviewDate)) FROM InterviewPlan WHERE ApplicantID = ?1", ovs[0]));
             Assert.Contains("Boss" + u, web.Get("InterviewPlan/ViewInterviewPlan?EmployeementTypeID=2&ProjectMonitorID=" + pm));
-            Assert.Equal("\"sucess\"", web.Post("InterviewPlan/InterviewStatusApproval", new { ID = ovs[1], Status = 2 }));
+            Assert.Equal("\"sucess\"", web.Post("InterviewPlan/InterviewStatusApproval", new { ID = ovs[1], Status = 2 }, page));
             Assert.Equal("2", app.Sql("SELECT Status FROM InterviewPlan WHERE ApplicantID = ?1", ovs[1]));
         }
 
@@ -120,6 +121,45 @@ namespace DalvaLio.Tests
                 + "JOIN Employee e USING (EmployeeID) JOIN EmployeeProjectMonitor p USING (EmployeeID) WHERE a.ApplicantID = ?1", loc[0]));
             Assert.Equal("", app.Sql("SELECT EmployeeID FROM ApplicantCVRegistration WHERE ApplicantID = ?1", loc[1]));
             Assert.Contains("Boss" + u, List("PreInterview/ViewPreInterview"));
+        }
+
+        [Fact]
+        public void ListsOfEveryEmploymentType_KeepTheChosenProject()
+        {
+            Employee("E1");
+            app.Sql("INSERT INTO Employee (FullName, EmployeementTypeID, ProjectMonitorID) VALUES (?1, 2, ?2)", "X" + u, Id("INSERT INTO ProjectMonitorMaster (ProjectName) VALUES (?1)", "X" + u));
+            foreach (string path in new[] { "ApplicantPPEKit/ViewPPEKitData", "ApplicantPlantID/ViewApplPlantData", "ApplicantSafetyOrientation/ViewSaftyOrientation" })
+            {
+                string list = web.Get(path + "?EmployeementTypeID=0&ProjectMonitorID=" + pm);
+                Assert.Contains("E1" + u, list);
+                Assert.DoesNotContain("X" + u, list);
+            }
+        }
+
+        [Fact]
+        public void InterviewLists_PassOverAnInterviewerWhoIsGoneOrLeftEmpty()
+        {
+            string boss = Employee("Boss"), gone = Employee("Gone");
+            app.Sql("DELETE FROM Employee WHERE EmployeeID = ?1", gone);
+            app.Sql("INSERT INTO InterviewPlan (ApplicantID, InterviewTakenBy) VALUES (?1, ?3), (?2, '')", ovs[0], ovs[1], gone + "," + boss);
+            app.Sql("INSERT INTO PreInterview (ApplicantID, InterviewTakenBy) VALUES (?1, ?3), (?2, '')", loc[0], loc[1], gone + "," + boss);
+            Assert.Contains("Boss" + u, web.Get("InterviewPlan/ViewInterviewPlan?EmployeementTypeID=0&ProjectMonitorID=" + pm));
+            Assert.Contains("Boss" + u, List("PreInterview/ViewPreInterview"));
+        }
+
+        [Fact]
+        public void PreInterview_HiringPassesOverAGoneRegistration_AndLinksEachApplicantToItsOwnNewEmployee()
+        {
+            string boss = Employee("Boss");
+            app.Sql("DELETE FROM ApplicantCVRegistration WHERE ApplicantID = ?1", loc[0]);
+            // another request's employee is added right after this one's
+            app.Sql("CREATE TRIGGER T" + u + " AFTER INSERT ON Employee WHEN NEW.FullName = 'L2" + u + "' BEGIN INSERT INTO Employee (FullName) VALUES ('Other'); END");
+            string saved = web.Post("PreInterview/Index", Form(loc, "model2[0].InterviewTakenBy", boss, "InterviewType", "901", "ClientID", "0",
+                "ProjectMonitorID", pm, "EmployeementTypeID", "1", "InterviewDates", "01/21/2027", "InterviewLocation", "Site", "Status", "2"));
+            app.Sql("DROP TRIGGER T" + u);
+            Assert.Equal("\"Insert\"", saved);
+            Assert.Equal("L2" + u + "|1", app.Sql("SELECT e.EmployeeNumber, COUNT(p.ID) FROM ApplicantCVRegistration a "
+                + "JOIN Employee e USING (EmployeeID) JOIN EmployeeProjectMonitor p USING (EmployeeID) WHERE a.ApplicantID = ?1", loc[1]));
         }
 
         [Fact]
@@ -159,9 +199,10 @@ namespace DalvaLio.Tests
         [Fact]
         public void VisaMedical_OneAndBulk_AreListedThoughBulkSetsNoDate()
         {
-            Assert.Contains("Unfit", web.Get("VisaMedical/Create"));
-            web.Post("VisaMedical/Create", Form(null, "ApplicantID", ovs[0], "MedicalCheckupLocation", "Clinic", "MedicalCheckupDate", "01/28/2027", "MedicalStatus", "901"));
-            Assert.Equal("\"Insert\"", web.Post("VisaMedical/OverseasVisaMedical", Form(new[] { ovs[1] }, "Status", "902")));
+            string create = web.Get("VisaMedical/Create");
+            Assert.Contains("Unfit", create);
+            web.Post("VisaMedical/Create", Form(null, "ApplicantID", ovs[0], "MedicalCheckupLocation", "Clinic", "MedicalCheckupDate", "01/28/2027", "MedicalStatus", "901"), create);
+            Assert.Equal("\"Insert\"", web.Post("VisaMedical/OverseasVisaMedical", Form(new[] { ovs[1] }, "Status", "902"), List("VisaMedical/ViewVisaMedical")));
             Assert.Contains("O2" + u, web.Get("VisaMedical/Index"));
             Assert.Contains("Unfit", List("VisaMedical/ViewVisaMedical"));
         }
@@ -178,7 +219,7 @@ namespace DalvaLio.Tests
             Assert.DoesNotContain("O1" + u, Upload("VisaProcess", Xlsx(head, row("O1" + u))));
             Assert.Contains("VO2" + u, List("VisaProcess/ViewEmpVisaData"));
             string offer = Offer(ovs);
-            web.Post("VisaMedical/OverseasVisaMedical", Form(ovs, "Status", "901"));
+            web.Post("VisaMedical/OverseasVisaMedical", Form(ovs, "Status", "901"), List("VisaMedical/ViewVisaMedical"));
             string json = web.Get("VisaProcess/GetApplicantData?ApplicantID=" + ovs[0]);
             Assert.Single(Regex.Matches(json, "OfferLetterNo").Cast<Match>());
             Assert.Contains(offer, json);

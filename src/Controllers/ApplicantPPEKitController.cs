@@ -29,7 +29,7 @@ namespace DalvaLio.Controllers
         {
             if (EmployeementTypeID == 0)
             {
-                List<ApplicantPPEKitVM> _ViewList = db.VW_ApplicantPPEKitDetails.Select(ap => new ApplicantPPEKitVM
+                List<ApplicantPPEKitVM> _ViewList = db.VW_ApplicantPPEKitDetails.Where(ap => ap.ProjectMonitorID == ProjectMonitorID).Select(ap => new ApplicantPPEKitVM
                 {
                     ApplicantID = ap.EmployeeID,
                     FullName = ap.FullName,

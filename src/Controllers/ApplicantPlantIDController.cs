@@ -27,7 +27,7 @@ namespace DalvaLio.Controllers
             {
                 if (EmployeementTypeID == 0)
                 {
-                    List<ApplicantPlantIDVM> _ViewList = db.VW_PlantIDDetails.Select(ap => new ApplicantPlantIDVM
+                    List<ApplicantPlantIDVM> _ViewList = db.VW_PlantIDDetails.Where(ap => ap.ProjectMonitorID == ProjectMonitorID).Select(ap => new ApplicantPlantIDVM
                     {
                         ApplicantID = ap.EmployeeID,
                         FullName = ap.FullName,

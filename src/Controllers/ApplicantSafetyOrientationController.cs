@@ -25,6 +25,7 @@ namespace DalvaLio.Controllers
             if (EmployeementTypeID == 0)
             {             
                 var Applicant = db.VW_SaftyOrientationDetails
+                           .Where(ap => ap.ProjectMonitorID == ProjectMonitorID)
                            .Select(ap => new ApplicantSafetyOrientationVM
                            {
                                ApplicantID = ap.EmployeeID,

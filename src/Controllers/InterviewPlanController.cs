@@ -109,8 +109,12 @@ namespace DalvaLio.Controllers
                     var list = item.InterviewTakenBy.Split(',');
                     foreach (var id in list)
                     {
-                        var empid = Convert.ToInt32(id);
+                        int empid;
+                        if (!int.TryParse(id, out empid))
+                            continue;
                         var emp = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
+                        if (emp == null)
+                            continue;
                         var name = emp.FullName;
                         resultemp = resultemp + name + ",";
                     }
@@ -124,6 +128,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult OverseasInterviewPlan(List<InterviewPersonVM> model,List<InterviewTakingVM> model2, string InterviewDate,int InterviewType,int Status,string InterviewLocation)
         {
             try
@@ -185,6 +190,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public JsonResult InterviewStatusApproval(int ID, int Status)
         {
             var getapplicant = db.InterviewPlans.Where(x => x.ApplicantID == ID).FirstOrDefault();

@@ -78,6 +78,8 @@ namespace DalvaLio.Controllers
                         if (model3.EmployeementTypeID == 1)
                         {
                             var applData = db.ApplicantCVRegistrations.Where(x => x.ApplicantID == item.ApplicantID).FirstOrDefault();
+                            if (applData == null)
+                                continue;
                             Employee obj3 = new Employee();
                             obj3.EmployeeNumber = applData.IqumaID;
                             obj3.FullName = applData.FullName;
@@ -93,8 +95,7 @@ namespace DalvaLio.Controllers
                             obj3.CreatedDate = DateTime.Now;
                             db.Employees.Add(obj3);
                             db.SaveChanges();
-                            var EID = db.Employees.Select(p => p.EmployeeID);
-                            int SqEmpID = EID.Max();
+                            int SqEmpID = obj3.EmployeeID;
                             int myVal = Convert.ToInt32(SqEmpID);
                             EmployeeProjectMonitor obj4 = new EmployeeProjectMonitor();
                             obj4.EmployeeID = myVal;
@@ -182,8 +183,12 @@ namespace DalvaLio.Controllers
                     string[] EmppID = item.InterviewTakenBy.Split(',');
                     foreach (var Emp1 in EmppID)
                     {
-                        int empid = Convert.ToInt32(Emp1);
+                        int empid;
+                        if (!int.TryParse(Emp1, out empid))
+                            continue;
                         var NAME = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
+                        if (NAME == null)
+                            continue;
                         string N = NAME.FullName;
                         ar = ar + N + ",";
                     }

@@ -42,6 +42,7 @@ namespace DalvaLio.Controllers
         //
         // POST: /VisaMedical/Create
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Create(VisaMedicalVM model)
         {
             try
@@ -111,6 +112,7 @@ namespace DalvaLio.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult OverseasVisaMedical(List<EmployeeOfferDetailVM> model, int Status)
         {
             try

@@ -51,7 +51,7 @@ namespace DalvaLio.Controllers
                             return Json("Only .xls and .xlsx files can be uploaded");
                         }
 
-                        string filepath = Path.Combine(Server.MapPath("~/Upload/VisaDetails") + filename);
+                        string filepath = Path.Combine(Directory.CreateDirectory(Server.MapPath("~/Upload/VisaDetails")).FullName, filename);
                         postedfile.SaveAs(filepath);
 
                         string conString = string.Empty;
