@@ -38,9 +38,9 @@ namespace DalvaLio.Tests
             return app.Sql(insert + "; SELECT last_insert_rowid()", values);
         }
 
-        private string Employee(string name)
+        private string Employee(string name, string project = null)
         {
-            return Id("INSERT INTO Employee (EmployeeNumber, FullName, EmployeementTypeID, ProjectMonitorID, IsActive) VALUES (?1, ?1, 1, ?2, 1)", name + u, pm);
+            return Id("INSERT INTO Employee (EmployeeNumber, FullName, EmployeementTypeID, ProjectMonitorID, IsActive) VALUES (?1, ?1, 1, ?2, 1)", name + u, project ?? pm);
         }
 
         private string List(string path, string more = "")
@@ -127,7 +127,8 @@ namespace DalvaLio.Tests
         public void ListsOfEveryEmploymentType_KeepTheChosenProject()
         {
             Employee("E1");
-            app.Sql("INSERT INTO Employee (FullName, EmployeementTypeID, ProjectMonitorID) VALUES (?1, 2, ?2)", "X" + u, Id("INSERT INTO ProjectMonitorMaster (ProjectName) VALUES (?1)", "X" + u));
+            Employee("X", Id("INSERT INTO ProjectMonitorMaster (ProjectName, CustomerID, Project_StartDate, Project_EndDate) "
+                + "SELECT ?1, CustomerID, Project_StartDate, Project_EndDate FROM ProjectMonitorMaster WHERE ProjectMonitorID = ?2", "X" + u, pm));
             foreach (string path in new[] { "ApplicantPPEKit/ViewPPEKitData", "ApplicantPlantID/ViewApplPlantData", "ApplicantSafetyOrientation/ViewSaftyOrientation" })
             {
                 string list = web.Get(path + "?EmployeementTypeID=0&ProjectMonitorID=" + pm);
@@ -153,7 +154,7 @@ namespace DalvaLio.Tests
             string boss = Employee("Boss");
             app.Sql("DELETE FROM ApplicantCVRegistration WHERE ApplicantID = ?1", loc[0]);
             // another request's employee is added right after this one's
-            app.Sql("CREATE TRIGGER T" + u + " AFTER INSERT ON Employee WHEN NEW.FullName = 'L2" + u + "' BEGIN INSERT INTO Employee (FullName) VALUES ('Other'); END");
+            app.Sql("CREATE TRIGGER T" + u + " AFTER INSERT ON Employee WHEN NEW.FullName = 'L2" + u + "' BEGIN INSERT INTO Employee (EmployeeNumber, FullName, EmployeementTypeID, ProjectMonitorID, IsActive) VALUES ('Other', 'Other', 1, " + pm + ", 1); END");
             string saved = web.Post("PreInterview/Index", Form(loc, "model2[0].InterviewTakenBy", boss, "InterviewType", "901", "ClientID", "0",
                 "ProjectMonitorID", pm, "EmployeementTypeID", "1", "InterviewDates", "01/21/2027", "InterviewLocation", "Site", "Status", "2"));
             app.Sql("DROP TRIGGER T" + u);
