@@ -243,6 +243,11 @@ namespace DalvaLio.Tests
             Create(web, "Project", new { ProjectCode = "P2", ProjectName = proj, Location = l, IsActive = "true" });
             Create(web, "ItemMaster", new { ItemName = item });
             Create(web, "Department", new { DepartmentName = dep, IsActive = "true" });
+            // a second row in each list, so that a token made per row would not match the page's cookie
+            Create(web, "Location", new { LocationName = loc + "2", IsActive = "true" });
+            Create(web, "Project", new { ProjectCode = "P3", ProjectName = proj + "2", Location = l, IsActive = "true" });
+            Create(web, "ItemMaster", new { ItemName = item + "2" });
+            Create(web, "Department", new { DepartmentName = dep + "2", IsActive = "true" });
             string[][] rows = {
                 new[] { "Project", "ProjectID", app.Sql("SELECT ProjectID FROM Project WHERE ProjectName = ?1", proj) },
                 new[] { "Location", "LocationID", l },
@@ -255,9 +260,11 @@ namespace DalvaLio.Tests
                 // a link followed (a prefetch, a bookmark) deletes nothing
                 web.Get(r[0] + "/Delete?" + r[1] + "=" + r[2]);
                 Assert.Equal("1", app.Sql(count, r[2]));
-                string list = web.Get(r[0] + "/Index");
+                // from a first visit to the list, in a new session
+                WebSession first = app.NewSession();
+                string list = first.Get(r[0] + "/Index");
                 Assert.Contains("<form action=\"/" + r[0] + "/Delete\" method=\"post\"", list);
-                web.Post(r[0] + "/Delete", new Dictionary<string, string> { { r[1], r[2] } }, list);
+                first.Post(r[0] + "/Delete", new Dictionary<string, string> { { r[1], r[2] } }, list);
                 Assert.Equal("0", app.Sql(count, r[2]));
             }
         }
@@ -281,10 +288,11 @@ namespace DalvaLio.Tests
             Assert.Contains("<option value=\"" + emp + "\" selected=\"selected\">", form);
             web.Post("Vehicle/Edit", new { VehicleID = id, VehicleType = type, VehicleNumber = number, Capacity = "45", EmployeeID = emp, IsActive = "true" }, form);
             Assert.Equal(type + "|45|" + emp, app.Sql("SELECT VehicleType, Capacity, DriverID FROM Vehicle WHERE VehicleID = ?1", id));
-            // a capacity that is no number: the form comes back with its lists and nothing is saved
+            // a capacity that is no number: the form comes back with its lists and choices, and nothing is saved
             string page = Create(web, "Vehicle", new { VehicleType = type, VehicleNumber = number + "X", Capacity = "many", EmployeeID = emp, IsActive = "true" });
             Assert.Contains("not valid for Capacity", page);
-            Assert.Contains("<option value=\"" + type + "\">", page);
+            Assert.Contains("<option value=\"" + type + "\" selected=\"selected\">", page);
+            Assert.Contains("<option value=\"" + emp + "\" selected=\"selected\">", page);
             Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM Vehicle WHERE VehicleNumber = ?1", number + "X"));
         }
 

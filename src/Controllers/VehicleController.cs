@@ -74,7 +74,9 @@ namespace DalvaLio.Controllers
             {
                 throw ex;
             }
-            return Create();
+            ViewBag.VehicleType = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
+            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
+            return View(model);
         }
 
         //
