@@ -254,6 +254,20 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
+        public void Mobilisation_NoProject_ListsNoItemOfTheFirstProject()
+        {
+            WebSession web = app.NewSession();
+            string eq = NewEquipment(web, NewType(Unique("Pump")), Unique("Water pump"));
+            NewProject(web, Unique("Depot"), eq);
+            string first = app.Sql("SELECT MIN(EquipmentMonitorID) FROM EquipmentMonitorMaster");
+            Procure(web, new { EquipmentID = eq, EuipmentOwner = "1", EquipmentMonitorID = first, Quantity = "1", Reamrks = "own", IsActive = "true" });
+            string item = app.Sql("SELECT Equipment_ItemID FROM Equipment_ItemDetail WHERE EquipmentID = ?1", eq);
+            string noProject = Regex.Match(web.Get("EquipmentMobilization/EquipmentMobilization"), "value=\"([^\"]*)\">No Project<").Groups[1].Value;
+            string page = web.Post("EquipmentMobilization/EquipmentMobilization", new { EquipmentMonitorID = noProject, Equip_StartDate = "03/01/2031", Equip_EndDate = "03/20/2031" });
+            Assert.DoesNotContain(item, Items(page));
+        }
+
+        [Fact]
         public void Mobilisation_DeMobilisingOverUnmobilisedDaysReleasesTheOthers_AndAFailureSavesNothing()
         {
             WebSession web = app.NewSession();

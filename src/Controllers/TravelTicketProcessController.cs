@@ -50,7 +50,7 @@ namespace DalvaLio.Controllers
                         {
                             return Json("Only Excel files (.xls, .xlsx) can be uploaded");
                         }
-                        var path = Path.Combine(Server.MapPath("~/Upload/TravelTicket") + fileName);
+                        var path = Path.Combine(Directory.CreateDirectory(Server.MapPath("~/Upload/TravelTicket")).FullName, fileName);
                         getPostedFile.SaveAs(path);
                         string connectionString = string.Empty;
                         switch (extension)
