@@ -50,7 +50,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D1_Employee_IsRegisteredDirectly()
+        public void Employee_IsRegisteredDirectly()
         {
             string agency = Insert("ManpowerAgency", "AgencyName", "Agency ");
             string id = Register("D1", "2", agency: agency);
@@ -63,7 +63,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D2_FirstProjectsEmployees_AreListedDeactivatedAndReactivated()
+        public void FirstProjectsEmployees_AreListedDeactivatedAndReactivated()
         {
             Project(); // the first project: id 1, which "All" must not stand for
             string project = Sql("SELECT MIN(ProjectMonitorID) FROM ProjectMonitorMaster"), a = Register("A"), b = Register("B");
@@ -80,7 +80,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D3_Documents_AreUploadedListedAndServed_ButNotWithoutFile()
+        public void Documents_AreUploadedListedAndServed_ButNotWithoutFile()
         {
             string emp = Register("D3"), type = Insert("DocumentType", "DocumentTypeName", "Passport ");
             Assert.Contains("<option value=\"" + emp + "\">", web.Get("Employee/EmployeeDocument"));
@@ -95,7 +95,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D3_Document_OfAnotherType_IsRefused()
+        public void Document_OfAnotherType_IsRefused()
         {
             string emp = Register("D3R"), type = Insert("DocumentType", "DocumentTypeName", "Visa ");
             Assert.Contains("Only PDF, Word and image files", web.PostFiles("Employee/EmployeeDocument", new { EmployeeID = emp, DocumentTypeID = type }, Tuple.Create("postedFile", "notes.txt", new byte[] { 65 })));
@@ -103,7 +103,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D4_Headcount_CountsTheActiveEmployeesOfEachCategory()
+        public void Headcount_CountsTheActiveEmployeesOfEachCategory()
         {
             string project = Project(), welder = Sql("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Welder " + u), fitter = Sql("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1); SELECT last_insert_rowid()", "Fitter " + u);
             Register("W1", category: welder);
@@ -126,7 +126,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D5_OverseasApplicants_AreOnBoardedAsEmployees_OnceEach()
+        public void OverseasApplicants_AreOnBoardedAsEmployees_OnceEach()
         {
             string project = Project(), raj = Applicant(project, "Raj", 2), jose = Applicant(project, "Jose", 3);
             Applicant(project, "Local", 1);
@@ -150,7 +150,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D5_CandidateFromTheCvScreen_IsOnBoardedOnItsAgencysRfqProject()
+        public void CandidateFromTheCvScreen_IsOnBoardedOnItsAgencysRfqProject()
         {
             string project = Project(), agency = Insert("ManpowerAgency", "AgencyName", "Agency "), category = Insert("Category", "CategoryName", "Rigger ");
             Sql("INSERT INTO RFQ_ManpowerRequest (ProjectMonitorID, AgencyID, CategoryID) VALUES (?1, ?2, ?3)", project, agency, category);
@@ -166,7 +166,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D6_OfferLetter_IsAPdf_EvenWithoutJoiningDate()
+        public void OfferLetter_IsAPdf_EvenWithoutJoiningDate()
         {
             string project = Project(), raj = Applicant(project, "Raj", 2), jose = Applicant(project, "Jose", 3);
             Sql("INSERT INTO EmployeeOfferDetail (ApplicantID, OfferLetterNo) VALUES (?1, ?2); INSERT INTO EmployeeOnBoard (ApplicantID, JoiningDate) VALUES (?1, '2027-01-15 00:00:00')", raj, "OL-" + u);
@@ -181,13 +181,13 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D6_OfferLetter_EndsWithThePdf()
+        public void OfferLetter_EndsWithThePdf()
         {
             Assert.EndsWith("%%EOF\n", web.Get("EmployeeOnBoard/OfferLetterReport?ApplicantID=" + Applicant(Project(), "Raj", 2)));
         }
 
         [Fact]
-        public void D7_EndOfService_IsRecordedAndListed()
+        public void EndOfService_IsRecordedAndListed()
         {
             string emp = Register("D7");
             Sql("INSERT OR IGNORE INTO SYSCODESD (CODEM_ID, CODE_REF, DESCRIPTION, EFFECTIVE) VALUES (16, 9001, 'Resignation', 1)");
@@ -197,7 +197,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D8_Leave_IsRegisteredWithItsOwnRejoinDate()
+        public void Leave_IsRegisteredWithItsOwnRejoinDate()
         {
             string emp = Register("D8"), type = Insert("LeaveTypeMaster", "LeaveTypeName", "Annual ");
             string no = Sql("SELECT IFNULL(MAX(LeaveApplicationNo), 0) + 1 FROM LeaveRegisteration");
@@ -211,7 +211,7 @@ namespace DalvaLio.Tests
         private static readonly byte[] Sheet = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "timesheet.xlsx"));
 
         [Fact]
-        public void D9_Timesheet_IsUploadedPreviewedAndSavedPerEmployeeAndDay()
+        public void Timesheet_IsUploadedPreviewedAndSavedPerEmployeeAndDay()
         {
             string project = Project(), a = Register("TS-A", unique: ""), b = Register("TS-B", unique: ""), c = Register("TS-C", unique: "");
             Assert.Contains("name=\"file\"", web.Get("Timesheet/EmployeeTimesheet"));
@@ -230,7 +230,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void D9_Upload_KeepsTheDaysOfTheMonth_AndSkipsOtherFiles()
+        public void Timesheet_KeepsTheDaysOfTheMonth_AndSkipsOtherFiles()
         {
             var sheet = Tuple.Create("file", "s.xlsx", Sheet);
             string april = web.PostFiles("Timesheet/UploadExcelFile", new { Month = "4", Year = "2027" }, sheet);

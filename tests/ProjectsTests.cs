@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DalvaLio.Tests
 {
-    /// <summary>Jobs E1-E9: projects (PO), assigning, mobilising, extending, attendance and work history.</summary>
+    /// <summary>Projects (PO), assigning, mobilising, extending, attendance and work history.</summary>
     [Collection("App")]
     public class ProjectsTests
     {
@@ -78,7 +78,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E1_Project_IsCreatedWithLines_Listed_Viewed_AndALineEdited()
+        public void Project_IsCreatedWithLines_Listed_Viewed_AndALineEdited()
         {
             string p = Project("Refinery", "03/01/2030", "03/31/2030");
             Line(cat, "4");
@@ -97,7 +97,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E1_Lines_GoToTheProjectSavedLastInTheSameSession()
+        public void ProjectLines_GoToTheProjectSavedLastInTheSameSession()
         {
             string mine = Project("Mine", "03/01/2030", "03/05/2030");
             Project("Theirs", "03/01/2030", "03/05/2030", app.NewSession());
@@ -106,14 +106,14 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E1_Line_WithoutAProjectSavedInTheSession_IsRefused()
+        public void ProjectLine_WithoutAProjectSavedInTheSession_IsRefused()
         {
             Assert.Contains("Save the project first", Line(cat, "1"));
             Assert.Equal("0", app.Sql("SELECT COUNT(*) FROM ProjectMonitorDetail WHERE Category = ?1", cat));
         }
 
         [Fact]
-        public void E2_Employees_AreAssignedFromTheProjectPage_AndTheirDaysListed()
+        public void ProjectEmployees_AreAssignedFromTheProjectPage_AndTheirDaysListed()
         {
             string p = Project("Tower", "04/01/2030", "04/10/2030");
             Line(cat, "3");
@@ -132,7 +132,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E3_Mobilisation_ListsLinkedEmployeesOfTheType_AndMobilisesThem()
+        public void Mobilisation_ListsLinkedEmployeesOfTheType_AndMobilisesThem()
         {
             string type = Insert("INSERT INTO EmployeementType (EmployeementTypeName, IsActive) VALUES (?1, 1)", "Type" + tag);
             string p = Project("Road", "05/01/2030", "05/10/2030");
@@ -150,7 +150,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E4_DeMobilisation_EndsTheDaysFromTheDate_AndFreesTheEmployee()
+        public void DeMobilisation_EndsTheDaysFromTheDate_AndFreesTheEmployee()
         {
             string p = Project("Paint", "06/01/2030", "06/10/2030");
             string a = Emp("A"), b = Emp("B");
@@ -169,7 +169,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E4_DeMobilisation_PastTheMobilisedDays_EndsTheDaysThereAre()
+        public void DeMobilisation_PastTheMobilisedDays_EndsTheDaysThereAre()
         {
             string p = Project("Dock", "06/01/2030", "06/10/2030"), a = Emp("A");
             Link(p, a);
@@ -180,7 +180,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E5_Extension_AddsDaysToTheNewEnd_AndMobilisesLinkedEmployees()
+        public void ProjectExtension_AddsDaysToTheNewEnd_AndMobilisesLinkedEmployees()
         {
             string p = Project("Plant", "07/01/2030", "07/05/2030");
             string a = Emp("A"), b = Emp("B");
@@ -195,7 +195,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E6_UnassignedEmployees_AreAssigned_AndOneAlreadyOnAProjectIsSkipped()
+        public void UnassignedEmployees_AreAssigned_AndOneAlreadyOnAProjectIsSkipped()
         {
             string p1 = Project("First", "08/01/2030", "08/05/2030"), p2 = Project("Second", "08/01/2030", "08/05/2030");
             string a = Emp("A"), b = Emp("B");
@@ -207,7 +207,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E7_Availability_ListsLinkedEmployeesOfTheCategoryNotMobilisedInThePeriod()
+        public void Availability_ListsLinkedEmployeesOfTheCategoryNotMobilisedInThePeriod()
         {
             string other = Insert("INSERT INTO Category (CategoryName, IsActive) VALUES (?1, 1)", "Other" + tag);
             string p1 = Project("Busy", "09/01/2030", "09/30/2030"), p2 = Project("Next", "09/01/2030", "09/30/2030");
@@ -226,7 +226,7 @@ namespace DalvaLio.Tests
         }
 
         [Fact]
-        public void E8_E9_Attendance_IsSavedForTheDay_AndShownInTheWorkHistory()
+        public void Attendance_IsSavedForTheDay_AndShownInTheWorkHistory()
         {
             string p = Project("Site", "10/01/2030", "10/05/2030");
             string a = Emp("A"), b = Emp("B"), c = Emp("C", "2");

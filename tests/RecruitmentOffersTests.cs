@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DalvaLio.Tests
 {
-    /// <summary>Recruitment, part two (C8-C17), as a person uses it: each test has its own project and applicants.</summary>
+    /// <summary>Recruitment from PPE kit to travel ticket, as a person uses it: each test has its own project and applicants.</summary>
     [Collection("App")]
     public class RecruitmentOffersTests
     {

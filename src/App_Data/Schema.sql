@@ -852,7 +852,7 @@ LEFT JOIN [Employee] e ON e.EmployeeID = u.EmployeeID
 LEFT JOIN [UserRole] r ON r.UserRoleID = u.UserRoleID;
 
 
--- Views: recruitment, part one
+-- Views: recruitment: requests, registration and documents
 CREATE VIEW [VW_ViewManPowerRequest] AS
 SELECT mr.ManpowerRequestID, mr.JobTitle, d.DepartmentName, c.CategoryName AS DesignationName, p.ProjectName,
     mr.NoofPositions, d.DepartmentName AS RequestDepartmentName, mr.DepartmentApprovalStatus
@@ -905,7 +905,7 @@ FROM VW_LocalManpowerDetails a
 LEFT JOIN ApplicantDocumentMaster m ON m.ApplicantDocumentID = (SELECT MAX(ApplicantDocumentID) FROM ApplicantDocumentMaster WHERE ApplicantID = a.ApplicantID);
 
 
--- Views: recruitment, part two
+-- Views: recruitment: kit, interviews, offers, visas and tickets
 -- An applicant with the names the recruitment lists show. Overseas applicants (types 2 and 3) come
 -- through a manpower agency (SupplierID holds the AgencyID) and get their project from the agency's
 -- latest RFQ for their category when none is set on them.
