@@ -53,8 +53,8 @@ namespace DalvaLio.Controllers
         }
         public ActionResult TransportRequestData()
         {
-            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
-            ViewBag.VehicleID = CommonMethods.GeVechiletListDDL();
+            ViewBag.EmployeeID = CommonMethods.GetDriverListDDL();
+            ViewBag.VehicleID = CommonMethods.GetVehicleListDDL();
             List<TransportRequestVM> TransportRequestlist = db.VW_GetTransportationReqDetails.Select(trans => new TransportRequestVM
             {
                 TransportRequestID = trans.TransportRequestID,

@@ -37,7 +37,7 @@ namespace DalvaLio.Controllers
            ViewBag.ProjectMonitorID = CommonMethods.GetProjectMonitorListDDL();
             ViewBag.RequestBy = CommonMethods.GetAllEmployeesListDDL();
 
-            List<SystemCodeViewModel> syscode = SystemCommonMethod.GetSystemCode(Convert.ToInt32(14));
+            List<SystemCodeViewModel> syscode = SystemCommonMethod.GetSystemCode(14);
             ViewBag.TransportationRequestID = syscode.ToList();
 
 
@@ -50,7 +50,7 @@ namespace DalvaLio.Controllers
             // The date is turned into text and parsed back, so the round trip depends on the
             // thread culture set inside ParseDateTime matching on both sides.
             string newdate= ParseDateTime(RequestDate).ToString();
-            DateTime response = DateTime.Parse(newdate);
+            DateTime parsedRequestDate = DateTime.Parse(newdate);
 
             var master = new TransportationRequestMaster
             {                     
@@ -59,7 +59,7 @@ namespace DalvaLio.Controllers
                 ToLocation = ToLocation,
                 RequestBy = RequestBy,
                 Reason = Reason,
-                RequestDate = response,
+                RequestDate = parsedRequestDate,
                 Status = 1,
                 CreatedBy = CommonMethods.CurrentUserID,
                 CreatedOn = DateTime.Now
@@ -72,12 +72,12 @@ namespace DalvaLio.Controllers
             if (model != null)
             {
 
-                foreach (var jArray in model)
+                foreach (var item in model)
                 {
                     var childItem = new TransportationRequestDetail
                     {
                         RequestID = Id,
-                        EmployeeID = jArray.DriverID,
+                        EmployeeID = item.DriverID,
                         CreatedBy = CommonMethods.CurrentUserID,
                         CreatedDate = DateTime.Now
                     };
@@ -112,8 +112,8 @@ namespace DalvaLio.Controllers
 
         public ActionResult  TransportationRequestData()
         {
-            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
-            ViewBag.VehicleID = CommonMethods.GeVechiletListDDL();
+            ViewBag.EmployeeID = CommonMethods.GetDriverListDDL();
+            ViewBag.VehicleID = CommonMethods.GetVehicleListDDL();
 
             var TransportRequest = db.VW_GetTransportationRequestMaster.Select(trans => new TransportationRequestVM
             {

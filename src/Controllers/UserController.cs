@@ -19,7 +19,7 @@ namespace DalvaLio.Controllers
             {
                 EmployeeListGroupDDL = CommonMethods.GetEmployeesListDDL(),
                 EmployeeID = 0,
-                UserroleListGroupDDL = CommonMethods.GetGetUserRolesListDDL(),
+                UserroleListGroupDDL = CommonMethods.GetUserRolesListDDL(),
                 UserRoleID = 0,
             };
 
@@ -85,7 +85,7 @@ namespace DalvaLio.Controllers
 
         public ActionResult UserDetails()
         {
-            var data1 = (from emp in db.Employees
+            var userDetails = (from emp in db.Employees
                          join u in db.Users on emp.EmployeeID equals u.EmployeeID
                          join role in db.UserRoles on u.UserRoleID equals role.UserRoleID
                          select new UserViewModel
@@ -102,7 +102,7 @@ namespace DalvaLio.Controllers
 
 
 
-            ViewBag.UserDetails = data1;
+            ViewBag.UserDetails = userDetails;
             return View();
         }
 
@@ -172,12 +172,12 @@ namespace DalvaLio.Controllers
 
                     currentUser.Password = AESCryptography.Encrypt(model.Password);
                     db.SaveChanges();
-                    this.AddNotification("Successfully reset new password!", "Success");
+                    this.AddNotification("Successfully reset new password!", NotificationType.SUCCESS);
                     return RedirectToAction("Login");
                 }
                 else
                 {
-                    this.AddNotification("Please check your username to reset your password!", "Error");
+                    this.AddNotification("Please check your username to reset your password!", NotificationType.ERROR);
                     return View();
                 }
                
@@ -246,8 +246,8 @@ namespace DalvaLio.Controllers
 
                         if (model != null)
                         {
-                            string decryptPassword = AESCryptography.Encrypt(model.OldPassword);
-                            if (decryptPassword == currentUser.Password)
+                            string encryptedOldPassword = AESCryptography.Encrypt(model.OldPassword);
+                            if (encryptedOldPassword == currentUser.Password)
                             {
                                 if (model.OldPassword == model.Password)
                                 {

@@ -39,7 +39,7 @@ namespace DalvaLio.Controllers
 
             List<SystemCodeViewModel> SysCode = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
             ViewBag.VehicleType = SysCode.ToList();
-            ViewBag.EmployeeID =CommonMethods.GeDriverListDDL();
+            ViewBag.EmployeeID =CommonMethods.GetDriverListDDL();
             return View();
         }
 
@@ -75,7 +75,7 @@ namespace DalvaLio.Controllers
                 throw ex;
             }
             ViewBag.VehicleType = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
-            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
+            ViewBag.EmployeeID = CommonMethods.GetDriverListDDL();
             return View(model);
         }
 
@@ -96,7 +96,7 @@ namespace DalvaLio.Controllers
                 EmployeeID = vehicleInfo.DriverID.Value
             };
             ViewBag.VehicleType = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
-            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
+            ViewBag.EmployeeID = CommonMethods.GetDriverListDDL();
             return View(model);
         }
 
@@ -127,7 +127,7 @@ namespace DalvaLio.Controllers
                 }
             }
             ViewBag.VehicleType = SystemCommonMethod.GetSystemCode(13); // 13 For Vehicle Type
-            ViewBag.EmployeeID = CommonMethods.GeDriverListDDL();
+            ViewBag.EmployeeID = CommonMethods.GetDriverListDDL();
             return View(model);
         }
     }

@@ -33,11 +33,11 @@ namespace DalvaLio.Models
         public static DateTime TimeZones()
         {
             DateTime utcTime;
-            DateTime ukTime;
+            DateTime arabTime;
             utcTime = DateTime.UtcNow;
-            TimeZoneInfo ukZone = TimeZoneInfo.FindSystemTimeZoneById("Arab Standard Time");
-            ukTime = TimeZoneInfo.ConvertTimeFromUtc(utcTime, ukZone);
-            return ukTime;
+            TimeZoneInfo arabZone = TimeZoneInfo.FindSystemTimeZoneById("Arab Standard Time");
+            arabTime = TimeZoneInfo.ConvertTimeFromUtc(utcTime, arabZone);
+            return arabTime;
         }
         public static DateTime ParseDateTime(string ParseDate)
         {
@@ -131,13 +131,13 @@ namespace DalvaLio.Models
             DDL.Insert(0, new SelectListItem { Selected = true, Text = "Select Employee Name", Value = "0" });
             return DDL;
         }
-        public static List<SelectListItem> GetGetUserRolesListDDL()
+        public static List<SelectListItem> GetUserRolesListDDL()
         {
             FSDEntities db = new FSDEntities();
-            var ddlObj = db.UserRoles.Select(emp => new UserViewModel
+            var ddlObj = db.UserRoles.Select(role => new UserViewModel
             {
-                UserRoleID = emp.UserRoleID,
-                UserRoleName = emp.UserRoleName
+                UserRoleID = role.UserRoleID,
+                UserRoleName = role.UserRoleName
             }
               ).ToList();
             SelectList ddlCollection = new SelectList(ddlObj, "UserRoleID", "UserRoleName");
@@ -261,10 +261,10 @@ namespace DalvaLio.Models
         public static List<SelectListItem> GetApplicantDDL()
         {
             FSDEntities db = new FSDEntities();
-            var ddlObj = db.ApplicantCVRegistrations.Where(mpa => mpa.EmployeementTypeID == 2 || mpa.EmployeementTypeID == 3).Select(mpa => new ApplicantCVRegistrationVM
+            var ddlObj = db.ApplicantCVRegistrations.Where(applicant => applicant.EmployeementTypeID == 2 || applicant.EmployeementTypeID == 3).Select(applicant => new ApplicantCVRegistrationVM
             {
-                ApplicantID = mpa.ApplicantID,
-                FullName = mpa.FullName
+                ApplicantID = applicant.ApplicantID,
+                FullName = applicant.FullName
             }
               ).ToList();
             SelectList ddlCollection = new SelectList(ddlObj, "ApplicantID", "FullName");
@@ -275,10 +275,10 @@ namespace DalvaLio.Models
         public static List<SelectListItem> GetLocalApplicantDDL()
         {
             FSDEntities db = new FSDEntities();
-            var ddlObj = db.ApplicantCVRegistrations.Where(mpa => mpa.EmployeementTypeID == 2).Select(mpa => new ApplicantCVRegistrationVM
+            var ddlObj = db.ApplicantCVRegistrations.Where(applicant => applicant.EmployeementTypeID == 2).Select(applicant => new ApplicantCVRegistrationVM
             {
-                ApplicantID = mpa.ApplicantID,
-                FullName = mpa.FullName
+                ApplicantID = applicant.ApplicantID,
+                FullName = applicant.FullName
             }
               ).ToList();
             SelectList ddlCollection = new SelectList(ddlObj, "ApplicantID", "FullName");
@@ -321,10 +321,10 @@ namespace DalvaLio.Models
         public static List<SelectListItem> GetBuildingListDDL()
         {
             FSDEntities db = new FSDEntities();
-            var ddlObj = db.Buildings.Select(allow => new BuildingVM
+            var ddlObj = db.Buildings.Select(building => new BuildingVM
             {
-                BuildingID = allow.BuildingID,
-                BuildingnName = allow.BuildingnName
+                BuildingID = building.BuildingID,
+                BuildingnName = building.BuildingnName
             }
               ).ToList();
             SelectList ddlCollection = new SelectList(ddlObj, "BuildingID", "BuildingnName");
@@ -335,10 +335,10 @@ namespace DalvaLio.Models
         public static List<SelectListItem> GetRoomListDDL()
         {
             FSDEntities db = new FSDEntities();
-            var ddlObj = db.Rooms.Select(allow => new RoomVM
+            var ddlObj = db.Rooms.Select(room => new RoomVM
             {
-                RoomID = allow.RoomID,
-                RoomNumber = allow.RoomNumber
+                RoomID = room.RoomID,
+                RoomNumber = room.RoomNumber
             }
               ).ToList();
             SelectList ddlCollection = new SelectList(ddlObj, "RoomID", "RoomNumber");
@@ -349,10 +349,10 @@ namespace DalvaLio.Models
         public static List<SelectListItem> GetCategoryListDDL()
         {
             FSDEntities db = new FSDEntities();
-            var ddlObj = db.Categories.Select(allow => new CategoryViewModel
+            var ddlObj = db.Categories.Select(category => new CategoryViewModel
             {
-                CategoryID = allow.CategoryID,
-                CategoryName = allow.CategoryName
+                CategoryID = category.CategoryID,
+                CategoryName = category.CategoryName
             }
               ).ToList();
             SelectList ddlCollection = new SelectList(ddlObj, "CategoryID", "CategoryName");
@@ -481,7 +481,7 @@ namespace DalvaLio.Models
             DDL.Insert(1, new SelectListItem { Text = "*", Value = "*" });
             return DDL;
         }
-        public static List<SelectListItem> GeVechiletListDDL()
+        public static List<SelectListItem> GetVehicleListDDL()
         {
             FSDEntities db = new FSDEntities();
             var ddlObj = (from item in db.Vehicles
@@ -498,7 +498,7 @@ namespace DalvaLio.Models
             DDL.Insert(0, new SelectListItem { Selected = true, Text = "Select Vehicle", Value = "0" });
             return DDL;
         }
-        public static List<SelectListItem> GeDriverListDDL()
+        public static List<SelectListItem> GetDriverListDDL()
         {
             FSDEntities db = new FSDEntities();
             var ddlObj = (from item in db.Employees
