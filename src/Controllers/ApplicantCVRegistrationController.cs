@@ -161,7 +161,7 @@ namespace DalvaLio.Controllers
                                     {
                                         string IqamaPassport = row["IQAMA/PASSPORT"].ToString();
                                         var exist = db.ApplicantCVRegistrations.Where(x => x.IqumaID == IqamaPassport).Select(x => x.IqumaID).FirstOrDefault();
-                                        if (IqamaPassport == Convert.ToString(exist))
+                                        if (IqamaPassport == exist)
                                         {
                                             row.Delete();
                                         }

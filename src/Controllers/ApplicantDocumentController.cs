@@ -95,7 +95,7 @@ namespace DalvaLio.Controllers
                             }
                         foreach (var item2 in model2)
                         {
-                            ApplicantDocumentDetail penal = new ApplicantDocumentDetail()
+                            ApplicantDocumentDetail documentDetail = new ApplicantDocumentDetail()
                             {
                                 ApplicantID = item.ApplicantID,
                                 DocumentTypeID = item2.DocumentTypeID,
@@ -103,7 +103,7 @@ namespace DalvaLio.Controllers
                                 CreatedBy = CommonMethods.CurrentUserID.ToString(),
                                 CreatedDate = DateTime.Now
                             };
-                            db.ApplicantDocumentDetails.Add(penal);
+                            db.ApplicantDocumentDetails.Add(documentDetail);
                             db.SaveChanges();
                         }
                     }
@@ -132,19 +132,19 @@ namespace DalvaLio.Controllers
                         HttpPostedFileBase fileContent = Request.Files[fileName];
                         if (fileContent != null)
                         {
-                            string fileName1 = System.IO.Path.GetFileName(fileContent.FileName);
-                            if (!MimeMapping.GetMimeMapping(fileName1).StartsWith("image/", StringComparison.OrdinalIgnoreCase))
+                            string photoFileName = System.IO.Path.GetFileName(fileContent.FileName);
+                            if (!MimeMapping.GetMimeMapping(photoFileName).StartsWith("image/", StringComparison.OrdinalIgnoreCase))
                             {
                                 continue;
                             }
 
-                            string savedFileName = Server.MapPath("~/ApplicantPhoto/");
-                            if (!Directory.Exists(savedFileName))
+                            string photoFolder = Server.MapPath("~/ApplicantPhoto/");
+                            if (!Directory.Exists(photoFolder))
                             {
-                                Directory.CreateDirectory(savedFileName);
+                                Directory.CreateDirectory(photoFolder);
                             }
 
-                            string path = System.IO.Path.Combine(savedFileName + fileName1);
+                            string path = System.IO.Path.Combine(photoFolder + photoFileName);
                             fileContent.SaveAs(path);
                         }
                     }

@@ -78,7 +78,7 @@ namespace DalvaLio.Controllers
            
                 if (postedFile != null && postedFile.Any(file => file != null && !CommonMethods.IsAllowedFile(file.FileName, ".pdf", ".doc", ".docx", ".jpg", ".jpeg", ".png")))
                 {
-                    this.AddNotification("Only .pdf, .doc, .docx, .jpg, .jpeg or .png files can be uploaded", "Error");
+                    this.AddNotification("Only .pdf, .doc, .docx, .jpg, .jpeg or .png files can be uploaded", NotificationType.ERROR);
                     return View(Model());
                 }
                 var ApplicantCVRegstr = new ApplicantCVRegistration

@@ -16,8 +16,8 @@ namespace DalvaLio.Controllers
         {
 
 
-            SelectList SchemeList = new SelectList(db.Employees, "EmployeeID", "FullName");
-            List<SelectListItem> InterviewerListItems = SchemeList.ToList();
+            SelectList InterviewerList = new SelectList(db.Employees, "EmployeeID", "FullName");
+            List<SelectListItem> InterviewerListItems = InterviewerList.ToList();
             InterviewerListItems.Insert(0, (new SelectListItem { Text = "Select Interviwer", Value = "0", Selected = true }));
             ViewBag.EmployeeID = InterviewerListItems;
 
@@ -40,7 +40,7 @@ namespace DalvaLio.Controllers
                 }
                 InterviewTakenBy = InterviewTakenBy.Trim(',');
                 var ds = CommonMethods.ParseDateTime(model3.InterviewDates).ToString();
-                DateTime s = DateTime.Parse(ds);
+                DateTime interviewDate = DateTime.Parse(ds);
                 foreach (var item in model)
                 {
                     PreInterview obj = db.PreInterviews.Where(x => x.ApplicantID == item.ApplicantID).FirstOrDefault();
@@ -51,7 +51,7 @@ namespace DalvaLio.Controllers
                         obj2.InterviewTakenBy = InterviewTakenBy;
                         obj2.InterviewType = model3.InterviewType;
                         obj2.InterviewLocation = model3.InterviewLocation;
-                        obj2.InterviewDate = s;
+                        obj2.InterviewDate = interviewDate;
                         obj2.Status = model3.Status;
                         obj2.ClientID = model3.ClientID;
                         obj2.ProjectMonitorID = model3.ProjectMonitorID;
@@ -63,7 +63,7 @@ namespace DalvaLio.Controllers
                     else
                     {
                         obj.InterviewTakenBy = InterviewTakenBy;
-                        obj.InterviewDate = s;
+                        obj.InterviewDate = interviewDate;
                         obj.ClientID = model3.ClientID;
                         obj.InterviewType = model3.InterviewType;
                         obj.InterviewLocation = model3.InterviewLocation;
@@ -91,14 +91,13 @@ namespace DalvaLio.Controllers
                             obj3.ProjectMonitorID = applData.ProjectMonitorID;
                             obj3.IsActive = true;
                             obj3.DirectRecruitment = false;
-                            obj3.CreatedBy = Convert.ToInt32(CommonMethods.CurrentUserID.ToString());
+                            obj3.CreatedBy = CommonMethods.CurrentUserID;
                             obj3.CreatedDate = DateTime.Now;
                             db.Employees.Add(obj3);
                             db.SaveChanges();
-                            int SqEmpID = obj3.EmployeeID;
-                            int myVal = Convert.ToInt32(SqEmpID);
+                            int NewEmployeeID = obj3.EmployeeID;
                             EmployeeProjectMonitor obj4 = new EmployeeProjectMonitor();
-                            obj4.EmployeeID = myVal;
+                            obj4.EmployeeID = NewEmployeeID;
                             obj4.ProjectMonitorID = applData.ProjectMonitorID;
                             obj4.CreatedBy = CommonMethods.CurrentUserID.ToString();
                             obj4.CreatedDate = DateTime.Now;
@@ -106,7 +105,7 @@ namespace DalvaLio.Controllers
                             db.SaveChanges();
                             if (applData != null)
                             {
-                                applData.EmployeeID = myVal;
+                                applData.EmployeeID = NewEmployeeID;
                                 applData.Status = model3.Status;
                                 db.SaveChanges();
                             }
@@ -129,7 +128,7 @@ namespace DalvaLio.Controllers
             var data = new List<InterviewPlanVM>();
             if (EmployeementTypeID == 0)
             {
-                var data1 = db.VW_PreInterView_Details.Where(ap => ap.ProjectMonitorID == ProjectMonitorID).Select(ap => new InterviewPlanVM
+                data = db.VW_PreInterView_Details.Where(ap => ap.ProjectMonitorID == ProjectMonitorID).Select(ap => new InterviewPlanVM
                 {
                     ApplicantID = ap.ApplicantID,
                     FullName = ap.FullName,
@@ -146,11 +145,10 @@ namespace DalvaLio.Controllers
                     EmployeementTypeName = ap.EmployeementTypeName
 
                 }).ToList();
-                data = data1;
             }
             else
             {
-                var data1 = db.VW_PreInterView_Details.Where(ap => ap.ProjectMonitorID == ProjectMonitorID && ap.EmployeementTypeID == EmployeementTypeID).Select(ap => new InterviewPlanVM
+                data = db.VW_PreInterView_Details.Where(ap => ap.ProjectMonitorID == ProjectMonitorID && ap.EmployeementTypeID == EmployeementTypeID).Select(ap => new InterviewPlanVM
                 {
                     ApplicantID = ap.ApplicantID,
                     FullName = ap.FullName,
@@ -167,33 +165,32 @@ namespace DalvaLio.Controllers
                     EmployeementTypeName = ap.EmployeementTypeName
 
                 }).ToList();
-                data = data1;
             }
             foreach (var item in data)
             {
-                string ar = "";
+                string interviewers = "";
 
 
                 if (item.InterviewTakenBy == null)
                 {
-                    item.InterviewTaken = ar;
+                    item.InterviewTaken = interviewers;
                 }
                 else
                 {
-                    string[] EmppID = item.InterviewTakenBy.Split(',');
-                    foreach (var Emp1 in EmppID)
+                    string[] empIDs = item.InterviewTakenBy.Split(',');
+                    foreach (var id in empIDs)
                     {
                         int empid;
-                        if (!int.TryParse(Emp1, out empid))
+                        if (!int.TryParse(id, out empid))
                             continue;
-                        var NAME = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
-                        if (NAME == null)
+                        var emp = db.Employees.Where(x => x.EmployeeID == empid).FirstOrDefault();
+                        if (emp == null)
                             continue;
-                        string N = NAME.FullName;
-                        ar = ar + N + ",";
+                        string name = emp.FullName;
+                        interviewers = interviewers + name + ",";
                     }
-                    ar = ar.Trim(',');
-                    item.InterviewTaken = ar;
+                    interviewers = interviewers.Trim(',');
+                    item.InterviewTaken = interviewers;
                 }
 
 

@@ -90,7 +90,7 @@ namespace DalvaLio.Controllers
                                     {
                                         string pp = dr["PASSPORT"].ToString();
                                         string ppNo = db.ApplicantCVRegistrations.Where(ap => ap.IqumaID == pp).Select(ap => ap.IqumaID).FirstOrDefault();
-                                        if(pp != Convert.ToString(ppNo))
+                                        if(pp != ppNo)
                                         {
                                             dr.Delete();
                                         }
@@ -101,7 +101,7 @@ namespace DalvaLio.Controllers
                                     {
                                         string pp = dr["PASSPORT"].ToString();
                                         string ppNo = db.TravelTicketProcesses.Where(ap => ap.PassportNumber == pp ).Select(ap => ap.PassportNumber).FirstOrDefault();
-                                        if (pp == Convert.ToString(ppNo))
+                                        if (pp == ppNo)
                                         {
                                             dr.Delete();
                                         }
@@ -131,9 +131,9 @@ namespace DalvaLio.Controllers
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
                 CultureInfo USculture = new CultureInfo("en-US");
-                DateTime ParseDate1 = DateTime.ParseExact(ParseDate, "dd/MM/yyyy", CultureInfo.CreateSpecificCulture("en-US"));
+                DateTime ParsedDate = DateTime.ParseExact(ParseDate, "dd/MM/yyyy", CultureInfo.CreateSpecificCulture("en-US"));
                 USculture.DateTimeFormat.Calendar = new GregorianCalendar();
-                return ParseDate1;
+                return ParsedDate;
             }
             catch (Exception ex)
             {
@@ -200,11 +200,11 @@ namespace DalvaLio.Controllers
         }
         public ActionResult GetApplicantData(int ApplicantID)
         {
-            List<VisaProcessVM> getApplinavData = db.VisaProcesses.Where(visa => visa.ApplicantID == ApplicantID).Select(visa => new VisaProcessVM
+            List<VisaProcessVM> visaData = db.VisaProcesses.Where(visa => visa.ApplicantID == ApplicantID).Select(visa => new VisaProcessVM
             {
                 VisaNumber = visa.VisaNumber
             }).ToList();
-            return Json(getApplinavData, JsonRequestBehavior.AllowGet);
+            return Json(visaData, JsonRequestBehavior.AllowGet);
         }
     }
 }

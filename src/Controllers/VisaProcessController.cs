@@ -94,9 +94,9 @@ namespace DalvaLio.Controllers
                                     {
 
                                         var PassportNumber = row["PASSPORT"].ToString();
-                                        var ApplicantIDs = db.ApplicantCVRegistrations.Where(ap => ap.IqumaID == PassportNumber).Select(ap => ap.IqumaID).FirstOrDefault();
+                                        var RegisteredPassport = db.ApplicantCVRegistrations.Where(ap => ap.IqumaID == PassportNumber).Select(ap => ap.IqumaID).FirstOrDefault();
 
-                                        if (PassportNumber != Convert.ToString(ApplicantIDs))
+                                        if (PassportNumber != RegisteredPassport)
                                         {
                                             // Delete those rows whose passport does not exist among the registered applicants
                                             row.Delete();
@@ -112,9 +112,9 @@ namespace DalvaLio.Controllers
 
 
                                         var PassportNumber = row["PASSPORT"].ToString();
-                                        var ApplicantIDs = db.VisaProcesses.Where(ap => ap.PassportNumber == PassportNumber).Select(ap => ap.PassportNumber).FirstOrDefault();
+                                        var ExistingPassport = db.VisaProcesses.Where(ap => ap.PassportNumber == PassportNumber).Select(ap => ap.PassportNumber).FirstOrDefault();
 
-                                        if (PassportNumber == Convert.ToString(ApplicantIDs))
+                                        if (PassportNumber == ExistingPassport)
                                         {
                                             // Delete those rows whose passport already has a visa process
                                             row.Delete();
@@ -146,18 +146,18 @@ namespace DalvaLio.Controllers
 
         public static DateTime ParseDateTime(string ParseDate)
         {
-            DateTime ParseDateTimesss;
+            DateTime ParsedDateTime;
             try
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en");
                 CultureInfo dateInfo = new CultureInfo("en-US");
 
                 
-                ParseDateTimesss = DateTime.ParseExact(ParseDate, "dd/MM/yyyy",
+                ParsedDateTime = DateTime.ParseExact(ParseDate, "dd/MM/yyyy",
                                     System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
                 dateInfo.DateTimeFormat.Calendar = new GregorianCalendar();
                
-                return ParseDateTimesss;
+                return ParsedDateTime;
             }
             catch (Exception ex)
             {
@@ -180,12 +180,12 @@ namespace DalvaLio.Controllers
 
                     if (!ExistApplicants.HasValue)
                     {
-                        var Dates = ParseDateTime(item.DateofBirths).ToString();
+                        var DateofBirths = ParseDateTime(item.DateofBirths).ToString();
                         var PassportExpiredDates = ParseDateTime(item.PassportExpiredDates).ToString();
                         var VisaExpiredDates = ParseDateTime(item.VisaExpiredDates).ToString();
 
 
-                        DateTime DateofBirth = DateTime.Parse(Dates);
+                        DateTime DateofBirth = DateTime.Parse(DateofBirths);
                         DateTime PassportExpiredDate = DateTime.Parse(PassportExpiredDates);
                         DateTime VisaExpiredDate = DateTime.Parse(VisaExpiredDates);
 
@@ -233,7 +233,7 @@ namespace DalvaLio.Controllers
 
         public ActionResult ViewEmpVisaData(int ProjectMonitorID)
         {
-            var vevIDD = db.VW_VisaProcessDetails.Where(mt => mt.ProjectMonitorID == ProjectMonitorID).Select(
+            var visaDetails = db.VW_VisaProcessDetails.Where(mt => mt.ProjectMonitorID == ProjectMonitorID).Select(
                mt => new VisaProcessVM
                {
                    ID = mt.ID,
@@ -246,7 +246,7 @@ namespace DalvaLio.Controllers
                    CountryName = mt.Country
 
                }).ToList();
-            return PartialView("_ViewEmpVisaData", vevIDD);
+            return PartialView("_ViewEmpVisaData", visaDetails);
         }
 
         public ActionResult GetApplicantData(int ApplicantID)
