@@ -168,15 +168,15 @@ namespace DalvaLio.Controllers
         {
             var str = CommonMethods.ParseDateTime(CheckOutDate).ToString();
             DateTime dtime = DateTime.Parse(str);
-            var getAppDetails = db.Accommodations.Where(x => x.AccommodationID == AccommodationID).FirstOrDefault();
+            var accommodation = db.Accommodations.Where(x => x.AccommodationID == AccommodationID).FirstOrDefault();
             var stay = db.EmployeeAcoommdations.Where(x => x.AccommodationID == AccommodationID && x.Status == true).FirstOrDefault();
-            if (getAppDetails != null && stay != null)
+            if (accommodation != null && stay != null)
             {
                 stay.CheckOutDate = dtime;
                 stay.Status = false;
                 stay.ModifiedBy = CommonMethods.CurrentUserID;
                 stay.ModifiedDate = DateTime.Now;
-                getAppDetails.Status = true;
+                accommodation.Status = true;
                 db.SaveChanges();
             }
 

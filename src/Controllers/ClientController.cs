@@ -46,7 +46,7 @@ namespace DalvaLio.Controllers
             {
                 if (ModelState.IsValid)
                 {
-                    var Agency = new Client
+                    var client = new Client
                     {
                         ClientID = model.ClientID,
                         ClientName = model.ClientName,
@@ -59,7 +59,7 @@ namespace DalvaLio.Controllers
                         CreatedDate = DateTime.Now
 
                     };
-                    db.Clients.Add(Agency);
+                    db.Clients.Add(client);
                     db.SaveChanges();
 
                     return RedirectToAction("Index");
@@ -79,17 +79,17 @@ namespace DalvaLio.Controllers
         // GET: Client/Edit/5
         public ActionResult Edit(int? ID)
         {
-            var Agency = db.Clients.Find(ID);
+            var client = db.Clients.Find(ID);
             var model = new ClientViewModel
             {
-                ID = Agency.ID,
-                ClientID = Agency.ClientID,
-                ClientName = Agency.ClientName,
-                PhoneNumber = Agency.PhoneNumber,
+                ID = client.ID,
+                ClientID = client.ClientID,
+                ClientName = client.ClientName,
+                PhoneNumber = client.PhoneNumber,
               
-                Email = Agency.Email,
-                Address = Agency.Address,
-                IsActive = (bool)Agency.IsActive
+                Email = client.Email,
+                Address = client.Address,
+                IsActive = (bool)client.IsActive
             };
 
             return View(model);
@@ -102,17 +102,17 @@ namespace DalvaLio.Controllers
         {
             if (ModelState.IsValid)
             {
-                var mans = db.Clients.Where(x => x.ID == model.ID).FirstOrDefault();
-                if (mans != null)
+                var client = db.Clients.Where(x => x.ID == model.ID).FirstOrDefault();
+                if (client != null)
                 {
-                    mans.ClientID = model.ClientID;
-                    mans.ClientName = model.ClientName;
-                    mans.PhoneNumber = model.PhoneNumber;
-                    mans.Email = model.Email;
-                    mans.Address = model.Address;
-                    mans.IsActive = model.IsActive;
-                    mans.ModifiedBy = "";
-                    mans.ModifiedDate = DateTime.Now;
+                    client.ClientID = model.ClientID;
+                    client.ClientName = model.ClientName;
+                    client.PhoneNumber = model.PhoneNumber;
+                    client.Email = model.Email;
+                    client.Address = model.Address;
+                    client.IsActive = model.IsActive;
+                    client.ModifiedBy = "";
+                    client.ModifiedDate = DateTime.Now;
 
                     db.SaveChanges();
 

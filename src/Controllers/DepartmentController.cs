@@ -50,7 +50,7 @@ namespace DalvaLio.Controllers
 
                     db.Departments.Add(departmenttbl);
                     db.SaveChanges();
-                    this.AddNotification("Inserted", "Success");
+                    this.AddNotification("Inserted", NotificationType.SUCCESS);
                     return RedirectToAction("Index");
 
                 }

@@ -17,8 +17,8 @@ namespace DalvaLio.Controllers
         [HttpGet]
         public JsonResult GetEmployee()
         {
-            var emp = db.Designations.ToList();
-            return Json(emp, JsonRequestBehavior.AllowGet);
+            var designations = db.Designations.ToList();
+            return Json(designations, JsonRequestBehavior.AllowGet);
         }
 
         [HttpPost]
@@ -36,13 +36,13 @@ namespace DalvaLio.Controllers
         [HttpPost]
         public JsonResult Update(Designation updatedEmployee)
         {
-            var emp = db.Designations.Find(updatedEmployee.DesignationID);
-            if (emp == null)
+            var designation = db.Designations.Find(updatedEmployee.DesignationID);
+            if (designation == null)
             {
                 return Json(new { success = false });
             }
 
-            emp.DesignationName = updatedEmployee.DesignationName;
+            designation.DesignationName = updatedEmployee.DesignationName;
             
             db.SaveChanges();
             return Json(new { success = true });
@@ -51,12 +51,12 @@ namespace DalvaLio.Controllers
         [HttpPost]
         public JsonResult Delete(int id)
         {
-            var emp = db.Designations.Find(id);
-            if (emp == null)
+            var designation = db.Designations.Find(id);
+            if (designation == null)
             {
                 return Json(new { success = false });
             }
-            db.Designations.Remove(emp);
+            db.Designations.Remove(designation);
             db.SaveChanges();
             return Json(new { success = true });
         }

@@ -100,9 +100,9 @@ namespace DalvaLio.Controllers
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en");
 
-                CultureInfo BritishCulture = new CultureInfo("en-US");
+                CultureInfo enUS = new CultureInfo("en-US");
                 DateTime ToDateFormatRight = DateTime.ParseExact(ParseDate, "MM/dd/yyyy", CultureInfo.CreateSpecificCulture("en-US"));
-                BritishCulture.DateTimeFormat.Calendar = new GregorianCalendar();
+                enUS.DateTimeFormat.Calendar = new GregorianCalendar();
                 return ToDateFormatRight;
 
             }
@@ -218,7 +218,7 @@ namespace DalvaLio.Controllers
         }
         public ActionResult ViewEmployeeAccomdation(int BuildingID, int RoomID)
         {
-            var ActivityLog = db.VW_EmployeeAccommodation.Where(emp => emp.BuildingID == BuildingID && emp.RoomID == RoomID).Select(emp => new AccommodationVM
+            var EmployeeAccommodationList = db.VW_EmployeeAccommodation.Where(emp => emp.BuildingID == BuildingID && emp.RoomID == RoomID).Select(emp => new AccommodationVM
             {
 
                 BuildingnName = emp.BuildingnName,
@@ -235,7 +235,7 @@ namespace DalvaLio.Controllers
             }).ToList();
 
 
-            return PartialView("_ViewEmployeeAccommodation", ActivityLog);
+            return PartialView("_ViewEmployeeAccommodation", EmployeeAccommodationList);
         }
 
     }

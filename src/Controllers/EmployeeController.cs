@@ -73,7 +73,7 @@ namespace DalvaLio.Controllers
                     AgencyID= model.AgencyID,
                     MobileNo = model.MobileNo,
                     Email =    model.Email,
-                    CreatedBy = Convert.ToInt32(CommonMethods.CurrentUserID.ToString()),
+                    CreatedBy = CommonMethods.CurrentUserID,
                     CreatedDate = DateTime.Now,
                     DirectRecruitment = true,
                     IsActive = true

@@ -69,7 +69,7 @@ namespace DalvaLio.Controllers
             {
                 if (EmployeementTypeID == 0)
                 {
-                    List<EmployeeMobalizationVM> employees2 = db.SP_New_EmployeeAvailablity(dtS, dtE, ProjectMonitorID).Select(e => new EmployeeMobalizationVM
+                    List<EmployeeMobalizationVM> employees = db.SP_New_EmployeeAvailablity(dtS, dtE, ProjectMonitorID).Select(e => new EmployeeMobalizationVM
                     {
                         EmployeeID = e.EmployeeID,
                         EmployeeNumber = e.EmployeeNumber,
@@ -80,11 +80,11 @@ namespace DalvaLio.Controllers
                         EmployeementTypeName = e.EmployeementTypeName,
                         AgencyName = e.AgencyName
                     }).ToList();
-                    return PartialView("_EmployeeMobilization", employees2);
+                    return PartialView("_EmployeeMobilization", employees);
                 }
                 else
                 {
-                    List<EmployeeMobalizationVM> employees1 = db.SP_New_EmployeeAvailablity(dtS, dtE, ProjectMonitorID).Where(e => e.EmployeementTypeID == EmployeementTypeID
+                    List<EmployeeMobalizationVM> employees = db.SP_New_EmployeeAvailablity(dtS, dtE, ProjectMonitorID).Where(e => e.EmployeementTypeID == EmployeementTypeID
                     ).Select(e => new EmployeeMobalizationVM
                     {
                         EmployeeID = e.EmployeeID,
@@ -96,7 +96,7 @@ namespace DalvaLio.Controllers
                         EmployeementTypeName = e.EmployeementTypeName,
                         AgencyName = e.AgencyName
                     }).ToList();
-                    return PartialView("_EmployeeMobilization", employees1);
+                    return PartialView("_EmployeeMobilization", employees);
                 }
                 
             }
@@ -141,7 +141,7 @@ namespace DalvaLio.Controllers
                             ProjectMonitorEmployee projectMonitor = new ProjectMonitorEmployee();
 
                             projectMonitor.ProjectMonitorID = ProjectMonitorID;
-                            projectMonitor.Category =Convert.ToInt32(item.CategoryID);
+                            projectMonitor.Category = item.CategoryID;
                             projectMonitor.EmployeeID = item.EmployeeID;
                             projectMonitor.StartDate = StDate;
                             projectMonitor.MobalizationStatus = true;
@@ -157,7 +157,7 @@ namespace DalvaLio.Controllers
                             ProjectMonitorEmployee projectMonitor = new ProjectMonitorEmployee();
 
                             projectMonitor.ProjectMonitorID = ProjectMonitorID;
-                            projectMonitor.Category = Convert.ToInt32(item.CategoryID);
+                            projectMonitor.Category = item.CategoryID;
                             projectMonitor.EmployeeID = item.EmployeeID;
                             projectMonitor.StartDate = StDate;
                             projectMonitor.MobalizationStatus = true;
@@ -658,13 +658,13 @@ namespace DalvaLio.Controllers
 
             if (EmployeementTypeID == 0)
             {
-                List<EmployeeMobalizationVM> xModels = model.ToList();
-                return PartialView("_EmployeeWorkData", xModels);
+                List<EmployeeMobalizationVM> workData = model.ToList();
+                return PartialView("_EmployeeWorkData", workData);
             }
             else
             {
-                List<EmployeeMobalizationVM> xModelss = model.Where(x => x.EmployeementTypeID == EmployeementTypeID).ToList();
-                return PartialView("_EmployeeWorkData", xModelss);
+                List<EmployeeMobalizationVM> workData = model.Where(x => x.EmployeementTypeID == EmployeementTypeID).ToList();
+                return PartialView("_EmployeeWorkData", workData);
             }          
         }
 

@@ -94,13 +94,13 @@ namespace DalvaLio.Controllers
 
               IsActive = true,
               DirectRecruitment = false,
-              CreatedBy = Convert.ToInt32(CommonMethods.CurrentUserID.ToString()),
+              CreatedBy = CommonMethods.CurrentUserID,
               CreatedDate = DateTime.Now
             };
             db.Employees.Add(emp);
             db.SaveChanges();
 
-            int MaxEmployeeID = emp.EmployeeID;
+            int newEmployeeID = emp.EmployeeID;
 
             EmployeeOnBoard empOnboard = new EmployeeOnBoard
             {
@@ -108,7 +108,7 @@ namespace DalvaLio.Controllers
               OfferLetterNo = item.OfferLetterNo,
               JoiningDate = jAct,
               ArrivalDate = ArrivDate,
-              EmployeeID = MaxEmployeeID,
+              EmployeeID = newEmployeeID,
               CreatedBy = CommonMethods.CurrentUserID.ToString(),
               CreatedDate = DateTime.Now
              
@@ -117,20 +117,20 @@ namespace DalvaLio.Controllers
             db.SaveChanges();
 
 
-            EmployeeProjectMonitor emp1 = new EmployeeProjectMonitor
+            EmployeeProjectMonitor empProjectMonitor = new EmployeeProjectMonitor
             {
-              EmployeeID = MaxEmployeeID,
+              EmployeeID = newEmployeeID,
               ProjectMonitorID = AC.ProjectMonitorID,
               CreatedBy = CommonMethods.CurrentUserID.ToString(),
               CreatedDate = DateTime.Now
             };
-            db.EmployeeProjectMonitors.Add(emp1);
+            db.EmployeeProjectMonitors.Add(empProjectMonitor);
             db.SaveChanges();
 
 
             if (AC != null)
             {
-              AC.EmployeeID = MaxEmployeeID;
+              AC.EmployeeID = newEmployeeID;
               AC.EmployeeOnBoarding = EmployeeOnBoarding;
               AC.Status = 2;
               db.SaveChanges();
@@ -139,11 +139,11 @@ namespace DalvaLio.Controllers
           }
           else if (EmployeeOnBoarding == true || EmployeeOnBoarding == false)
           {
-            EmployeeOnBoard AC = db.EmployeeOnBoards
+            EmployeeOnBoard onBoard = db.EmployeeOnBoards
           .Where(x => x.ApplicantID == item.ApplicantID).FirstOrDefault();
-            AC.JoiningDate = jAct;
-            AC.ModifiedBy = "";
-            AC.ModifiedDate = DateTime.Now;
+            onBoard.JoiningDate = jAct;
+            onBoard.ModifiedBy = "";
+            onBoard.ModifiedDate = DateTime.Now;
             db.SaveChanges();
           }
 
@@ -194,11 +194,11 @@ namespace DalvaLio.Controllers
           {
 
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en");
-            CultureInfo arSA = new CultureInfo("en-US");
+            CultureInfo cultureUS = new CultureInfo("en-US");
 
             string date2 = sm.JoiningDate.ToString("MM/dd/yyyy");
             var Eng_JoiningDate = DateTime.ParseExact(date2, "MM/dd/yyyy", CultureInfo.CreateSpecificCulture("en-US"));
-            arSA.DateTimeFormat.Calendar = new GregorianCalendar();
+            cultureUS.DateTimeFormat.Calendar = new GregorianCalendar();
             sm.JoiningDate = Eng_JoiningDate.Date;
           }
         }

@@ -14,11 +14,11 @@ namespace DalvaLio.Controllers
        
         public ActionResult Index()
         {
-            var record = db.EmployeementTypes.Select(design => new EmployeementTypeVM
+            var record = db.EmployeementTypes.Select(employementType => new EmployeementTypeVM
             {
-                EmployeementTypeID = design.EmployeementTypeID,
-                EmployeementTypeName=design.EmployeementTypeName,
-                IsActive = (bool)design.IsActive
+                EmployeementTypeID = employementType.EmployeementTypeID,
+                EmployeementTypeName=employementType.EmployeementTypeName,
+                IsActive = (bool)employementType.IsActive
 
             });
 
@@ -40,14 +40,14 @@ namespace DalvaLio.Controllers
             {
                 if (ModelState.IsValid)
                 {
-                    EmployeementType design = new EmployeementType
+                    EmployeementType employementType = new EmployeementType
                     {
                         EmployeementTypeName = model.EmployeementTypeName,
                         IsActive = model.IsActive,
                         CreatedBy = CommonMethods.CurrentUserID.ToString(),
                         CreatedDate = DateTime.Now
                     };
-                    db.EmployeementTypes.Add(design);
+                    db.EmployeementTypes.Add(employementType);
                     db.SaveChanges();
                     return RedirectToAction("Index");
                 }

@@ -21,9 +21,9 @@ namespace DalvaLio.Controllers
             try
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en");
-                System.Globalization.CultureInfo oldCulture = new System.Globalization.CultureInfo("en-US");
+                System.Globalization.CultureInfo enUS = new System.Globalization.CultureInfo("en-US");
                 DateTime pDate = DateTime.ParseExact(ParseDate, "MM/dd/yyyy", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"));
-                oldCulture.DateTimeFormat.Calendar = new GregorianCalendar();
+                enUS.DateTimeFormat.Calendar = new GregorianCalendar();
                 return pDate;
             }
             catch (Exception ex)
@@ -88,9 +88,9 @@ namespace DalvaLio.Controllers
                 foreach (var item in model)
                 {
                     STDate = StartDate;
-                    var mob_id = db.EquipmentItemMobalizations.Where(x => x.Equipment_ItemID == item.Equipment_ItemID && x.EquipmentMonitorID == EquipmentMonitorID).FirstOrDefault();
-                    mob_id.MobilizationDate = mobaliDate;
-                    mob_id.Status = true;
+                    var itemMobalization = db.EquipmentItemMobalizations.Where(x => x.Equipment_ItemID == item.Equipment_ItemID && x.EquipmentMonitorID == EquipmentMonitorID).FirstOrDefault();
+                    itemMobalization.MobilizationDate = mobaliDate;
+                    itemMobalization.Status = true;
                     db.SaveChanges();
                     for (int i = 1; i <= Dayss; i++)
                     {
@@ -190,10 +190,10 @@ namespace DalvaLio.Controllers
                     foreach (var item in model)
                     {
                         StDate = StartDate;
-                        var eqdt = db.EquipmentItemMobalizations.Where(x => x.Equipment_ItemID == item.Equipment_ItemID && x.EquipmentMonitorID == EquipmentMonitorID).FirstOrDefault();
-                        eqdt.DeMobilizationDate = DemobaliDate;
-                        eqdt.Remarks = Remarks;
-                        eqdt.Status = false;
+                        var itemMobalization = db.EquipmentItemMobalizations.Where(x => x.Equipment_ItemID == item.Equipment_ItemID && x.EquipmentMonitorID == EquipmentMonitorID).FirstOrDefault();
+                        itemMobalization.DeMobilizationDate = DemobaliDate;
+                        itemMobalization.Remarks = Remarks;
+                        itemMobalization.Status = false;
                         db.SaveChanges();
                         for (int i = 1; i <= Dayss; i++)
                         {
@@ -219,8 +219,8 @@ namespace DalvaLio.Controllers
 
                             }
                         }
-                        var eqdt1 = db.Equipment_ItemDetail.Where(x => x.Equipment_ItemID == item.Equipment_ItemID).FirstOrDefault();
-                        eqdt1.EquipmentMonitorID = null;
+                        var itemDetail = db.Equipment_ItemDetail.Where(x => x.Equipment_ItemID == item.Equipment_ItemID).FirstOrDefault();
+                        itemDetail.EquipmentMonitorID = null;
                         db.SaveChanges();
 
                     }
@@ -237,18 +237,18 @@ namespace DalvaLio.Controllers
 
         public ActionResult GetProjectMonitor(int EquipmentMonitorID)
         {
-            List<EquipmentMonitorMasterVM> Percentage = db.EquipmentMonitorMasters.Where(pm => pm.EquipmentMonitorID == EquipmentMonitorID).Select(pm => new EquipmentMonitorMasterVM
+            List<EquipmentMonitorMasterVM> MonitorDates = db.EquipmentMonitorMasters.Where(pm => pm.EquipmentMonitorID == EquipmentMonitorID).Select(pm => new EquipmentMonitorMasterVM
             {
                 Equip_StartDate = pm.Equip_StartDate.Value,
                 Equip_EndDate = pm.Equip_EndDate.Value,
                 Actual_Date = pm.Actual_Date,
             }).ToList();
-            foreach (var item in Percentage) {
+            foreach (var item in MonitorDates) {
                 if (!item.Actual_Date.HasValue) {
                     item.Actual_Date = item.Equip_EndDate;
                 }
             }
-            return Json(Percentage, JsonRequestBehavior.AllowGet);
+            return Json(MonitorDates, JsonRequestBehavior.AllowGet);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace DalvaLio.Controllers
                     db.SaveChanges();
 
 
-                    this.AddNotification("Inserted", "Success");
+                    this.AddNotification("Inserted", NotificationType.SUCCESS);
                     return RedirectToAction("Index");
                 }
             }

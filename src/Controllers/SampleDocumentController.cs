@@ -39,7 +39,7 @@ namespace DalvaLio.Controllers
                     {
                         if (!CommonMethods.IsAllowedFile(postedFile.FileName, ".pdf", ".doc", ".docx", ".xls", ".xlsx"))
                         {
-                            this.AddNotification("Only PDF, Word and Excel files can be uploaded.", "Error");
+                            this.AddNotification("Only PDF, Word and Excel files can be uploaded.", NotificationType.ERROR);
                             return View(model);
                         }
                         string fileName = Guid.NewGuid().ToString("N") + "_" + Path.GetFileName(postedFile.FileName);
