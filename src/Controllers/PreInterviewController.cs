@@ -95,9 +95,9 @@ namespace DalvaLio.Controllers
                             obj3.CreatedDate = DateTime.Now;
                             db.Employees.Add(obj3);
                             db.SaveChanges();
-                            int NewEmployeeID = obj3.EmployeeID;
+                            int newEmployeeID = obj3.EmployeeID;
                             EmployeeProjectMonitor obj4 = new EmployeeProjectMonitor();
-                            obj4.EmployeeID = NewEmployeeID;
+                            obj4.EmployeeID = newEmployeeID;
                             obj4.ProjectMonitorID = applData.ProjectMonitorID;
                             obj4.CreatedBy = CommonMethods.CurrentUserID.ToString();
                             obj4.CreatedDate = DateTime.Now;
@@ -105,7 +105,7 @@ namespace DalvaLio.Controllers
                             db.SaveChanges();
                             if (applData != null)
                             {
-                                applData.EmployeeID = NewEmployeeID;
+                                applData.EmployeeID = newEmployeeID;
                                 applData.Status = model3.Status;
                                 db.SaveChanges();
                             }
